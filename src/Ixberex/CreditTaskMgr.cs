@@ -1,0 +1,422 @@
+using SydaTia.Game;
+
+namespace Ixberex
+{
+    /// <summary>
+    /// Holds server mission data and sign-in bonus values, and routes mission results to local
+    /// task, achievement and prize-task records plus their popups.
+    /// </summary>
+    public class CreditTaskMgr : TSingleton<CreditTaskMgr>
+    {
+        /// <summary>
+        /// Sign-in bonus per server mission id, filled only from "global" missions that match a
+        /// sign table row; the first value seen for an id is kept.
+        /// </summary>
+        private readonly System.Collections.Generic.Dictionary<string, int> m_DictSignValues = new System.Collections.Generic.Dictionary<string, int>();
+        /// <summary>
+        /// Server missions by id; a later fetch never replaces an entry already cached for the same
+        /// id.
+        /// </summary>
+        private readonly System.Collections.Generic.Dictionary<string, CreditHttpPortData.Get_Mission_Info.SubDataItem> m_DictServerMissions = new System.Collections.Generic.Dictionary<string, CreditHttpPortData.Get_Mission_Info.SubDataItem>();
+        private CreditGameParamValidator m_Validator;
+        public CreditGameParamValidator gameParamValidator => m_Validator;
+
+        /// <summary>
+        /// Arguments of the latest mission-info event; the first element is expected to be a
+        /// Get_Mission_Info.DataReceive.
+        /// </summary>
+        object[] m_ArgsMissionInfo;
+        /// <summary>
+        /// Counts the mission-info and coin-damp events; mission data is applied only once both
+        /// have arrived, so the count reaching 2 is the gate.
+        /// </summary>
+        int m_FetchCount;
+
+        public void Init()
+        {
+            TSingleton<EventSystem>.S.Register(CreditEventID.OnCreditMissionInfoFetched, OnCreditMissionInfoFetched);
+            TSingleton<EventSystem>.S.Register(CreditEventID.OnCreditRemoteConfFetched_CoinDamp, OnCreditRemoteConfFetched_CoinDamp);
+            TSingleton<EventSystem>.S.Register(CreditEventID.OnCreditMissionVerified, OnCreditMissionVerified);
+            TSingleton<EventSystem>.S.Register(CreditEventID.OnCreditRequestTimeout, OnCreditTimeout);
+            TSingleton<EventSystem>.S.Register(CreditEventID.OnCreditTaskTrigger, OnCreditTaskTrigger);
+
+            (DataClassHandler<CreditLocalData>.data as CreditLocalData).taskData.StartTasks();
+
+            // Every ad shown through the common callback raises a CheckAdShow task trigger.
+            CustomExtensions.SetAdCommonCallback(() =>
+            {
+                TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditTaskTrigger, CreditTaskType.CheckAdShow);
+            });
+        }
+
+        private void OnCreditMissionInfoFetched(int key, params object[] args)
+        {
+            m_ArgsMissionInfo = args;
+            CacheAllMissionInfo();
+            // Incremented on every fetch, so a second mission fetch alone also passes the gate
+            // even if the coin-damp config never came.
+            m_FetchCount++;
+            // Applies mission data only after both sources have reported; the first event only
+            // caches.
+            if (m_FetchCount >= 2)
+            {
+                UpdateMissionInfo();
+            }
+        }
+        
+        void CacheAllMissionInfo()
+        {
+            if (m_ArgsMissionInfo == null || m_ArgsMissionInfo.Length <= 0)
+            {
+                return;
+            }
+            CreditHttpPortData.Get_Mission_Info.DataReceive data = (CreditHttpPortData.Get_Mission_Info.DataReceive)m_ArgsMissionInfo[0];
+
+            for (int i = 0; i < data.data.Count; ++i)
+            {
+                // Duplicate ids are skipped instead of overwritten, since Dictionary.Add throws on
+                // an existing key.
+                if (!m_DictServerMissions.ContainsKey(data.data[i].id))
+                {
+                    m_DictServerMissions.Add(data.data[i].id, data.data[i]);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Returns null when the id was never cached.
+        /// </summary>
+        public CreditHttpPortData.Get_Mission_Info.SubDataItem GetServerMissionInfo(string key)
+        {
+            if (m_DictServerMissions.ContainsKey(key))
+            {
+                return m_DictServerMissions[key];
+            }
+
+            return null;
+        }
+
+        private void OnCreditRemoteConfFetched_CoinDamp(int key, params object[] args)
+        {
+            m_FetchCount++;
+            if (m_FetchCount >= 2)
+            {
+                UpdateMissionInfo();
+            }
+        }
+
+        private void OnCreditTimeout(int key, params object[] args)
+        {
+            // The popup is shown only when the timeout event carries at least one argument.
+            if (args != null && args.Length > 0)
+            {
+                TMonoSingleton<UIMgr>.S.OpenTopPanel<CreditUI>(CreditUI.CreditCommonPopPanel, null, "网络请求超时，请重试");
+            }
+        }
+
+        private void OnCreditTaskTrigger(int key, params object[] args)
+        {
+            
+        }
+
+        public void RegisterValidator(CreditGameParamValidator validator)
+        {
+            m_Validator = validator;
+        }
+
+        /// <summary>
+        /// Returns -1 when no sign value is known for the key, so callers can tell missing from a
+        /// zero bonus.
+        /// </summary>
+        public int GetSignServerValue(string key)
+        {
+            if (!m_DictSignValues.ContainsKey(key))
+            {
+                return -1;
+            }
+            return m_DictSignValues[key];
+        }
+        
+        /// <summary>
+        /// Each "global" mission goes to only one target, tried in order: sign table, then
+        /// achievements, then prize tasks. "daily" missions go to daily tasks and prize tasks; any
+        /// other limit type is ignored.
+        /// </summary>
+        void UpdateMissionInfo()
+        {
+            if (m_ArgsMissionInfo == null || m_ArgsMissionInfo.Length <= 0)
+            {
+                return;
+            }
+            CreditHttpPortData.Get_Mission_Info.DataReceive data = (CreditHttpPortData.Get_Mission_Info.DataReceive)m_ArgsMissionInfo[0];
+
+            for (int i = 0; i < data.data.Count; ++i)
+            {
+                string limitType = data.data[i].limit_type;
+                switch (limitType)
+                {
+                    case "global":        // 限次任务
+                        // 签到任务
+                        if (TDCreditSignTable.GetConfByServerId(data.data[i].id) != null && !m_DictSignValues.ContainsKey(data.data[i].id))
+                        {
+                            m_DictSignValues.Add(data.data[i].id, (int)data.data[i].bonus);
+                            break;
+                        }
+
+                        // 成就
+                        if (TDCreditAchievementTable.GetAchievementConf(data.data[i].id) != null)
+                        {
+                            TDCreditAchievement conf = TDCreditAchievementTable.GetAchievementConf(data.data[i].id);
+                            (DataClassHandler<CreditLocalData>.data as CreditLocalData)
+                                .achievementData.GetAchieveRecorder(conf.id).UpdatePt((int)data.data[i].bonus);
+                            break;
+                        }
+
+                        TDCreditJPTask jpConf = TDCreditJPTaskTable.GetAchievementConf(data.data[i].id);
+                        if (jpConf != null)
+                        {
+                            DataClassHandler<CreditJackpotData>.data.GetCreditJPTaskDatas()[jpConf.id].UpdateDes(data.data[i].name);
+                        }
+
+                        break;
+                    case "daily":         // 每日任务
+                        string missionID = data.data[i].id;
+                        // Several local tasks can map to the same server id once the stage suffix
+                        // is applied, so every row is checked.
+                        for (int j = 0; j < TDCreditTaskTable.dataList.Count; ++j)
+                        {
+                            string serverID = TDCreditTaskTable.dataList[j].serverId;
+                            if (CreditUtils.GetStagedMissionId(serverID) == missionID)
+                            {
+                                TDCreditTask conf = TDCreditTaskTable.GetTaskConf(serverID);
+                                if (conf != null)
+                                {
+                                    (DataClassHandler<CreditLocalData>.data as CreditLocalData)
+                                        .taskData.GetDailyMap()[conf.id].UpdatePt((int)data.data[i].bonus);
+                                }
+                            }
+                        }
+
+                        TDCreditJPTask jpTaskConf = TDCreditJPTaskTable.GetAchievementConf(data.data[i].id);
+                        if (jpTaskConf != null)
+                        {
+                            DataClassHandler<CreditJackpotData>.data.GetCreditJPTaskDatas()[jpTaskConf.id].UpdateDes(data.data[i].name);
+                        }
+
+                        break;
+                    default:
+                        continue;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Expects args[0] as Mission_Submit.SubData, args[1] as the extra coin amount, and an
+        /// optional args[2] flag for the hidden chest.
+        /// </summary>
+        private void OnCreditMissionVerified(int key, params object[] args)
+        {
+            if (args != null && args.Length > 0)
+            {
+                if ((CreditHttpPortData.Mission_Submit.SubData)args[0] == null)
+                {
+                    return;
+                }
+
+                int addPt = 0;    // 额外获得金币
+                bool isHiddenChest = false;
+                // Reading args[1] throws when only one argument is passed.
+                addPt = (int)args[1];
+                if (args.Length > 2)
+                    isHiddenChest = (bool)args[2];
+                if (addPt > 0)
+                {
+                    // 获得额外红包显示
+                    TMonoSingleton<UIMgr>.S.OpenTopPanel<CreditUI>(CreditUI.CreditGetRedPackPanel, null, addPt, isHiddenChest);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The validator handles game-item missions first; returning true means it consumed the
+        /// result. With no validator registered nothing happens.
+        /// </summary>
+        void CheckConfTaskCompletion(CreditHttpPortData.Mission_Submit.SubData data)
+        {
+            if (m_Validator == null || m_Validator.HandleGameItemMission(data))
+            {
+                return;
+            }
+            
+            // Looked up with the staged id as submitted, while the config tables use the origin
+            // id.
+            CreditHttpPortData.Get_Mission_Info.SubDataItem serverMission = GetServerMissionInfo(data.record.mission_id);
+            string originID = CreditUtils.GetOriginMissionId(data.record.mission_id);
+            TDCreditTask conf = TDCreditTaskTable.GetTaskConf(originID);
+            if (conf != null)
+            {
+                (DataClassHandler<CreditLocalData>.data as CreditLocalData)
+                    .taskData.GetDailyMap()[conf.id].GetReward();
+
+                TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditTaskTrigger, CreditTaskType.CheckTaskCount);
+
+                // 打开奖励界面
+                int multipleRate;
+                // The server multiplier wins; without a cached mission a config with canDouble > 0
+                // doubles, e.g. canDouble 1 gives 2, and 0 gives 1.
+                if (serverMission != null)
+                {
+                    multipleRate = serverMission.max_multiply;
+                }
+                else
+                {
+                    multipleRate = conf.canDouble > 0 ? 2 : 1;
+                }
+                TMonoSingleton<UIMgr>.S.OpenTopPanel<CreditUI>(CreditUI.GetPropertyPanel, null, PropertyType.Coin, data.record.bonus, multipleRate, data.record.mission_id, data.record.id);
+
+                TMonoSingleton<DataAnalysisMgr>.S.CustomEvent("OrderReward", data.record.mission_id + "_" + data.record.bonus);
+            }
+            else
+            {
+                TDCreditAchievement achieveConf = TDCreditAchievementTable.GetAchievementConf(originID);
+                if (achieveConf != null)
+                {
+                    (DataClassHandler<CreditLocalData>.data as CreditLocalData)
+                        .achievementData.GetAchieveRecorder(achieveConf.id).GetReward();
+                    
+                    TMonoSingleton<UIMgr>.S.OpenTopPanel<CreditUI>(CreditUI.GetPropertyPanel, null, PropertyType.Coin, data.record.bonus);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Only the bonus-max, daily-count and global-count codes are acted on; other codes are
+        /// ignored.
+        /// </summary>
+        public void HandleMissionFailed(int code, string missionId)
+        {
+            CreditResponseDataCode e = (CreditResponseDataCode)code;
+            if (e == CreditResponseDataCode.CODE_MISSION_BONUS_MAX)
+            {
+                // 任务超出限额
+                TMonoSingleton<UIMgr>.S.OpenTopPanel<CreditUI>(CreditUI.CreditCommonPopPanel, null, "超出限额");
+                return;
+            }
+
+            if (e == CreditResponseDataCode.CODE_MISSION_DAILY_COUNT)
+            {
+                HandleDailyMissionFailed(missionId); 
+            }
+            else if (e == CreditResponseDataCode.CODE_MISSION_GLOBAL_COUNT)
+            {
+                HandleGlobalMissionFailed(missionId);
+            }
+        }
+        
+        /// <summary>
+        /// On a global-limit failure the local record is marked done so the UI stops offering the
+        /// claim again.
+        /// </summary>
+        void HandleGlobalMissionFailed(string missionId)
+        {
+            if (m_Validator == null || m_Validator.HandleGlobalMissionOverLimit(missionId))
+            {
+                return;
+            }
+            
+            // Checked before "sign_" because "draw_sign" ids would also match that test.
+            if (missionId.Contains("draw_sign"))
+            {
+                CreditLocalData data = DataClassHandler<CreditLocalData>.data as CreditLocalData;
+                data.withdrawSignData.DoSign();
+                TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditDoWithdrawSign);
+                string errorTip = "今天已经签过到啦,请勿重复签到";
+
+                TMonoSingleton<UIMgr>.S.OpenTopPanel<CreditUI>(CreditUI.CreditCommonPopPanel, null, errorTip);
+                return;
+            }
+
+            if (missionId.Contains("sign_"))
+            {
+                // 签到任务
+                CreditLocalData data = DataClassHandler<CreditLocalData>.data as CreditLocalData;
+                data.signData.DoSign();
+                TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditDoSign);
+                string errorTip = "今天已经签过到啦,请勿重复签到";
+
+                TMonoSingleton<UIMgr>.S.OpenTopPanel<CreditUI>(CreditUI.CreditCommonPopPanel, null, errorTip);
+                return;
+            }
+
+            TDCreditAchievement conf = TDCreditAchievementTable.GetAchievementConf(missionId);
+            if (conf != null)
+            {
+                (DataClassHandler<CreditLocalData>.data as CreditLocalData)
+                    .achievementData.GetAchieveRecorder(conf.id).GetReward();
+                string errorTip = "这个任务奖励已经领取过啦";
+                TMonoSingleton<UIMgr>.S.OpenTopPanel<CreditUI>(CreditUI.CreditCommonPopPanel, null, errorTip);
+            }
+        }
+
+        /// <summary>
+        /// On a daily-limit failure ordinary daily tasks are marked claimed locally and a limit tip
+        /// is shown for the listed mission kinds.
+        /// </summary>
+        void HandleDailyMissionFailed(string missionId)
+        {
+            if (m_Validator == null || m_Validator.HandleDailyMissionOverLimit(missionId))
+            {
+                return;
+            }
+
+            // 超过每日上限的任务
+            bool isShowTip = false;
+            if (missionId == "luck" || missionId == "daily_popcoin" || missionId == "egg")
+            {
+                isShowTip = true;
+            }
+            else if (missionId.Contains("egg") && !missionId.Contains("daily"))
+            {
+                isShowTip = true;
+            }
+            else if (missionId.Contains("luck"))
+            {
+                isShowTip = true;
+            }
+            else if (missionId.Contains("act_"))
+            {
+                // 礼金task
+                if (!missionId.Equals("act_chancedaily"))
+                {
+                    isShowTip = true;
+                }
+
+                if (missionId.Equals("act_chancevideo"))
+                {
+                    var rewardData = DataClassHandler<CreditJackpotData>.data;
+                    // Sets the ad task progress to 10 so the local record reflects the server
+                    // limit.
+                    rewardData.m_ADTask.current = 10;
+                    rewardData.SetDataDirty();
+                }
+            }
+            else
+            {
+                TDCreditTask conf = TDCreditTaskTable.GetTaskConf(CreditUtils.GetOriginMissionId(missionId));
+                if (conf != null)
+                {
+                    (DataClassHandler<CreditLocalData>.data as CreditLocalData)
+                        .taskData.GetDailyMap()[conf.id].GetReward();
+                    // 最大值限制的每日任务，显示toast
+                    isShowTip = true;
+                }
+            }
+
+            if (isShowTip)
+            {
+                string errorTip = "当前奖励超出每日领取次数上限";
+                TMonoSingleton<UIMgr>.S.OpenTopPanel<CreditUI>(CreditUI.CreditCommonPopPanel, null, errorTip);
+            }
+        }
+    }
+}

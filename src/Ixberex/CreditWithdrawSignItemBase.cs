@@ -1,0 +1,111 @@
+using SydaTia.Game;
+using Ixberex;
+using UnityEngine;
+using UnityEngine.UI;
+using DG.Tweening;
+
+namespace Ixberex
+{
+    /// <summary>
+    /// One day of the timed check-in. Signing plays a rewarded ad first.
+    /// </summary>
+    public class CreditWithdrawSignItemBase : MonoBehaviour
+    {
+        [SerializeField]
+        private Image m_ImgCheck;
+        [SerializeField]
+        private Button m_BtnSign;
+        [SerializeField]
+        private Text m_TxtProgress;
+        [SerializeField]
+        private Text m_TxtDays;
+        [SerializeField]
+        private Text m_TxtSignedDays;
+
+        private int m_Day;
+        private void OnEnable()
+        {
+            m_BtnSign.onClick.AddListener(OnBtnSignClick);
+        }
+
+        private void OnDisable()
+        {
+            m_BtnSign.onClick.RemoveAllListeners();
+        }
+
+        public void SetView(int index)
+        {
+            m_Day = index + 1;
+            // Defaults are reset first because the signed branch of SetSignState returns early and
+            // changes only the button and the check mark.
+            m_TxtDays.text = m_TxtSignedDays.text =$"第{m_Day}天";
+            m_ImgCheck.gameObject.SetActive(false);
+            m_BtnSign.interactable = false;
+            m_TxtProgress.text = "";
+            // signId counts the days already signed. The row equal to signId is today.
+            if (index < DataClassHandler<CreditLocalData>.data.withdrawSignData.signId)
+            {
+                SetSignState(true, false);
+            }
+            else if (index == DataClassHandler<CreditLocalData>.data.withdrawSignData.signId)
+            {
+                bool signAble = !DataClassHandler<CreditLocalData>.data.withdrawSignData.isGetDaily();
+                SetSignState(false, signAble);
+            }
+            else
+            {
+                SetSignState(false, false);
+            }
+        }
+
+        private void OnBtnSignClick()
+        {
+            // Submission and analytics both run inside the ad callback, not when the button is
+            // clicked.
+            CustomExtensions.PlayAd("SubmitWithdrawSign",click =>
+            {
+                TSingleton<CreditServerMgr>.S.MissionSubmit(
+                    $"draw_sign{DataClassHandler<CreditLocalData>.data.withdrawSignData.signId + 1}", 0, 0, 1);
+                TMonoSingleton<DataAnalysisMgr>.S.SatoriEvt_CheckIn(m_Day.ToString());
+                TMonoSingleton<DataAnalysisMgr>.S.CustomEvent("DoWithdrawSign",
+                    (DataClassHandler<CreditLocalData>.data.withdrawSignData.signId + 1).ToString());
+            },"Reward0","MainReward");           
+        }
+
+        private void SetSignState(bool isSigned, bool isSignAble)
+        {
+            if (isSigned)
+            {
+                m_BtnSign.interactable = false;
+                m_ImgCheck.gameObject.SetActive(true);
+                return;
+            }
+            // Any earlier tween is killed before a new infinite loop may start, so repeated
+            // SetView calls never stack pulses.
+            m_BtnSign.transform.DOKill();
+            if (isSignAble)
+            {
+                // Today's row unlocks after 10 played minutes. Before that the text shows
+                // progress, for example "4/10分钟".
+                if (TSingleton<CreditTickMgr>.S.passMin >= 10)
+                {
+                    m_BtnSign.interactable = true;
+                    // Loops of -1 repeat forever, scaling between the current size and 1.02.
+                    m_BtnSign.transform.DOScale(Vector3.one * 1.02f,0.8f).SetLoops(-1,LoopType.Yoyo);
+                    m_TxtProgress.text = "点我签到";
+                }
+                else
+                {
+                    m_BtnSign.interactable = false;
+                    m_TxtProgress.text = $"{TSingleton<CreditTickMgr>.S.passMin}/{10}分钟";
+                }
+            }
+            else
+            {
+                m_BtnSign.interactable = false;
+                m_ImgCheck.gameObject.SetActive(false);
+                m_TxtProgress.text = "";
+            }
+        }
+    }
+}
