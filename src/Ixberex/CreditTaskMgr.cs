@@ -222,6 +222,7 @@ namespace Ixberex
                 {
                     return;
                 }
+                CheckConfTaskCompletion((CreditHttpPortData.Mission_Submit.SubData)args[0]);
 
                 int addPt = 0;    // 额外获得金币
                 bool isHiddenChest = false;

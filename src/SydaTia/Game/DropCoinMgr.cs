@@ -26,6 +26,13 @@ namespace SydaTia.Game
 
         void OnDropCoin(int count)
         {
+            if (m_Coins.Count >= m_LimitInScreen)
+            {
+                return;
+            }
+            var goCoin = GameObject.Instantiate(TMonoSingleton<GameplayMgr>.S.ResLoader.LoadSync("WorldUI_PopCoin") as GameObject);
+            goCoin.transform.SetParent(TMonoSingleton<UIMgr>.S.uiRoot.panelRoot);
+            m_Coins.Add(goCoin.GetComponent<WorldUI_PopCoin>());
         }
 
         public void AddDropGetCount(WorldUI_PopCoin coin)

@@ -207,7 +207,7 @@ namespace SydaTia.Game
             });
         }
 
-        public void PlayTargetEffect(Vector3 pos,bool ui)
+        public void PlayTargetEffect(Vector3 pos,bool ui = false)
         {
             var g = TMonoSingleton<GameObjectPoolMgr>.S.Allocate("sparkle_eff");
             if (g == null)

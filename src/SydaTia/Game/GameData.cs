@@ -23,6 +23,10 @@ namespace SydaTia.Game
 		public WheelActData wheelActData;
 		public CashData cashData;
 
+		// internal: LitJson writes public statics too, and this one would recurse into itself.
+		internal static GameData data => DataClassHandler<GameData>.data;
+		public static void Save() { DataClassHandler<GameData>.Save(); }
+
 
         public GameData()
 		{

@@ -204,6 +204,7 @@ namespace SydaTia.Game
                     Log.i(secondDiff);
                     if (secondDiff > 120)
                     {
+                        UIMgr.S.OpenPanel(UIID.OfflinePanel, secondDiff);
                     }
                 }
             }

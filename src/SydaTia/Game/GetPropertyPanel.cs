@@ -242,11 +242,12 @@ namespace SydaTia.Game
         private void OnClickDouble()
         {
             HideMixAds();
-            // Phone, super-phone and coin-bag pieces double through the fractional holder; TV
-            // pieces go through SetPropertyHolder and get null there.
+            // Phone, TV and coin-bag pieces double through the fractional holder.
             if (m_Type == PropertyType.IphonePiece
                 || m_Type == PropertyType.IphoneSuperPiece 
                 || m_Type == PropertyType.CoinBagPiece
+                || m_Type == PropertyType.TvPiece
+                || m_Type == PropertyType.TvSuperPiece
             )
             {
                 TSingleton<GetPropertyMgr>.S.SetHolderDouble(SetPropertyHolderOfDouble());
@@ -305,14 +306,22 @@ namespace SydaTia.Game
             switch (m_Type)
             {
                 case PropertyType.IphonePiece:
-                case PropertyType.TvPiece:
                     return new GetIphonePiecePropertyHolder
                     {
                         reward = m_RewardDouble
                     };
+                case PropertyType.TvPiece:
+                    return new GetTvPiecePropertyHolder
+                    {
+                        reward = m_RewardDouble
+                    };
                 case PropertyType.IphoneSuperPiece:
-                case PropertyType.TvSuperPiece:
                     return new GetIphoneSuperPiecePropertyHolder
+                    {
+                        reward = m_RewardDouble
+                    };
+                case PropertyType.TvSuperPiece:
+                    return new GetTvSuperPiecePropertyHolder
                     {
                         reward = m_RewardDouble
                     };

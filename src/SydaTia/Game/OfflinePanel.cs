@@ -42,7 +42,7 @@ namespace SydaTia.Game
             TSingleton<EventSystem>.S.Send<CreditEventID>(CreditEventID.OnOfflineBack);
             if (args != null && args.Length > 0)
             {
-                long.Parse(args[0].ToString());
+                m_Reward = long.Parse(args[0].ToString());
                 m_TxtReward.text = string.Format("+{0}壕气值", m_Reward.BigToShortString("", BigIntToShortHelper.ShortType.ShortLine));
             }
         }

@@ -58,7 +58,7 @@ namespace SydaTia.Game
         /// value may be negative. The result is clamped at 0, e.g. 1 + (-3) gives 0. OnAddDrawTimes
         /// is sent on every call.
         /// </summary>
-        public void AddDailyWheelChance(int value)
+        public void AddDailyWheelChance(int value = 1)
         {
             wheelDailyChance += value;
             if (wheelDailyChance < 0)

@@ -1,0 +1,31 @@
+using SydaTia.Game;
+
+namespace Ixberex
+{
+    /// <summary>
+    /// Turns verified "act_" (jackpot) missions into OnJackPotActDone(portId, bonus) for the jackpot
+    /// rows, and saves CreditJackpotData when it changes. Created once by CreditMgr.InitInfo.
+    /// </summary>
+    public class CreditJPInfoMgr
+    {
+        public CreditJPInfoMgr()
+        {
+            DataClassHandler<CreditJackpotData>.data.SetDirtyRecorder(new DataDirtyRecorder());
+            DataClassHandler<CreditJackpotData>.EnableAutoSave();
+            TSingleton<EventSystem>.S.Register(CreditEventID.OnCreditMissionVerified, OnCreditMissionVerified);
+        }
+
+        private void OnCreditMissionVerified(int key, params object[] args)
+        {
+            var result = args != null && args.Length > 0 ? args[0] as CreditHttpPortData.Mission_Submit.SubData : null;
+            if (result == null || result.record == null || result.record.mission_id == null)
+            {
+                return;
+            }
+            if (result.record.mission_id.StartsWith(CreditDefine.MISSION_JACKPOT))
+            {
+                TSingleton<EventSystem>.S.Send(CreditEventID.OnJackPotActDone, result.record.mission_id, result.record.bonus);
+            }
+        }
+    }
+}

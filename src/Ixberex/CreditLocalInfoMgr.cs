@@ -1,0 +1,65 @@
+using SydaTia.Game;
+
+namespace Ixberex
+{
+    /// <summary>
+    /// Keeps CreditLocalData in step with the server: task checks, and sign-ins, daily tasks and
+    /// achievements once their missions are verified. Created once by CreditMgr.InitInfo.
+    /// </summary>
+    public class CreditLocalInfoMgr
+    {
+        public CreditLocalInfoMgr()
+        {
+            TSingleton<EventSystem>.S.Register(CreditEventID.OnCreditTaskTrigger, OnCreditTaskTrigger);
+            TSingleton<EventSystem>.S.Register(CreditEventID.OnCreditMissionVerified, OnCreditMissionVerified);
+        }
+
+        private void OnCreditTaskTrigger(int key, params object[] args)
+        {
+            if (args != null && args.Length > 0)
+            {
+                CreditLocalData.data.CheckTasks(args[0].ToString());
+            }
+        }
+
+        private void OnCreditMissionVerified(int key, params object[] args)
+        {
+            var result = args != null && args.Length > 0 ? args[0] as CreditHttpPortData.Mission_Submit.SubData : null;
+            if (result == null || result.record == null || string.IsNullOrEmpty(result.record.mission_id))
+            {
+                return;
+            }
+            var data = CreditLocalData.data;
+            string id = CreditUtils.GetOriginMissionId(result.record.mission_id);
+            // "draw_sign" before "sign_", as in CreditTaskMgr.
+            if (id.StartsWith(CreditDefine.MISSION_WITHDRAW_SIGN))
+            {
+                data.withdrawSignData.DoSign();
+                TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditDoWithdrawSign);
+            }
+            else if (id.StartsWith(CreditDefine.MISSION_SIGN))
+            {
+                data.signData.DoSign();
+                TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditDoSign);
+                TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditTaskTrigger, CreditTaskType.CheckSign);
+            }
+            else if (id == CreditDefine.MISSION_DAILY_CLEAR_BONUS)
+            {
+                data.taskData.isTotalReward = true;
+                TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditTaskDailyClear);
+            }
+            else if (TDCreditTaskTable.GetTaskConf(id) != null)
+            {
+                CreditTaskRecorder recorder;
+                if (data.taskData.GetDailyMap().TryGetValue(TDCreditTaskTable.GetTaskConf(id).id, out recorder))
+                {
+                    recorder.GetReward();
+                }
+            }
+            else if (TDCreditAchievementTable.GetAchievementConf(id) != null)
+            {
+                data.achievementData.GetAchieveRecorder(TDCreditAchievementTable.GetAchievementConf(id).id)?.GetReward();
+            }
+        }
+    }
+}

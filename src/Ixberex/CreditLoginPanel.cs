@@ -1,0 +1,42 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Ixberex
+{
+    /// <summary>
+    /// Login of a new user: as a guest (no code), or through WeChat, whose code is handed on.
+    /// </summary>
+    public class CreditLoginPanel : AbstractPanel
+    {
+        public static event Action<string> OnLoginCallBack;
+
+        [SerializeField] private Button m_BtnGuest;
+        [SerializeField] private Button m_BtnWechat;
+
+        protected override void OnUIInit()
+        {
+            m_BtnGuest.onClick.AddListener(() => Login(null));
+            m_BtnWechat.onClick.AddListener(() => TSingleton<WeShareMgr>.S.Login(LoginType.Wechat));
+        }
+
+        protected override void OnPanelOpen(params object[] args)
+        {
+            // CreditMgr broadcasts the WeChat code when the login succeeds.
+            RegisterEvent(CreditEventID.OnCreditUserWechatLogined, OnWechatLogined);
+        }
+
+        private void OnWechatLogined(int key, params object[] args)
+        {
+            Login(args[0].ToString());
+        }
+
+        private void Login(string wechatCode)
+        {
+            // One login only: the panel stays until the start-up closes it.
+            m_BtnGuest.interactable = false;
+            m_BtnWechat.interactable = false;
+            OnLoginCallBack?.Invoke(wechatCode);
+        }
+    }
+}

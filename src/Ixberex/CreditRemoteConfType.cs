@@ -1,0 +1,10 @@
+namespace Ixberex
+{
+    /// <summary>
+    /// Remote-config kinds, sent by name with the OnCreditRemoteConfFetched_* events.
+    /// </summary>
+    public enum CreditRemoteConfType
+    {
+        Withdraw,
+    }
+}

@@ -1,0 +1,41 @@
+namespace Ixberex
+{
+    /// <summary>
+    /// Panels of the credit system (CreditMgr registers them with UIDataTable).
+    /// </summary>
+    public enum CreditUI
+    {
+        CreditLoginPanel = 3000,
+        CreditDrawPanel,
+        CreditBreakEggPanel,
+        CreditServerConnectPanel,
+        CreditInvitationPanel,
+        CreditGetInvitationPanel,
+        CreditPopPrizePanel,
+        CreditCommonPopPanel,
+        CreditMixAdDisplayPanel,
+        CreditJackpotPanel,
+        CreditJackpotPopPanel,
+        CreditPrizeAddressPanel,
+        CreditWithdrawPanel,
+        CreditWithdrawConfirmPanel,
+        CreditPopRecordPanel,
+        CreditWithdrawCommitPanel,
+        LittleCashCommitPanel,
+        LittleCashPanel,
+        CreditTaskPanel,
+        CreditSignPanel,
+        CreditPrivacyPanel,
+        CreditLogoutPanel,
+        CreditRankPanel,
+        CreditWheelPanel,
+        CreditRedPackPanel,
+        CreditGetRedPackPanel,
+        CreditRedPackPopPanel,
+        MyInfoPanel,
+        GetPropertyPanel,
+        GuidePropertyPanel,
+        CreditTopEntryPanel,
+        CreditMainPanel,
+    }
+}

@@ -1,0 +1,44 @@
+using System.Collections.Generic;
+
+namespace Ixberex
+{
+    /// <summary>
+    /// The withdraw options and rate from the server, and the withdrawals made.
+    /// </summary>
+    public class CreditWithdrawData
+    {
+        // Coins per yuan.
+        public double todayRatio = 10000;
+        public List<CreditWithdrawItemData> lstItems = new List<CreditWithdrawItemData>();
+        public List<string> lstRecords = new List<string>();
+
+        public void UpdateNetData(double rate, CreditHttpPortData.Get_Withdraw_Info.SubData info)
+        {
+            if (rate > 0)
+            {
+                todayRatio = rate;
+            }
+            lstItems.Clear();
+            if (info != null && info.items != null)
+            {
+                foreach (var item in info.items)
+                {
+                    lstItems.Add(new CreditWithdrawItemData() { missionId = item.mission_id, cash = item.cash, needPt = item.points, limit = item.limit, close = item.close });
+                }
+            }
+            TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditWithdrawInfoFetched);
+        }
+
+        // A withdrawal went through: the option has one use fewer.
+        public void AddRecord(string missionId)
+        {
+            lstRecords.Add(missionId);
+            var item = lstItems.Find(x => x.missionId == missionId);
+            if (item != null && item.limit > 0)
+            {
+                item.limit--;
+                item.close = item.limit == 0;
+            }
+        }
+    }
+}

@@ -1,0 +1,39 @@
+using TaurusXAdSdk;
+
+namespace Ixberex
+{
+    /// <summary>
+    /// Shows an interstitial: AdDisplayer.Builder().SetPlacementID(id).Show(tag).
+    /// </summary>
+    public class AdDisplayer
+    {
+        const string INTER_UNIT = "Inter0";
+
+        bool m_ForceShow;
+        string m_PlacementID = "";
+
+        public static AdDisplayer Builder()
+        {
+            return new AdDisplayer();
+        }
+
+        // Show even when the ad cooldown has not passed.
+        public AdDisplayer SetForceShow(bool force)
+        {
+            m_ForceShow = force;
+            return this;
+        }
+
+        public AdDisplayer SetPlacementID(string placementId)
+        {
+            m_PlacementID = placementId;
+            return this;
+        }
+
+        public void Show(string tag)
+        {
+            Log.i("interstitial {0}{1}", tag, m_ForceShow ? " (forced)" : "");
+            TaurusXAds.ShowInterstitial(INTER_UNIT, m_PlacementID);
+        }
+    }
+}

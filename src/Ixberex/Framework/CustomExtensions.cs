@@ -1,0 +1,203 @@
+using System;
+using System.Collections;
+using DG.Tweening;
+using Spine.Unity;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Ixberex
+{
+    /// <summary>
+    /// Time stamps, daily check, ad shortcuts and extension methods on engine types.
+    /// </summary>
+    public static class CustomExtensions
+    {
+        private static readonly DateTime EPOCH = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+
+        #region time
+
+        // Unix milliseconds as text.
+        public static string GetTimeStamp()
+        {
+            return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds().ToString();
+        }
+
+        // Unix seconds as text.
+        public static string GetTimeStampUniSec()
+        {
+            return DateTimeOffset.UtcNow.ToUnixTimeSeconds().ToString();
+        }
+
+        // UTC DateTime of a millisecond stamp.
+        public static DateTime GetTimeFromTimestamp(string msTimestamp)
+        {
+            return EPOCH.AddMilliseconds(long.Parse(msTimestamp));
+        }
+
+        // Seconds passed since a millisecond stamp; an empty stamp counts as 0 (long ago).
+        public static long GetSecFromTimestamps(this string msTimestamp)
+        {
+            long ms;
+            long.TryParse(msTimestamp, out ms);
+            return (DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() - ms) / 1000;
+        }
+
+        // Calendar days passed since the date stored under prefsKey (1 when none is stored); stores today.
+        public static int CheckIsNewDay(string prefsKey)
+        {
+            DateTime today = DateTime.Now.Date;
+            string last = PlayerPrefs.GetString(prefsKey, "");
+            PlayerPrefs.SetString(prefsKey, today.ToString("yyyy-MM-dd"));
+            PlayerPrefs.Save();
+            DateTime lastDay;
+            if (!DateTime.TryParseExact(last, "yyyy-MM-dd", null, System.Globalization.DateTimeStyles.None, out lastDay))
+            {
+                return 1;
+            }
+            return Math.Max(0, (int)(today - lastDay).TotalDays);
+        }
+
+        // Channel name used in remote-config paths.
+        public static string GetSDKChannel()
+        {
+            return "default";
+        }
+
+        #endregion
+
+        #region ads
+
+        // Shows a rewarded video; onDone gets whether it was watched. tag is an analytics label.
+        public static void PlayAd(this string tag, Action<bool> onDone, string adUnit = "Reward0", string placement = "MainReward")
+        {
+            TSingleton<AdsMgr>.S.ShowRewardAd(adUnit, placement, tag, onDone);
+        }
+
+        public static bool IsAdReady(string adUnit)
+        {
+            return AdsMgr.S.GetAdInterface(adUnit).isAdReady;
+        }
+
+        // cb runs whenever any ad is shown.
+        public static void SetAdCommonCallback(Action cb)
+        {
+            AdsMgr.S.adCommonCallback = cb;
+        }
+
+        #endregion
+
+        #region extensions
+
+        // Resets local position and rotation, and sets the local scale. The bool is not used.
+        public static void ResetTrans(this Transform t, float scale = 1, bool b = false)
+        {
+            t.localPosition = Vector3.zero;
+            t.localRotation = Quaternion.identity;
+            t.localScale = Vector3.one * scale;
+        }
+
+        public static void ResetTrs(this GameObject go)
+        {
+            go.transform.ResetTrans();
+        }
+
+        public static void SetLocalY(this Transform t, float y)
+        {
+            Vector3 p = t.localPosition;
+            p.y = y;
+            t.localPosition = p;
+        }
+
+        public static T AddMissingComponent<T>(this GameObject go) where T : Component
+        {
+            T c = go.GetComponent<T>();
+            if (c == null)
+            {
+                c = go.AddComponent<T>();
+            }
+            return c;
+        }
+
+        // Sets the layer of go and all its children; a null go is ignored.
+        public static void SetAllLayer(this GameObject go, int layer)
+        {
+            if (go == null)
+            {
+                return;
+            }
+            go.layer = layer;
+            for (int i = 0; i < go.transform.childCount; i++)
+            {
+                go.transform.GetChild(i).gameObject.SetAllLayer(layer);
+            }
+        }
+
+        public static RectTransform rectTransform(this Component c)
+        {
+            return c.GetComponent<RectTransform>();
+        }
+
+        // Enum value by name.
+        public static T GetStringEnum<T>(this string name) where T : struct
+        {
+            return (T)Enum.Parse(typeof(T), name);
+        }
+
+        // Calls a after delay seconds (scaled) while mb lives; at once for 0.
+        public static void CallWithDelay(this MonoBehaviour mb, Action a, float delay)
+        {
+            if (delay <= 0)
+            {
+                a();
+                return;
+            }
+            mb.StartCoroutine(DelayCall(a, delay));
+        }
+
+        private static IEnumerator DelayCall(Action a, float delay)
+        {
+            yield return new WaitForSeconds(delay);
+            a();
+        }
+
+        // First toggle under the group that is on, or null.
+        public static Toggle GetActive(this ToggleGroup g)
+        {
+            foreach (var t in g.GetComponentsInChildren<Toggle>())
+            {
+                if (t.isOn)
+                {
+                    return t;
+                }
+            }
+            return null;
+        }
+
+        // Tweens the vertical scroll position.
+        public static void DoScrollVertical(this ScrollRect sr, float normalizedPos, float duration)
+        {
+            DOTween.To(() => sr.verticalNormalizedPosition, v => sr.verticalNormalizedPosition = v, normalizedPos, duration);
+        }
+
+        // Plays anim on track 0; onComplete runs once, at the first Complete (also when looping).
+        public static void PlayAnim(this SkeletonAnimation a, string anim, bool loop, Action onComplete = null)
+        {
+            var entry = a.AnimationState.SetAnimation(0, anim, loop);
+            if (onComplete == null)
+            {
+                return;
+            }
+            bool done = false;
+            entry.Complete += e =>
+            {
+                if (!done)
+                {
+                    done = true;
+                    onComplete();
+                }
+            };
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,15 @@
+namespace Ixberex
+{
+    /// <summary>
+    /// Builds the states of an FSMStateMachine; the flag says whether each change makes a new state.
+    /// </summary>
+    public class FSMStateFactory<T>
+    {
+        protected bool m_AlwaysCreate;
+
+        public FSMStateFactory(bool alwaysCreate)
+        {
+            m_AlwaysCreate = alwaysCreate;
+        }
+    }
+}

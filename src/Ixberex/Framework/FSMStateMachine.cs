@@ -1,0 +1,22 @@
+namespace Ixberex
+{
+    /// <summary>
+    /// State machine of an owner; states come from its factory. No states are registered in this game,
+    /// so an update has nothing to run.
+    /// </summary>
+    public class FSMStateMachine<T>
+    {
+        protected T m_Owner;
+
+        public FSMStateFactory<T> stateFactory { get; set; }
+
+        public FSMStateMachine(T owner)
+        {
+            m_Owner = owner;
+        }
+
+        public void UpdateState(float dt)
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Ixberex
+{
+    /// <summary>
+    /// Base of a cell of USimpleListView.
+    /// </summary>
+    public class IUListItemView : MonoBehaviour
+    {
+    }
+}

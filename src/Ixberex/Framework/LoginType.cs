@@ -1,0 +1,10 @@
+namespace Ixberex
+{
+    /// <summary>
+    /// Social accounts WeShareMgr can sign in with.
+    /// </summary>
+    public enum LoginType
+    {
+        Wechat,
+    }
+}

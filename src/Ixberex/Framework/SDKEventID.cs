@@ -1,0 +1,10 @@
+namespace Ixberex
+{
+    /// <summary>
+    /// Events sent by the SDK wrappers.
+    /// </summary>
+    public enum SDKEventID
+    {
+        OnMixViewViewClicked = 4000,
+    }
+}

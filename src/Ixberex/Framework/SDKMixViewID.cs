@@ -1,0 +1,10 @@
+namespace Ixberex
+{
+    /// <summary>
+    /// Mix-view ad slots named through nameof.
+    /// </summary>
+    public enum SDKMixViewID
+    {
+        InfoMixView,
+    }
+}

@@ -1,0 +1,201 @@
+// Stand-in for the Unity player (no Unity counterpart): builds the first scene (AppLoader), runs frames, takes commands from stdin.
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+using HedgehogTeam.EasyTouch;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Player
+{
+    public static class Program
+    {
+        public static int Main()
+        {
+            Console.OutputEncoding = new UTF8Encoding(false);
+            new GameObject("AppLoader").AddComponent(Type.GetType("SydaTia.Game.AppLoader, Assembly-CSharp", true));
+            EngineHost.RunFrame();
+            string line;
+            while (!EngineHost.quitRequested && (line = Console.ReadLine()) != null)
+            {
+                string[] words = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
+                if (words.Length == 0)
+                {
+                    continue;
+                }
+                if (words[0] == "quit")
+                {
+                    break;
+                }
+                try
+                {
+                    Run(words[0], words.Length > 1 ? words[1].Trim() : "");
+                }
+                catch (Exception e)
+                {
+                    Debug.LogException(e);
+                }
+            }
+            EngineHost.Quit();
+            return 0;
+        }
+
+        private static void Run(string command, string arg)
+        {
+            switch (command)
+            {
+                case "wait":
+                    EngineHost.RunFor(float.Parse(arg, CultureInfo.InvariantCulture));
+                    break;
+                case "click":
+                    Button button = Find<Button>(arg, b => b.interactable);
+                    if (button != null)
+                    {
+                        button.onClick.Invoke();
+                        EngineHost.RunFrame();
+                    }
+                    else
+                    {
+                        Console.WriteLine(Find<Button>(arg, b => true) != null ? "button " + arg + " is disabled" : "no button " + arg);
+                    }
+                    break;
+                case "toggle":
+                    Toggle toggle = Find<Toggle>(arg, t => true);
+                    if (toggle == null)
+                    {
+                        Console.WriteLine("no toggle " + arg);
+                        break;
+                    }
+                    toggle.isOn = !toggle.isOn;
+                    EngineHost.RunFrame();
+                    break;
+                case "type":
+                    string[] parts = arg.Split(' ', 2);
+                    InputField field = Find<InputField>(parts[0], f => true);
+                    if (field == null)
+                    {
+                        Console.WriteLine("no input field " + parts[0]);
+                        break;
+                    }
+                    field.text = parts.Length > 1 ? parts[1] : "";
+                    field.onEndEdit.Invoke(field.text);
+                    EngineHost.RunFrame();
+                    break;
+                case "tap":
+                    Tap(arg);
+                    break;
+                case "show":
+                    Show(arg);
+                    break;
+                case "pause":
+                case "resume":
+                    EngineHost.SendApplicationMessage("OnApplicationPause", command == "pause");
+                    EngineHost.SendApplicationMessage("OnApplicationFocus", command == "resume");
+                    break;
+                default:
+                    Console.WriteLine("unknown command " + command);
+                    break;
+            }
+        }
+
+        /// <summary>`tap X Y` (world point) or `tap NAME` (that object's position), as a touch through EasyTouch.</summary>
+        private static void Tap(string arg)
+        {
+            string[] xy = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            Vector3 world;
+            if (xy.Length == 2 && float.TryParse(xy[0], NumberStyles.Float, CultureInfo.InvariantCulture, out float x)
+                && float.TryParse(xy[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float y))
+            {
+                world = new Vector3(x, y, 0);
+            }
+            else
+            {
+                GameObject go = FindObject(arg);
+                if (go == null)
+                {
+                    Console.WriteLine("no object " + arg);
+                    return;
+                }
+                world = go.transform.position;
+            }
+            EasyTouch.SimulateTouch(Camera.main.WorldToScreenPoint(world));
+            EngineHost.RunFrame();
+        }
+
+        /// <summary>Prints the active hierarchy (all roots, or the subtree of NAME), one object a line.</summary>
+        private static void Show(string name)
+        {
+            if (name == "")
+            {
+                foreach (GameObject go in EngineHost.AllGameObjects.Where(g => g.transform.parent == null && g.activeSelf))
+                {
+                    Print(go.transform, 0);
+                }
+                return;
+            }
+            GameObject found = FindObject(name);
+            if (found == null)
+            {
+                Console.WriteLine("no object " + name);
+                return;
+            }
+            Print(found.transform, 0);
+        }
+
+        private static void Print(Transform t, int depth)
+        {
+            StringBuilder sb = new StringBuilder(new string(' ', depth * 2)).Append(t.name);
+            foreach (Component c in t.GetComponents<Component>())
+            {
+                if (c is Text text)
+                {
+                    sb.Append(" \"").Append(text.text.Replace("\n", "\\n")).Append('"');
+                }
+                else if (c is Button b)
+                {
+                    sb.Append(b.interactable ? " [Button]" : " [Button disabled]");
+                }
+                else if (c is Toggle tg)
+                {
+                    sb.Append(tg.isOn ? " [Toggle on]" : " [Toggle off]");
+                }
+                else if (c is InputField f)
+                {
+                    sb.Append(" [InputField \"").Append(f.text).Append("\"]");
+                }
+            }
+            Console.WriteLine(sb.ToString());
+            for (int i = 0; i < t.childCount; i++)
+            {
+                if (t.GetChild(i).gameObject.activeSelf)
+                {
+                    Print(t.GetChild(i), depth + 1);
+                }
+            }
+        }
+
+        private static string PathOf(Transform t)
+        {
+            return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
+        }
+
+        private static bool Matches(GameObject go, string name)
+        {
+            string path = PathOf(go.transform);
+            return path == name || path.EndsWith("/" + name, StringComparison.Ordinal);
+        }
+
+        /// <summary>The last made active object whose name or path ends with NAME.</summary>
+        private static GameObject FindObject(string name)
+        {
+            return EngineHost.AllGameObjects.LastOrDefault(g => g.activeInHierarchy && Matches(g, name));
+        }
+
+        private static T Find<T>(string name, Func<T, bool> ok) where T : Behaviour
+        {
+            return EngineHost.AllGameObjects.Where(g => g.activeInHierarchy && Matches(g, name))
+                .Select(g => g.GetComponent<T>()).LastOrDefault(c => c != null && c.enabled && ok(c));
+        }
+    }
+}

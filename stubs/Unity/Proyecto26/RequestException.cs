@@ -1,0 +1,17 @@
+// Stand-in for Proyecto26 RestClient's RequestException: a failed request (network or HTTP error).
+using System;
+
+namespace Proyecto26
+{
+    public class RequestException : Exception
+    {
+        public bool IsNetworkError { get; set; }
+        public bool IsHttpError { get; set; }
+        public long StatusCode { get; set; }
+        public string Response { get; set; }
+
+        public RequestException(string message) : base(message)
+        {
+        }
+    }
+}

@@ -1,0 +1,75 @@
+// Stand-in for Unity's UnityEngine.Camera: an orthographic camera (size 5) mapping world and screen points over 1080x1920.
+using System.Linq;
+
+namespace UnityEngine
+{
+    public class Camera : Behaviour
+    {
+        internal static Camera s_Main;
+
+        public float orthographicSize { get; set; } = 5f;
+        public bool orthographic { get; set; } = true;
+        public float fieldOfView { get; set; } = 60f;
+        public float depth { get; set; }
+        public Color backgroundColor { get; set; } = Color.black;
+        public int cullingMask { get; set; } = -1;
+        public float aspect => (float)Screen.width / Screen.height;
+
+        /// <summary>The enabled camera tagged MainCamera, else one made on first use.</summary>
+        public static Camera main
+        {
+            get
+            {
+                Camera cam = EngineHost.AllGameObjects.Where(g => g.activeInHierarchy && g.tag == "MainCamera")
+                    .Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
+                if (cam != null)
+                {
+                    return cam;
+                }
+                if (s_Main == null)
+                {
+                    GameObject go = new GameObject("Main Camera");
+                    go.tag = "MainCamera";
+                    go.transform.position = new Vector3(0, 0, -10);
+                    s_Main = go.AddComponent<Camera>();
+                }
+                return s_Main;
+            }
+        }
+
+        private Vector2 half => new Vector2(orthographicSize * aspect, orthographicSize);
+
+        public Vector3 WorldToViewportPoint(Vector3 p)
+        {
+            Vector3 c = transform.position;
+            return new Vector3((p.x - c.x) / (2 * half.x) + 0.5f, (p.y - c.y) / (2 * half.y) + 0.5f, p.z - c.z);
+        }
+
+        public Vector3 ViewportToWorldPoint(Vector3 v)
+        {
+            Vector3 c = transform.position;
+            return new Vector3(c.x + (v.x - 0.5f) * 2 * half.x, c.y + (v.y - 0.5f) * 2 * half.y, c.z + v.z);
+        }
+
+        public Vector3 WorldToScreenPoint(Vector3 p)
+        {
+            Vector3 v = WorldToViewportPoint(p);
+            return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z);
+        }
+
+        public Vector3 ScreenToWorldPoint(Vector3 s)
+        {
+            return ViewportToWorldPoint(new Vector3(s.x / Screen.width, s.y / Screen.height, s.z));
+        }
+
+        public Vector3 ScreenToViewportPoint(Vector3 s)
+        {
+            return new Vector3(s.x / Screen.width, s.y / Screen.height, s.z);
+        }
+
+        public Vector3 ViewportToScreenPoint(Vector3 v)
+        {
+            return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z);
+        }
+    }
+}

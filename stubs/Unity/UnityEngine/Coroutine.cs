@@ -1,0 +1,106 @@
+// Stand-in for Unity's UnityEngine.Coroutine: a running IEnumerator stack stepped once a frame by EngineHost.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public sealed class Coroutine : YieldInstruction
+    {
+        internal readonly MonoBehaviour m_Owner;
+        internal readonly IEnumerator m_Root;
+        private readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
+        private double m_WaitUntil = double.MinValue;
+        private bool m_Realtime;
+        private Coroutine m_WaitFor;
+        private Func<bool> m_Condition;
+        private int m_StepFrame = -1;
+        internal bool m_Done;
+
+        internal Coroutine(MonoBehaviour owner, IEnumerator routine)
+        {
+            m_Owner = owner;
+            m_Root = routine;
+            m_Stack.Push(routine);
+        }
+
+        internal void Stop()
+        {
+            m_Done = true;
+            m_Owner.m_Coroutines.Remove(this);
+        }
+
+        /// <summary>Called once a frame: resumes the routine when what it waits on is over.</summary>
+        internal void Tick()
+        {
+            if (m_Done || m_StepFrame == Time.frameCount)
+            {
+                return;
+            }
+            double now = m_Realtime ? EngineHost.s_Unscaled : EngineHost.s_Time;
+            if (now + 1e-5 < m_WaitUntil || (m_WaitFor != null && !m_WaitFor.m_Done) || (m_Condition != null && !m_Condition()))
+            {
+                return;
+            }
+            Step();
+        }
+
+        internal void Step()
+        {
+            m_StepFrame = Time.frameCount;
+            m_WaitUntil = double.MinValue;
+            m_WaitFor = null;
+            m_Condition = null;
+            while (!m_Done)
+            {
+                if (m_Stack.Count == 0)
+                {
+                    Stop();
+                    return;
+                }
+                IEnumerator top = m_Stack.Peek();
+                bool more;
+                try
+                {
+                    more = top.MoveNext();
+                }
+                catch (Exception e)
+                {
+                    Debug.LogException(e);
+                    Stop();
+                    return;
+                }
+                if (!more)
+                {
+                    m_Stack.Pop();
+                    continue;
+                }
+                object current = top.Current;
+                if (current is IEnumerator nested)
+                {
+                    m_Stack.Push(nested);
+                    continue;
+                }
+                if (current is WaitForSeconds w)
+                {
+                    m_Realtime = false;
+                    m_WaitUntil = EngineHost.s_Time + w.m_Seconds;
+                }
+                else if (current is WaitForSecondsRealtime r)
+                {
+                    m_Realtime = true;
+                    m_WaitUntil = EngineHost.s_Unscaled + r.m_Seconds;
+                }
+                else if (current is Coroutine c)
+                {
+                    m_WaitFor = c;
+                }
+                else if (current is WaitUntil u)
+                {
+                    m_Condition = u.m_Predicate;
+                }
+                return;
+            }
+        }
+    }
+}

@@ -1,0 +1,38 @@
+// Stand-in for Unity's UnityEngine.Debug: log lines to standard output (warnings and errors prefixed).
+using System;
+
+namespace UnityEngine
+{
+    public static class Debug
+    {
+        private static readonly object s_Lock = new object();
+
+        private static void Write(string prefix, object message)
+        {
+            lock (s_Lock)
+            {
+                Console.Out.WriteLine(prefix + (message == null ? "Null" : message.ToString()));
+                Console.Out.Flush();
+            }
+        }
+
+        public static void Log(object message) => Write("", message);
+        public static void Log(object message, Object context) => Write("", message);
+        public static void LogWarning(object message) => Write("Warning: ", message);
+        public static void LogWarning(object message, Object context) => Write("Warning: ", message);
+        public static void LogError(object message) => Write("Error: ", message);
+        public static void LogError(object message, Object context) => Write("Error: ", message);
+        public static void LogException(Exception exception) => Write("Error: ", exception);
+        public static void LogFormat(string format, params object[] args) => Write("", string.Format(format, args));
+        public static void LogWarningFormat(string format, params object[] args) => Write("Warning: ", string.Format(format, args));
+        public static void LogErrorFormat(string format, params object[] args) => Write("Error: ", string.Format(format, args));
+
+        public static void Assert(bool condition, object message = null)
+        {
+            if (!condition)
+            {
+                Write("Error: Assertion failed: ", message ?? "");
+            }
+        }
+    }
+}

@@ -1,0 +1,210 @@
+// Stand-in for Unity's UnityEngine.GameObject: a named holder of components in the transform hierarchy.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public sealed class GameObject : Object
+    {
+        internal readonly List<Component> m_Components = new List<Component>();
+        internal bool m_ActiveSelf = true;
+        internal bool m_Live;
+        internal bool m_IsAsset;
+        internal bool m_DontDestroy;
+        internal int m_PlaceholderDepth;
+        private Transform m_Transform;
+
+        public GameObject() : this("New Game Object")
+        {
+        }
+
+        public GameObject(string name, params Type[] components)
+        {
+            this.name = name;
+            m_IsAsset = EngineHost.s_LoadingAsset;
+            m_Transform = new RectTransform();
+            m_Transform.m_GameObject = this;
+            m_Components.Add(m_Transform);
+            EngineHost.Register(this);
+            foreach (Type t in components)
+            {
+                AddComponent(t);
+            }
+        }
+
+        public string tag { get; set; } = "Untagged";
+        public int layer { get; set; }
+        public bool isStatic { get; set; }
+        public Transform transform => m_Transform;
+        public GameObject gameObject => this;
+        public bool activeSelf => m_ActiveSelf;
+        public bool activeInHierarchy => m_ActiveSelf && (m_Transform.parent == null || m_Transform.parent.gameObject.activeInHierarchy);
+
+        public bool CompareTag(string t)
+        {
+            return tag == t;
+        }
+
+        public void SetActive(bool value)
+        {
+            if (m_ActiveSelf != value)
+            {
+                m_ActiveSelf = value;
+                EngineHost.RefreshActive(this);
+            }
+        }
+
+        public T AddComponent<T>() where T : Component
+        {
+            return (T)AddComponent(typeof(T));
+        }
+
+        public Component AddComponent(Type type)
+        {
+            if (typeof(Transform).IsAssignableFrom(type))
+            {
+                return m_Transform;
+            }
+            Component c = (Component)Activator.CreateInstance(type, true);
+            c.m_GameObject = this;
+            m_Components.Add(c);
+            if (!m_IsAsset)
+            {
+                Placeholders.Fill(c);
+                EngineHost.Added(c);
+            }
+            return c;
+        }
+
+        public T GetComponent<T>()
+        {
+            return (T)(object)GetComponent(typeof(T));
+        }
+
+        public Component GetComponent(Type type)
+        {
+            return m_Components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.m_Destroyed);
+        }
+
+        public bool TryGetComponent<T>(out T component)
+        {
+            component = GetComponent<T>();
+            return component != null;
+        }
+
+        public T[] GetComponents<T>()
+        {
+            return m_Components.Where(c => c is T && !c.m_Destroyed).Cast<T>().ToArray();
+        }
+
+        public T GetComponentInChildren<T>(bool includeInactive = false)
+        {
+            return GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
+        }
+
+        public Component GetComponentInChildren(Type type, bool includeInactive = false)
+        {
+            return GetComponentsInChildren<Component>(includeInactive).FirstOrDefault(type.IsInstanceOfType);
+        }
+
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+        {
+            List<T> list = new List<T>();
+            GetComponentsInChildren(includeInactive, list);
+            return list.ToArray();
+        }
+
+        public void GetComponentsInChildren<T>(bool includeInactive, List<T> result)
+        {
+            if (!includeInactive && !activeInHierarchy)
+            {
+                return;
+            }
+            result.AddRange(GetComponents<T>());
+            foreach (Transform child in m_Transform.m_Children.ToArray())
+            {
+                child.gameObject.GetComponentsInChildren(includeInactive, result);
+            }
+        }
+
+        public T GetComponentInParent<T>()
+        {
+            for (Transform t = m_Transform; t != null; t = t.parent)
+            {
+                T c = t.gameObject.GetComponent<T>();
+                if (c != null)
+                {
+                    return c;
+                }
+            }
+            return default(T);
+        }
+
+        public T[] GetComponentsInParent<T>(bool includeInactive = false)
+        {
+            List<T> list = new List<T>();
+            for (Transform t = m_Transform; t != null; t = t.parent)
+            {
+                if (includeInactive || t.gameObject.activeInHierarchy)
+                {
+                    list.AddRange(t.gameObject.GetComponents<T>());
+                }
+            }
+            return list.ToArray();
+        }
+
+        public void SendMessage(string methodName)
+        {
+            foreach (Component c in m_Components.ToArray())
+            {
+                if (c is MonoBehaviour mb)
+                {
+                    EngineHost.Call(mb, methodName);
+                }
+            }
+        }
+
+        /// <summary>Active object by name, or by path "A/B/C" from a root.</summary>
+        public static GameObject Find(string name)
+        {
+            foreach (GameObject go in EngineHost.AllGameObjects)
+            {
+                if (!go.activeInHierarchy)
+                {
+                    continue;
+                }
+                if (name.Contains('/'))
+                {
+                    if (go.transform.parent == null)
+                    {
+                        string[] parts = name.Trim('/').Split('/', 2);
+                        if (go.name == parts[0])
+                        {
+                            Transform t = parts.Length > 1 ? go.transform.Find(parts[1]) : go.transform;
+                            if (t != null && t.gameObject.activeInHierarchy)
+                            {
+                                return t.gameObject;
+                            }
+                        }
+                    }
+                }
+                else if (go.name == name)
+                {
+                    return go;
+                }
+            }
+            return null;
+        }
+
+        public static GameObject FindWithTag(string tag)
+        {
+            return EngineHost.AllGameObjects.FirstOrDefault(g => g.activeInHierarchy && g.tag == tag);
+        }
+
+        public static GameObject FindGameObjectWithTag(string tag)
+        {
+            return FindWithTag(tag);
+        }
+    }
+}

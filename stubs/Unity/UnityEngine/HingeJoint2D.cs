@@ -1,0 +1,9 @@
+// Stand-in for Unity's UnityEngine.HingeJoint2D: a joint that can be enabled and disabled.
+namespace UnityEngine
+{
+    public sealed class HingeJoint2D : AnchoredJoint2D
+    {
+        public bool useLimits { get; set; }
+        public bool useMotor { get; set; }
+    }
+}

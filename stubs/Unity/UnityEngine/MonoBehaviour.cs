@@ -1,0 +1,54 @@
+// Stand-in for Unity's UnityEngine.MonoBehaviour: the scripts' base; messages are called by EngineHost, coroutines run per frame.
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class MonoBehaviour : Behaviour
+    {
+        internal bool m_Awoken;
+        internal bool m_OnEnabled;
+        internal bool m_Started;
+        internal readonly List<Coroutine> m_Coroutines = new List<Coroutine>();
+
+        public Coroutine StartCoroutine(IEnumerator routine)
+        {
+            Coroutine co = new Coroutine(this, routine);
+            m_Coroutines.Add(co);
+            co.Step();
+            return co;
+        }
+
+        public void StopCoroutine(Coroutine routine)
+        {
+            if (routine != null)
+            {
+                routine.Stop();
+            }
+        }
+
+        public void StopCoroutine(IEnumerator routine)
+        {
+            foreach (Coroutine co in m_Coroutines.ToArray())
+            {
+                if (co.m_Root == routine)
+                {
+                    co.Stop();
+                }
+            }
+        }
+
+        public void StopAllCoroutines()
+        {
+            foreach (Coroutine co in m_Coroutines.ToArray())
+            {
+                co.Stop();
+            }
+        }
+
+        public static void print(object message)
+        {
+            Debug.Log(message);
+        }
+    }
+}

@@ -1,0 +1,25 @@
+// Stand-in for Unity's UnityEngine.RectTransformUtility: screen point to a rect's local point (canvas units = screen pixels).
+namespace UnityEngine
+{
+    public static class RectTransformUtility
+    {
+        /// <summary>With no camera the screen point is the canvas point; with one, the point is taken through it to world space.</summary>
+        public static bool ScreenPointToLocalPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector2 localPoint)
+        {
+            Vector3 world = cam == null ? new Vector3(screenPoint.x - Screen.width / 2f, screenPoint.y - Screen.height / 2f, 0) : cam.ScreenToWorldPoint(screenPoint);
+            localPoint = rect.InverseTransformPoint(world);
+            return true;
+        }
+
+        public static Vector2 WorldToScreenPoint(Camera cam, Vector3 worldPoint)
+        {
+            return cam == null ? new Vector2(worldPoint.x + Screen.width / 2f, worldPoint.y + Screen.height / 2f) : (Vector2)cam.WorldToScreenPoint(worldPoint);
+        }
+
+        public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint, Camera cam = null)
+        {
+            ScreenPointToLocalPointInRectangle(rect, screenPoint, cam, out Vector2 p);
+            return rect.rect.Contains(p);
+        }
+    }
+}

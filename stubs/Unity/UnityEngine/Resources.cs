@@ -1,0 +1,100 @@
+// Stand-in for Unity's UnityEngine.Resources: loads text, .asset JSON and .prefab JSON from the Resources folder beside the program.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public static class Resources
+    {
+        private static readonly string[] s_Extensions = { ".prefab", ".asset", ".json", ".txt", ".bytes" };
+        private static readonly Dictionary<string, Object> s_Cache = new Dictionary<string, Object>();
+
+        public static string root => Path.Combine(AppContext.BaseDirectory, "Resources");
+
+        internal static void Clear()
+        {
+            s_Cache.Clear();
+        }
+
+        public static Object Load(string path)
+        {
+            return Load(path, typeof(Object));
+        }
+
+        public static T Load<T>(string path) where T : Object
+        {
+            return (T)Load(path, typeof(T));
+        }
+
+        /// <summary>The asset at path (no extension); art types with no file come back blank, named after the last path part.</summary>
+        public static Object Load(string path, Type type)
+        {
+            Object asset = LoadFile(path);
+            if (asset is GameObject go && typeof(Component).IsAssignableFrom(type))
+            {
+                return go.GetComponent(type);
+            }
+            if (asset != null)
+            {
+                return type.IsInstanceOfType(asset) ? asset : null;
+            }
+            if (type == typeof(Object) || typeof(GameObject) == type || typeof(Component).IsAssignableFrom(type) || typeof(TextAsset) == type || typeof(ScriptableObject).IsAssignableFrom(type) || type.IsAbstract)
+            {
+                return null;
+            }
+            Object blank = (Object)Activator.CreateInstance(type, true);
+            blank.name = Path.GetFileName(path);
+            return blank;
+        }
+
+        public static T[] LoadAll<T>(string path) where T : Object
+        {
+            string dir = Path.Combine(root, path);
+            if (!Directory.Exists(dir))
+            {
+                return new T[0];
+            }
+            return Directory.GetFiles(dir).Select(f => Path.Combine(path, Path.GetFileNameWithoutExtension(f))).Distinct()
+                .Select(p => Load(p, typeof(T)) as T).Where(a => a != null).ToArray();
+        }
+
+        public static void UnloadUnusedAssets()
+        {
+        }
+
+        private static Object LoadFile(string path)
+        {
+            if (s_Cache.TryGetValue(path, out Object cached))
+            {
+                return cached;
+            }
+            foreach (string ext in s_Extensions)
+            {
+                string file = Path.Combine(root, path + ext);
+                if (!File.Exists(file))
+                {
+                    continue;
+                }
+                string name = Path.GetFileName(path);
+                Object asset;
+                if (ext == ".prefab")
+                {
+                    asset = AssetFormat.LoadPrefab(name, File.ReadAllText(file));
+                }
+                else if (ext == ".asset")
+                {
+                    asset = AssetFormat.LoadAsset(name, File.ReadAllText(file));
+                }
+                else
+                {
+                    asset = new TextAsset(File.ReadAllBytes(file)) { name = name };
+                }
+                s_Cache[path] = asset;
+                return asset;
+            }
+            return null;
+        }
+    }
+}
