@@ -3,8 +3,9 @@ using SydaTia.Game;
 namespace Ixberex
 {
     /// <summary>
-    /// Keeps CreditLocalData in step with the server: task checks, and sign-ins, daily tasks and
-    /// achievements once their missions are verified. Created once by CreditMgr.InitInfo.
+    /// Keeps CreditLocalData in step with the server: task checks, and sign-ins and the daily-clear
+    /// bonus once their missions are verified (CreditTaskMgr marks daily tasks and achievements).
+    /// Created once by CreditMgr.InitInfo.
     /// </summary>
     public class CreditLocalInfoMgr
     {
@@ -47,18 +48,6 @@ namespace Ixberex
             {
                 data.taskData.isTotalReward = true;
                 TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditTaskDailyClear);
-            }
-            else if (TDCreditTaskTable.GetTaskConf(id) != null)
-            {
-                CreditTaskRecorder recorder;
-                if (data.taskData.GetDailyMap().TryGetValue(TDCreditTaskTable.GetTaskConf(id).id, out recorder))
-                {
-                    recorder.GetReward();
-                }
-            }
-            else if (TDCreditAchievementTable.GetAchievementConf(id) != null)
-            {
-                data.achievementData.GetAchieveRecorder(TDCreditAchievementTable.GetAchievementConf(id).id)?.GetReward();
             }
         }
     }

@@ -60,20 +60,21 @@ namespace Ixberex
 			// response still reaches them.
 			TSingleton<EventSystem>.S.Register(CreditEventID.OnCreditTaskRewardGet, OnCreditTaskRewardGet);
 			TSingleton<EventSystem>.S.Register(CreditEventID.OnCreditUserInfoFetched, OnUserInfoFetched);
-			TSingleton<EventSystem>.S.Register(CreditEventID.OnWechatShareFetch, OnUserInfoFetched);
+			TSingleton<EventSystem>.S.Register(CreditEventID.OnWechatShareFetch, OnWechatShareFetched);
 
 			TSingleton<CreditServerMgr>.S.InitUserInfo(wechatId);
             TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditTaskTrigger, CreditTaskType.CheckSign);
 		}
 
         /// <summary>
-        /// This handler serves both the user-info and the WeChat-share events. It refreshes mission
-        /// and withdraw info, then rebuilds the invite share text with the current invite code.
+        /// On user info it refreshes mission and withdraw info, then rebuilds the invite share text
+        /// with the current invite code.
         /// </summary>
         private void OnUserInfoFetched(int key, params object[] args)
         {
             TSingleton<CreditServerMgr>.S.GetMissionInfo();
             TSingleton<CreditServerMgr>.S.GetWithdrawInfos();
+            ShowEntryUI();
 
             //设置分享邀请文案
             TMonoSingleton<CreditMgr>.S.SetShareSlogan(
@@ -261,6 +262,8 @@ namespace Ixberex
 
             //redpack 检测pop
             UIDataTable.AddPanelData<CreditUI>(CreditUI.CreditRedPackPopPanel, null, "CreditPanels/CreditRedPackPanel/CreditRedPackPopPanel", true, 0);
+            UIDataTable.AddPanelData<CreditUI>(CreditUI.CreditTopEntryPanel, null, "CreditPanels_Common/CreditTopEntryPanel/CreditTopEntryPanel", true, 0);
+            UIDataTable.AddPanelData<CreditUI>(CreditUI.CreditMainPanel, null, "CreditPanels_Common/CreditMainPanel/CreditMainPanel", true, 0);
         }
 
 		void RegisterCreditsPanel_Extra()

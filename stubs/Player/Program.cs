@@ -52,8 +52,7 @@ namespace Player
                     Button button = Find<Button>(arg, b => b.interactable);
                     if (button != null)
                     {
-                        button.onClick.Invoke();
-                        EngineHost.RunFrame();
+                        Act(button.onClick.Invoke);
                     }
                     else
                     {
@@ -67,8 +66,7 @@ namespace Player
                         Console.WriteLine("no toggle " + arg);
                         break;
                     }
-                    toggle.isOn = !toggle.isOn;
-                    EngineHost.RunFrame();
+                    Act(() => toggle.isOn = !toggle.isOn);
                     break;
                 case "type":
                     string[] parts = arg.Split(' ', 2);
@@ -78,9 +76,11 @@ namespace Player
                         Console.WriteLine("no input field " + parts[0]);
                         break;
                     }
-                    field.text = parts.Length > 1 ? parts[1] : "";
-                    field.onEndEdit.Invoke(field.text);
-                    EngineHost.RunFrame();
+                    Act(() =>
+                    {
+                        field.text = parts.Length > 1 ? parts[1] : "";
+                        field.onEndEdit.Invoke(field.text);
+                    });
                     break;
                 case "tap":
                     Tap(arg);
@@ -119,7 +119,20 @@ namespace Player
                 }
                 world = go.transform.position;
             }
-            EasyTouch.SimulateTouch(Camera.main.WorldToScreenPoint(world));
+            Act(() => EasyTouch.SimulateTouch(Camera.main.WorldToScreenPoint(world)));
+        }
+
+        /// <summary>An input action (its exception logged, as Unity does), then one frame.</summary>
+        private static void Act(Action action)
+        {
+            try
+            {
+                action();
+            }
+            catch (Exception e)
+            {
+                Debug.LogException(e);
+            }
             EngineHost.RunFrame();
         }
 

@@ -15,8 +15,7 @@ namespace Game.Tests
     {
         static void Fresh()
         {
-            Environment.SetEnvironmentVariable("SAVE_DIR", Path.Combine(Path.GetTempPath(), "credit_" + Guid.NewGuid().ToString("N")));
-            EngineHost.Reset();
+            TestProcess.Start();
             TDCreditConstTable.Parse(Bytes("Key\tValue\nDAILY_DRAW_LIMIT\t10\nDAILY_BREAK_DRAW_LIMIT\t5\n"));
             TDCreditConstTable.InitConst();
             TDCreditDrawRuleTable.Parse(Bytes("Id\tAmount\tWeight\tLimit\n0\t10\t40\t0\n1\t50\t10\t2\n2\t100\t5\t1\n"));
@@ -26,8 +25,6 @@ namespace Game.Tests
             TDCreditAchievementTable.Parse(Bytes("Id\tServerId\tTitle\tType\tGoal\tPt\n0\tachieve_sign\tA\tCheckSign\t7\t1000\n"));
             TDCreditAchievementTable.InitAchievementServerDict();
             TDCreditJackpotItemTable.Parse(Bytes("Id\tType\tWeight\tPortId\tMaxDrawTime\tShotTime\n0\tCoin\t10\tact_coin1\t0\t\n1\tIphonePiece\t10\t\t2\t3|10\n"));
-            DataClassHandler<CreditLocalData>.Load();
-            DataClassHandler<CreditJackpotData>.Load();
         }
 
         static byte[] Bytes(string s) => Encoding.UTF8.GetBytes(s);

@@ -32,9 +32,7 @@ namespace Game.Tests
         // A new device: fresh save folder, engine and local data.
         static void Fresh()
         {
-            Environment.SetEnvironmentVariable("SAVE_DIR", Path.Combine(Path.GetTempPath(), "credit_" + Guid.NewGuid().ToString("N")));
-            EngineHost.Reset();
-            DataClassHandler<CreditLocalData>.Load();
+            TestProcess.Start();
             Mgr.Init();
         }
 
@@ -67,8 +65,7 @@ namespace Game.Tests
             Pump();
             Local.SetPtCount(0);
             DataClassHandler<CreditLocalData>.Save();
-            EngineHost.Reset();
-            DataClassHandler<CreditLocalData>.Load();
+            TestProcess.Start(Environment.GetEnvironmentVariable("SAVE_DIR"));
             Mgr.Init();
             Mgr.InitUserInfo(null);
             Pump();

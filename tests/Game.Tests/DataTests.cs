@@ -15,9 +15,7 @@ namespace Game.Tests
     {
         static void Fresh()
         {
-            Environment.SetEnvironmentVariable("SAVE_DIR", Path.Combine(Path.GetTempPath(), "data_" + Guid.NewGuid().ToString("N")));
-            EngineHost.Reset();
-            DataClassHandler<GameData>.Load();
+            TestProcess.Start();
         }
 
         static GameData Data => DataClassHandler<GameData>.data;

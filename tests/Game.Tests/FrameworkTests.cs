@@ -14,8 +14,7 @@ namespace Game.Tests
 
         static void Fresh()
         {
-            Environment.SetEnvironmentVariable("SAVE_DIR", Path.Combine(Path.GetTempPath(), "fw_" + Guid.NewGuid().ToString("N")));
-            EngineHost.Reset();
+            TestProcess.Start();
         }
 
         [Fact]

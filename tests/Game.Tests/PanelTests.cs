@@ -14,8 +14,7 @@ namespace Game.Tests
 
         static T Open<T>(UIID id) where T : AbstractPanel
         {
-            Environment.SetEnvironmentVariable("SAVE_DIR", Path.Combine(Path.GetTempPath(), "panel_" + Guid.NewGuid().ToString("N")));
-            EngineHost.Reset();
+            TestProcess.Start();
             UIDataTable.AddPanelData(id, null, "UI/" + id, true, 0);
             UIMgr.S.OpenPanel(id);
             return UIMgr.S.uiRoot.panelRoot.GetComponentInChildren<T>();

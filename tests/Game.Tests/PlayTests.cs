@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using HedgehogTeam.EasyTouch;
 using Ixberex;
 using SydaTia.Game;
@@ -20,17 +21,19 @@ namespace Game.Tests
 
         static LevelData Level => DataClassHandler<GameData>.data.levelData;
 
-        /// <summary>Fresh engine and save, then the parts of the start that play needs; runs until taps open.</summary>
+        /// <summary>
+        /// Fresh engine and save, then the parts of the start that play needs. Runs until taps open and the
+        /// level-1 guide poll (which shares the tap queue) has found a group and stopped.
+        /// </summary>
         static void StartPlay()
         {
-            EngineHost.Reset();
-            Environment.SetEnvironmentVariable("SAVE_DIR", Path.Combine(Path.GetTempPath(), "play_" + Guid.NewGuid().ToString("N")));
+            TestProcess.Start();
             new PlayerInfoMgr();
             Level.dailyShowPopCount = GetCoinHelper.dailyMaxCount; // no red bag: big groups give a CircleBall
             EffectControl.S.InitEffectControl(ResLoader.Allocate("PlayTests"));
             SpriteControl.S.Init();
             BallGameMgr.S.Init();
-            EngineHost.RunFor(2f);
+            EngineHost.RunFor(3.5f);
         }
 
         static List<BallBase> Balls()
@@ -121,7 +124,7 @@ namespace Game.Tests
                 Put(BallType.YellowBall, 0f, ROW + 1f);
                 Put(BallType.GreenBall, 2.5f, ROW + 1.5f);
                 BallGameMgr.S.CreateIceBox(BallGameMgr.S.transform, new Vector3(-1f, ROW + 1f, 0), Vector3.zero);
-                Tap(-2f, ROW, 0.5f);
+                Tap(-2f, ROW, 1.2f); // past the 1 s bomb, so the spent special is gone before the next case
                 Assert.Equal(yellow, Level.GetLevelBallCount(BallType.YellowBall));
                 Assert.Equal(blue, Level.GetLevelBallCount(BallType.BlueBall));
                 Assert.Equal(0, Level.GetLevelBallCount(BallType.GreenBall));
@@ -181,8 +184,7 @@ namespace Game.Tests
         [Fact]
         public void LevelsAbove30AreDrawnFrom10To50WithoutRepeats()
         {
-            EngineHost.Reset();
-            Environment.SetEnvironmentVariable("SAVE_DIR", Path.Combine(Path.GetTempPath(), "play_" + Guid.NewGuid().ToString("N")));
+            TestProcess.Start();
             var module = new LevelLoadModule();
             module.Init(new GameObject("map").transform);
             var drawn = new List<int>();

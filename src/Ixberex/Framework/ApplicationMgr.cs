@@ -20,6 +20,13 @@ namespace Ixberex
             CreditMgr.S.RegisterPanels();
             LoadTables();
             CreditMgr.S.OnTableLoaded();
+            // Scenes load empty here: the ball scene's camera rig and the shared resources module
+            // that the scenes would hold are made here.
+            var goCam = new GameObject("GameCamMgr");
+            Camera.main.transform.SetParent(goCam.transform, false);
+            Camera.main.gameObject.AddComponent<EZCameraShake.CameraShaker>();
+            goCam.AddComponent<GameCamMgr>();
+            gameObject.AddComponent<CommonResModule>();
             // InitGameplay closes the logo.
             UIMgr.S.OpenPanel(UIID.LogoPanel);
             UIMgr.S.OpenPanel(UIID.SplashPanel, (System.Action)(() => GameplayMgr.S.InitGameplay()));

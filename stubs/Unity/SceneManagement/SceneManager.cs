@@ -7,9 +7,8 @@ namespace UnityEngine.SceneManagement
     {
         private static readonly List<string> s_Loaded = new List<string>();
 
-        /// <summary>Names of the loaded scenes, in load order.</summary>
+        /// <summary>Stand-in only: names of the loaded scenes, in load order.</summary>
         public static IReadOnlyList<string> loadedScenes => s_Loaded;
-        public static int sceneCount => s_Loaded.Count;
 
         internal static void Clear()
         {
@@ -25,11 +24,6 @@ namespace UnityEngine.SceneManagement
                 EngineHost.UnloadScene();
             }
             s_Loaded.Add(sceneName);
-        }
-
-        public static Scene GetActiveScene()
-        {
-            return new Scene(s_Loaded.Count > 0 ? s_Loaded[0] : "");
         }
     }
 }

@@ -3,7 +3,7 @@ namespace UnityEngine
 {
     public sealed class BoxCollider2D : Collider2D
     {
-        public Vector2 size { get; set; } = Vector2.one;
+        public Vector2 size { get; set; } = new Vector2(1, 1);
 
         internal override bool Holds(Vector2 p)
         {

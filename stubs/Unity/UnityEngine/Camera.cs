@@ -8,12 +8,6 @@ namespace UnityEngine
         internal static Camera s_Main;
 
         public float orthographicSize { get; set; } = 5f;
-        public bool orthographic { get; set; } = true;
-        public float fieldOfView { get; set; } = 60f;
-        public float depth { get; set; }
-        public Color backgroundColor { get; set; } = Color.black;
-        public int cullingMask { get; set; } = -1;
-        public float aspect => (float)Screen.width / Screen.height;
 
         /// <summary>The enabled camera tagged MainCamera, else one made on first use.</summary>
         public static Camera main
@@ -37,7 +31,7 @@ namespace UnityEngine
             }
         }
 
-        private Vector2 half => new Vector2(orthographicSize * aspect, orthographicSize);
+        private Vector2 half => new Vector2(orthographicSize * Screen.width / Screen.height, orthographicSize);
 
         public Vector3 WorldToViewportPoint(Vector3 p)
         {
@@ -60,16 +54,6 @@ namespace UnityEngine
         public Vector3 ScreenToWorldPoint(Vector3 s)
         {
             return ViewportToWorldPoint(new Vector3(s.x / Screen.width, s.y / Screen.height, s.z));
-        }
-
-        public Vector3 ScreenToViewportPoint(Vector3 s)
-        {
-            return new Vector3(s.x / Screen.width, s.y / Screen.height, s.z);
-        }
-
-        public Vector3 ViewportToScreenPoint(Vector3 v)
-        {
-            return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z);
         }
     }
 }

@@ -4,20 +4,13 @@ namespace UnityEngine
     public class Collider2D : Behaviour
     {
         public Vector2 offset { get; set; }
-        public bool isTrigger { get; set; }
-        public Rigidbody2D attachedRigidbody => GetComponentInParent<Rigidbody2D>();
+
+        internal Vector2 center => (Vector2)transform.position + Vector2.Scale(offset, transform.lossyScale);
 
         /// <summary>Whether the world point lies inside the shape; the base shape holds nothing.</summary>
         internal virtual bool Holds(Vector2 p)
         {
             return false;
-        }
-
-        internal Vector2 center => (Vector2)transform.position + Vector2.Scale(offset, transform.lossyScale);
-
-        public bool OverlapPoint(Vector2 point)
-        {
-            return Holds(point);
         }
     }
 }

@@ -11,9 +11,7 @@ namespace UnityEngine
         internal readonly IEnumerator m_Root;
         private readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
         private double m_WaitUntil = double.MinValue;
-        private bool m_Realtime;
         private Coroutine m_WaitFor;
-        private Func<bool> m_Condition;
         private int m_StepFrame = -1;
         internal bool m_Done;
 
@@ -30,15 +28,14 @@ namespace UnityEngine
             m_Owner.m_Coroutines.Remove(this);
         }
 
-        /// <summary>Called once a frame: resumes the routine when what it waits on is over.</summary>
+        /// <summary>Called once a frame: resumes the routine when what it waits on (null, WaitForSeconds, a Coroutine) is over.</summary>
         internal void Tick()
         {
             if (m_Done || m_StepFrame == Time.frameCount)
             {
                 return;
             }
-            double now = m_Realtime ? EngineHost.s_Unscaled : EngineHost.s_Time;
-            if (now + 1e-5 < m_WaitUntil || (m_WaitFor != null && !m_WaitFor.m_Done) || (m_Condition != null && !m_Condition()))
+            if (EngineHost.s_Time + 1e-5 < m_WaitUntil || (m_WaitFor != null && !m_WaitFor.m_Done))
             {
                 return;
             }
@@ -50,7 +47,6 @@ namespace UnityEngine
             m_StepFrame = Time.frameCount;
             m_WaitUntil = double.MinValue;
             m_WaitFor = null;
-            m_Condition = null;
             while (!m_Done)
             {
                 if (m_Stack.Count == 0)
@@ -83,22 +79,9 @@ namespace UnityEngine
                 }
                 if (current is WaitForSeconds w)
                 {
-                    m_Realtime = false;
                     m_WaitUntil = EngineHost.s_Time + w.m_Seconds;
                 }
-                else if (current is WaitForSecondsRealtime r)
-                {
-                    m_Realtime = true;
-                    m_WaitUntil = EngineHost.s_Unscaled + r.m_Seconds;
-                }
-                else if (current is Coroutine c)
-                {
-                    m_WaitFor = c;
-                }
-                else if (current is WaitUntil u)
-                {
-                    m_Condition = u.m_Predicate;
-                }
+                m_WaitFor = current as Coroutine;
                 return;
             }
         }

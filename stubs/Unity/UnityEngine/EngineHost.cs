@@ -10,7 +10,7 @@ namespace UnityEngine
 {
     public static class EngineHost
     {
-        internal static double s_Time, s_Unscaled, s_LevelLoadTime;
+        internal static double s_Time;
         internal static bool s_LoadingAsset;
         private static readonly List<GameObject> s_Objects = new List<GameObject>();
         private static readonly List<MonoBehaviour> s_Behaviours = new List<MonoBehaviour>();
@@ -25,15 +25,23 @@ namespace UnityEngine
         /// <summary>Live (not destroyed, not asset) objects, in creation order.</summary>
         public static IEnumerable<GameObject> AllGameObjects => s_Objects.Where(g => !g.m_Destroyed).ToArray();
 
-        /// <summary>Destroys every object and clears the engine's statics for a fresh start.</summary>
+        /// <summary>Waits for pending requests, then destroys every object and clears the engine's statics for a fresh start.</summary>
         public static void Reset()
         {
-            foreach (GameObject go in s_Objects.ToArray())
+            WaitRequests();
+            for (int pass = 0; pass < 5 && s_Objects.Count > 0; pass++)
             {
-                if (go.transform.parent == null)
+                foreach (GameObject go in s_Objects.ToArray())
                 {
-                    DestroyNow(go);
+                    if (go.transform.parent == null)
+                    {
+                        DestroyNow(go);
+                    }
                 }
+            }
+            foreach (GameObject go in s_Objects)
+            {
+                go.m_Destroyed = true;
             }
             s_Objects.Clear();
             s_Behaviours.Clear();
@@ -41,8 +49,7 @@ namespace UnityEngine
             while (s_Posts.TryDequeue(out _))
             {
             }
-            Interlocked.Exchange(ref s_Pending, 0);
-            s_Time = s_Unscaled = s_LevelLoadTime = 0;
+            s_Time = 0;
             Time.deltaTime = Time.unscaledDeltaTime = 0;
             Time.timeScale = 1;
             Time.frameCount = 0;
@@ -50,7 +57,6 @@ namespace UnityEngine
             Resources.Clear();
             PlayerPrefs.Clear();
             Camera.s_Main = null;
-            Input.Clear();
             SceneManagement.SceneManager.Clear();
         }
 
@@ -73,15 +79,10 @@ namespace UnityEngine
         /// <summary>One frame: waits for pending requests, runs posts, Start, Update, coroutines, LateUpdate, destroys.</summary>
         public static void RunFrame(float dt = 1f / 30)
         {
-            DateTime limit = DateTime.UtcNow.AddSeconds(60);
-            while (Volatile.Read(ref s_Pending) > 0 && DateTime.UtcNow < limit)
-            {
-                Thread.Sleep(1);
-            }
+            WaitRequests();
             Time.frameCount++;
             Time.unscaledDeltaTime = dt;
             Time.deltaTime = dt * Time.timeScale;
-            s_Unscaled += dt;
             s_Time += dt * Time.timeScale;
             while (s_Posts.TryDequeue(out Action a))
             {
@@ -130,22 +131,31 @@ namespace UnityEngine
             }
         }
 
+        private static void WaitRequests()
+        {
+            DateTime limit = DateTime.UtcNow.AddSeconds(60);
+            while (Volatile.Read(ref s_Pending) > 0 && DateTime.UtcNow < limit)
+            {
+                Thread.Sleep(1);
+            }
+        }
+
         /// <summary>Runs frames of 1/30 s until the given game time has passed.</summary>
         public static void RunFor(float seconds)
         {
-            int frames = (int)Math.Round(seconds * 30);
+            int frames = (int)Math.Ceiling(seconds * 30 - 1e-3);
             for (int i = 0; i < frames && !quitRequested; i++)
             {
                 RunFrame();
             }
         }
 
-        /// <summary>Calls OnApplicationPause/OnApplicationFocus(arg) on every live script.</summary>
+        /// <summary>Calls OnApplicationPause/OnApplicationFocus(arg) on every script of an active object.</summary>
         public static void SendApplicationMessage(string name, bool arg)
         {
             foreach (MonoBehaviour mb in s_Behaviours.ToArray())
             {
-                if (!mb.m_Destroyed && mb.m_Awoken)
+                if (!mb.m_Destroyed && mb.m_Awoken && mb.gameObject.activeInHierarchy)
                 {
                     Call(mb, name, arg);
                 }
@@ -292,6 +302,10 @@ namespace UnityEngine
                 go.m_Live = active;
                 foreach (Component c in go.m_Components.ToArray())
                 {
+                    if (go.m_Live != go.activeInHierarchy)
+                    {
+                        break;
+                    }
                     if (c is MonoBehaviour mb && !mb.m_Destroyed)
                     {
                         if (active)
@@ -389,7 +403,6 @@ namespace UnityEngine
                     DestroyNow(go);
                 }
             }
-            s_LevelLoadTime = s_Time;
         }
     }
 }

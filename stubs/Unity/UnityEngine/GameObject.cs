@@ -35,16 +35,10 @@ namespace UnityEngine
 
         public string tag { get; set; } = "Untagged";
         public int layer { get; set; }
-        public bool isStatic { get; set; }
         public Transform transform => m_Transform;
         public GameObject gameObject => this;
         public bool activeSelf => m_ActiveSelf;
         public bool activeInHierarchy => m_ActiveSelf && (m_Transform.parent == null || m_Transform.parent.gameObject.activeInHierarchy);
-
-        public bool CompareTag(string t)
-        {
-            return tag == t;
-        }
 
         public void SetActive(bool value)
         {
@@ -87,12 +81,6 @@ namespace UnityEngine
             return m_Components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.m_Destroyed);
         }
 
-        public bool TryGetComponent<T>(out T component)
-        {
-            component = GetComponent<T>();
-            return component != null;
-        }
-
         public T[] GetComponents<T>()
         {
             return m_Components.Where(c => c is T && !c.m_Destroyed).Cast<T>().ToArray();
@@ -101,11 +89,6 @@ namespace UnityEngine
         public T GetComponentInChildren<T>(bool includeInactive = false)
         {
             return GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
-        }
-
-        public Component GetComponentInChildren(Type type, bool includeInactive = false)
-        {
-            return GetComponentsInChildren<Component>(includeInactive).FirstOrDefault(type.IsInstanceOfType);
         }
 
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
@@ -139,72 +122,6 @@ namespace UnityEngine
                 }
             }
             return default(T);
-        }
-
-        public T[] GetComponentsInParent<T>(bool includeInactive = false)
-        {
-            List<T> list = new List<T>();
-            for (Transform t = m_Transform; t != null; t = t.parent)
-            {
-                if (includeInactive || t.gameObject.activeInHierarchy)
-                {
-                    list.AddRange(t.gameObject.GetComponents<T>());
-                }
-            }
-            return list.ToArray();
-        }
-
-        public void SendMessage(string methodName)
-        {
-            foreach (Component c in m_Components.ToArray())
-            {
-                if (c is MonoBehaviour mb)
-                {
-                    EngineHost.Call(mb, methodName);
-                }
-            }
-        }
-
-        /// <summary>Active object by name, or by path "A/B/C" from a root.</summary>
-        public static GameObject Find(string name)
-        {
-            foreach (GameObject go in EngineHost.AllGameObjects)
-            {
-                if (!go.activeInHierarchy)
-                {
-                    continue;
-                }
-                if (name.Contains('/'))
-                {
-                    if (go.transform.parent == null)
-                    {
-                        string[] parts = name.Trim('/').Split('/', 2);
-                        if (go.name == parts[0])
-                        {
-                            Transform t = parts.Length > 1 ? go.transform.Find(parts[1]) : go.transform;
-                            if (t != null && t.gameObject.activeInHierarchy)
-                            {
-                                return t.gameObject;
-                            }
-                        }
-                    }
-                }
-                else if (go.name == name)
-                {
-                    return go;
-                }
-            }
-            return null;
-        }
-
-        public static GameObject FindWithTag(string tag)
-        {
-            return EngineHost.AllGameObjects.FirstOrDefault(g => g.activeInHierarchy && g.tag == tag);
-        }
-
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            return FindWithTag(tag);
         }
     }
 }

@@ -3,7 +3,5 @@ namespace UnityEngine
 {
     public sealed class HingeJoint2D : AnchoredJoint2D
     {
-        public bool useLimits { get; set; }
-        public bool useMotor { get; set; }
     }
 }

@@ -1,27 +1,19 @@
-// Stand-in for Unity's UnityEngine.Input: no device; the mouse/keys report nothing unless the host sets them.
-using System.Collections.Generic;
-
+// Stand-in for Unity's UnityEngine.Input: no mouse; touches come through EasyTouch (the player's `tap`).
 namespace UnityEngine
 {
     public static class Input
     {
-        private static readonly HashSet<KeyCode> s_KeysDown = new HashSet<KeyCode>();
-
-        public static Vector3 mousePosition { get; set; }
+        public static Vector3 mousePosition => Vector3.zero;
         public static bool multiTouchEnabled { get; set; } = true;
-        public static int touchCount => 0;
 
-        internal static void Clear()
+        public static bool GetMouseButtonDown(int button)
         {
-            s_KeysDown.Clear();
-            mousePosition = Vector3.zero;
+            return false;
         }
 
-        public static bool GetMouseButtonDown(int button) => false;
-        public static bool GetMouseButtonUp(int button) => false;
-        public static bool GetMouseButton(int button) => false;
-        public static bool GetKeyDown(KeyCode key) => s_KeysDown.Contains(key);
-        public static bool GetKeyUp(KeyCode key) => false;
-        public static bool GetKey(KeyCode key) => s_KeysDown.Contains(key);
+        public static bool GetMouseButtonUp(int button)
+        {
+            return false;
+        }
     }
 }

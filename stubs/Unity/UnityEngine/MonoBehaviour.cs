@@ -11,8 +11,14 @@ namespace UnityEngine
         internal bool m_Started;
         internal readonly List<Coroutine> m_Coroutines = new List<Coroutine>();
 
+        /// <summary>Runs to the first yield now, then once a frame; refused (null) on an inactive object, as in Unity.</summary>
         public Coroutine StartCoroutine(IEnumerator routine)
         {
+            if (!gameObject.activeInHierarchy)
+            {
+                Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!");
+                return null;
+            }
             Coroutine co = new Coroutine(this, routine);
             m_Coroutines.Add(co);
             co.Step();
@@ -44,11 +50,6 @@ namespace UnityEngine
             {
                 co.Stop();
             }
-        }
-
-        public static void print(object message)
-        {
-            Debug.Log(message);
         }
     }
 }

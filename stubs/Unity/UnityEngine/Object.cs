@@ -18,11 +18,6 @@ namespace UnityEngine
             set { m_Name = value; }
         }
 
-        public int GetInstanceID()
-        {
-            return m_Id;
-        }
-
         public override string ToString()
         {
             return name + " (" + GetType().FullName + ")";
@@ -84,11 +79,7 @@ namespace UnityEngine
             }
         }
 
-        public static Object Instantiate(Object original)
-        {
-            return Cloner.Clone(original, null);
-        }
-
+        /// <summary>Clones the object (a GameObject or Component: its whole hierarchy, references remapped into the clone).</summary>
         public static T Instantiate<T>(T original) where T : Object
         {
             return (T)Cloner.Clone(original, null);
@@ -99,45 +90,15 @@ namespace UnityEngine
             return (T)Cloner.Clone(original, parent);
         }
 
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
-        {
-            return (T)Cloner.Clone(original, parent);
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            return Instantiate(original, position, rotation, null);
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            T clone = (T)Cloner.Clone(original, parent);
-            Transform t = (clone as GameObject)?.transform ?? (clone as Component)?.transform;
-            if (t != null)
-            {
-                t.position = position;
-                t.rotation = rotation;
-            }
-            return clone;
-        }
-
         public static T FindObjectOfType<T>() where T : Object
         {
-            return (T)FindObjectOfType(typeof(T));
+            return FindObjectsOfType<T>().FirstOrDefault();
         }
 
-        public static Object FindObjectOfType(Type type)
-        {
-            return FindObjectsOfType(type).FirstOrDefault();
-        }
-
+        /// <summary>Objects and components of the type on active objects (never prefab templates).</summary>
         public static T[] FindObjectsOfType<T>() where T : Object
         {
-            return FindObjectsOfType(typeof(T)).Cast<T>().ToArray();
-        }
-
-        public static Object[] FindObjectsOfType(Type type)
-        {
+            Type type = typeof(T);
             List<Object> found = new List<Object>();
             foreach (GameObject go in EngineHost.AllGameObjects)
             {
@@ -151,13 +112,13 @@ namespace UnityEngine
                 }
                 foreach (Component c in go.m_Components)
                 {
-                    if (type.IsInstanceOfType(c) && !(c is Behaviour b && !b.enabled))
+                    if (type.IsInstanceOfType(c))
                     {
                         found.Add(c);
                     }
                 }
             }
-            return found.ToArray();
+            return found.Cast<T>().ToArray();
         }
     }
 }

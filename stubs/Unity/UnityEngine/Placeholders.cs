@@ -10,7 +10,7 @@ namespace UnityEngine
 
         internal static bool IsSerialized(FieldInfo f)
         {
-            return !f.IsStatic && ((f.IsPublic && (f.Attributes & FieldAttributes.NotSerialized) == 0) || f.IsDefined(typeof(SerializeField), true));
+            return !f.IsStatic && ((f.IsPublic && !f.IsDefined(typeof(NonSerializedAttribute))) || f.IsDefined(typeof(SerializeField), true));
         }
 
         /// <summary>Gives each null serialized GameObject/Component field of a game script a blank child named after the field.</summary>

@@ -8,15 +8,18 @@ namespace UnityEngine
     public static class PlayerPrefs
     {
         private static Dictionary<string, string> s_Values;
+        private static string s_File;
 
         private static string file => Path.Combine(Application.persistentDataPath, "playerprefs.json");
 
+        /// <summary>Read from the file on first use, and again when the save folder changed.</summary>
         private static Dictionary<string, string> values
         {
             get
             {
-                if (s_Values == null)
+                if (s_Values == null || s_File != file)
                 {
+                    s_File = file;
                     s_Values = File.Exists(file) ? JsonMapper.ToObject<Dictionary<string, string>>(File.ReadAllText(file)) : new Dictionary<string, string>();
                 }
                 return s_Values;
@@ -41,23 +44,9 @@ namespace UnityEngine
 
         public static bool HasKey(string key) => values.ContainsKey(key);
         public static void SetInt(string key, int value) => Set(key, value.ToString(System.Globalization.CultureInfo.InvariantCulture));
-        public static void SetFloat(string key, float value) => Set(key, value.ToString("R", System.Globalization.CultureInfo.InvariantCulture));
         public static void SetString(string key, string value) => Set(key, value ?? "");
         public static int GetInt(string key, int defaultValue = 0) => int.TryParse(Get(key), System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out int v) ? v : defaultValue;
-        public static float GetFloat(string key, float defaultValue = 0f) => float.TryParse(Get(key), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float v) ? v : defaultValue;
         public static string GetString(string key, string defaultValue = "") => Get(key) ?? defaultValue;
-
-        public static void DeleteKey(string key)
-        {
-            values.Remove(key);
-            Save();
-        }
-
-        public static void DeleteAll()
-        {
-            values.Clear();
-            Save();
-        }
 
         public static void Save()
         {

@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 
 namespace UnityEngine
 {
@@ -47,21 +46,6 @@ namespace UnityEngine
             Object blank = (Object)Activator.CreateInstance(type, true);
             blank.name = Path.GetFileName(path);
             return blank;
-        }
-
-        public static T[] LoadAll<T>(string path) where T : Object
-        {
-            string dir = Path.Combine(root, path);
-            if (!Directory.Exists(dir))
-            {
-                return new T[0];
-            }
-            return Directory.GetFiles(dir).Select(f => Path.Combine(path, Path.GetFileNameWithoutExtension(f))).Distinct()
-                .Select(p => Load(p, typeof(T)) as T).Where(a => a != null).ToArray();
-        }
-
-        public static void UnloadUnusedAssets()
-        {
         }
 
         private static Object LoadFile(string path)

@@ -5,16 +5,5 @@ namespace UnityEngine
     {
         public RigidbodyType2D bodyType { get; set; } = RigidbodyType2D.Dynamic;
         public RigidbodyConstraints2D constraints { get; set; }
-        public Vector2 velocity { get; set; }
-        public float angularVelocity { get; set; }
-        public float gravityScale { get; set; } = 1f;
-        public float mass { get; set; } = 1f;
-        public bool simulated { get; set; } = true;
-
-        public bool isKinematic
-        {
-            get { return bodyType == RigidbodyType2D.Kinematic; }
-            set { bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic; }
-        }
     }
 }

@@ -5,7 +5,5 @@ namespace UnityEngine
     {
         public static int width => 1080;
         public static int height => 1920;
-        public static float dpi => 440f;
-        public static int sleepTimeout { get; set; }
     }
 }

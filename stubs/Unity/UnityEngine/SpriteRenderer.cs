@@ -1,11 +1,8 @@
-// Stand-in for Unity's UnityEngine.SpriteRenderer: holds its sprite and colour.
+// Stand-in for Unity's UnityEngine.SpriteRenderer: holds its sprite.
 namespace UnityEngine
 {
     public class SpriteRenderer : Renderer
     {
         public Sprite sprite { get; set; }
-        public Color color { get; set; } = Color.white;
-        public bool flipX { get; set; }
-        public bool flipY { get; set; }
     }
 }

@@ -7,15 +7,6 @@ namespace UnityEngine
     {
         private readonly byte[] m_Bytes;
 
-        public TextAsset() : this("")
-        {
-        }
-
-        public TextAsset(string text)
-        {
-            m_Bytes = Encoding.UTF8.GetBytes(text);
-        }
-
         internal TextAsset(byte[] bytes)
         {
             m_Bytes = bytes;
@@ -23,10 +14,5 @@ namespace UnityEngine
 
         public string text => new UTF8Encoding(false).GetString(m_Bytes).TrimStart('\uFEFF');
         public byte[] bytes => m_Bytes;
-
-        public override string ToString()
-        {
-            return text;
-        }
     }
 }

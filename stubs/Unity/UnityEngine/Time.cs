@@ -4,13 +4,9 @@ namespace UnityEngine
     public static class Time
     {
         public static float time => (float)EngineHost.s_Time;
-        public static float deltaTime { get; internal set; }
-        public static float unscaledTime => (float)EngineHost.s_Unscaled;
-        public static float unscaledDeltaTime { get; internal set; }
-        public static float realtimeSinceStartup => (float)EngineHost.s_Unscaled;
         public static float fixedTime => (float)EngineHost.s_Time;
-        public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float timeSinceLevelLoad => (float)(EngineHost.s_Time - EngineHost.s_LevelLoadTime);
+        public static float deltaTime { get; internal set; }
+        public static float unscaledDeltaTime { get; internal set; }
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; internal set; }
     }
