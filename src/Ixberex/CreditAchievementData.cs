@@ -15,24 +15,8 @@ namespace Ixberex
         // Keyed by TDCreditAchievement.id; rows without a recorder get one.
         public Dictionary<int, CreditTaskRecorder> GetAchieveMap()
         {
-            if (m_Map == null)
-            {
-                m_Map = new Dictionary<int, CreditTaskRecorder>();
-                foreach (var recorder in lstRecorders)
-                {
-                    m_Map[recorder.id] = recorder;
-                }
-            }
-            foreach (var conf in TDCreditAchievementTable.dataList)
-            {
-                if (!m_Map.ContainsKey(conf.id))
-                {
-                    var recorder = new CreditTaskRecorder(conf.id, conf.serverId, conf.type, conf.title, conf.goal, conf.pt);
-                    lstRecorders.Add(recorder);
-                    m_Map[conf.id] = recorder;
-                }
-            }
-            return m_Map;
+            return CreditRecordMap.Sync(ref m_Map, lstRecorders, x => x.id, TDCreditAchievementTable.dataList, c => c.id,
+                c => new CreditTaskRecorder(c.id, c.serverId, c.type, c.title, c.goal, c.pt));
         }
 
         public CreditTaskRecorder GetAchieveRecorder(int id)
@@ -44,16 +28,12 @@ namespace Ixberex
         // Achievements the server has records of are done and paid.
         public void UpdateNetData(List<CreditHttpPortData.Mission_Submit.Record> records)
         {
-            if (records == null)
-            {
-                return;
-            }
             foreach (var record in records)
             {
                 var conf = TDCreditAchievementTable.GetAchievementConf(CreditUtils.GetOriginMissionId(record.mission_id));
-                var recorder = conf != null ? GetAchieveRecorder(conf.id) : null;
-                if (recorder != null)
+                if (conf != null)
                 {
+                    var recorder = GetAchieveRecorder(conf.id);
                     recorder.current = recorder.goal;
                     recorder.completed = true;
                     recorder.rewarded = true;

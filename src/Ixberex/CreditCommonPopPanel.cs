@@ -18,7 +18,7 @@ namespace Ixberex
 
         protected override void OnPanelOpen(params object[] args)
         {
-            m_TxtMsg.text = args.Length > 0 ? args[0].ToString() : "";
+            m_TxtMsg.text = args[0].ToString();
         }
     }
 }

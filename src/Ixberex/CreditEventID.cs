@@ -5,7 +5,7 @@ namespace Ixberex
     /// </summary>
     public enum CreditEventID
     {
-        OnCreditUserInfoFetched = 3000,
+        OnCreditUserInfoFetched,
         OnCreditUserWechatLogined,
         OnWechatShareFetch,
         OnCreditMissionInfoFetched,

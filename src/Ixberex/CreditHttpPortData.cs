@@ -8,10 +8,15 @@ namespace Ixberex
     /// </summary>
     public static class CreditHttpPortData
     {
-        public class Receive<T>
+        // For replies whose data nobody reads.
+        public class Receive
         {
             public int code;
             public string msg;
+        }
+
+        public class Receive<T> : Receive
+        {
             public T data;
         }
 
@@ -19,7 +24,6 @@ namespace Ixberex
         {
             public string id;
             public int coin;
-            public string device_id;
             public string wechat_id;
             public string nickname;
             public string head_img_url;
@@ -46,7 +50,7 @@ namespace Ixberex
 
         public static class User_Cancel
         {
-            public class DataReceive : Receive<UserData> { }
+            public class DataReceive : Receive { }
         }
 
         public static class Get_Mission_Info
@@ -83,7 +87,6 @@ namespace Ixberex
             public class SubData
             {
                 public int current_coin;
-                public Mission_Submit.Record record;
             }
             public class DataReceive : Receive<SubData> { }
         }
@@ -154,81 +157,57 @@ namespace Ixberex
 
         public static class Store_Data
         {
-            public class SubData
-            {
-                public string key;
-                public string value;
-            }
-            public class DataReceive : Receive<SubData> { }
+            public class DataReceive : Receive { }
         }
 
         public static class Retrieve_Data
         {
-            public class DataReceive : Receive<Store_Data.SubData> { }
+            public class DataReceive : Receive { }
         }
 
         public static class Get_Prize_Status
         {
-            public class SubData
-            {
-                public string item_id;
-                public int collected;
-                public int claimed;
-            }
-            public class DataReceive : Receive<SubData> { }
+            public class DataReceive : Receive { }
         }
 
         public static class Get_Prizes_Status
         {
-            public class DataReceive : Receive<List<Get_Prize_Status.SubData>> { }
+            public class DataReceive : Receive { }
         }
 
         public static class Report_Collect_Prize
         {
-            public class DataReceive : Receive<Get_Prize_Status.SubData> { }
+            public class DataReceive : Receive { }
         }
 
         public static class Report_Claim_Prize
         {
-            public class DataReceive : Receive<Get_Prize_Status.SubData> { }
+            public class DataReceive : Receive { }
         }
 
         public static class Get_Coupon_Act_Info
         {
-            public class SubData
-            {
-                public string act_id;
-                public int issued;
-            }
-            public class DataReceive : Receive<SubData> { }
+            public class DataReceive : Receive { }
         }
 
         public static class Request_Coupon_Ticket
         {
-            public class SubData
-            {
-                public string id;
-                public string act_id;
-                public string p_id;
-                public string user_id;
-                public bool used;
-            }
-            public class DataReceive : Receive<SubData> { }
+            public class DataReceive : Receive { }
         }
 
         public static class Get_Coupon_Act_Tickets
         {
-            public class DataReceive : Receive<List<Request_Coupon_Ticket.SubData>> { }
+            public class DataReceive : Receive { }
         }
 
         public static class Get_User_Coupon_Tickets
         {
-            public class DataReceive : Receive<List<Request_Coupon_Ticket.SubData>> { }
+            public class DataReceive : Receive { }
         }
 
         public static class Coupon_Ticket_Withdraw
         {
-            public class DataReceive : Receive<Request_Coupon_Ticket.SubData> { }
+            public class DataReceive : Receive { }
         }
     }
 }

@@ -17,11 +17,7 @@ namespace Ixberex
 
         private void OnCreditMissionVerified(int key, params object[] args)
         {
-            var result = args != null && args.Length > 0 ? args[0] as CreditHttpPortData.Mission_Submit.SubData : null;
-            if (result == null || result.record == null || result.record.mission_id == null)
-            {
-                return;
-            }
+            var result = (CreditHttpPortData.Mission_Submit.SubData)args[0];
             if (result.record.mission_id.StartsWith(CreditDefine.MISSION_JACKPOT))
             {
                 TSingleton<EventSystem>.S.Send(CreditEventID.OnJackPotActDone, result.record.mission_id, result.record.bonus);

@@ -19,10 +19,8 @@ namespace Ixberex
         // Coins as a decimal integer string.
         public string strPt = "0";
 
-        // Bonuses taken today.
+        // Drop bonuses taken today.
         public int dropBonusCount;
-        public int shareBonusCount;
-        public int adBonusCount;
 
         public CreditTaskData taskData = new CreditTaskData();
         public CreditAchievementData achievementData = new CreditAchievementData();
@@ -68,8 +66,6 @@ namespace Ixberex
         public void ResetDailyParams()
         {
             dropBonusCount = 0;
-            shareBonusCount = 0;
-            adBonusCount = 0;
             drawData.ResetDaily();
             taskData.ResetDaily();
             DataClassHandler<CreditJackpotData>.data.ResetDailyParams();
@@ -77,13 +73,11 @@ namespace Ixberex
 
         public void DoShareBonus()
         {
-            shareBonusCount++;
             CheckTasks(CreditTaskRecorder.TYPE_SHARE);
         }
 
         public void DoAdBonus()
         {
-            adBonusCount++;
             CheckTasks(CreditTaskRecorder.TYPE_AD_BONUS);
         }
 

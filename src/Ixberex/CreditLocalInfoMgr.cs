@@ -1,5 +1,3 @@
-using SydaTia.Game;
-
 namespace Ixberex
 {
     /// <summary>
@@ -17,7 +15,7 @@ namespace Ixberex
 
         private void OnCreditTaskTrigger(int key, params object[] args)
         {
-            if (args != null && args.Length > 0)
+            if (args.Length > 0)
             {
                 CreditLocalData.data.CheckTasks(args[0].ToString());
             }
@@ -25,11 +23,7 @@ namespace Ixberex
 
         private void OnCreditMissionVerified(int key, params object[] args)
         {
-            var result = args != null && args.Length > 0 ? args[0] as CreditHttpPortData.Mission_Submit.SubData : null;
-            if (result == null || result.record == null || string.IsNullOrEmpty(result.record.mission_id))
-            {
-                return;
-            }
+            var result = (CreditHttpPortData.Mission_Submit.SubData)args[0];
             var data = CreditLocalData.data;
             string id = CreditUtils.GetOriginMissionId(result.record.mission_id);
             // "draw_sign" before "sign_", as in CreditTaskMgr.

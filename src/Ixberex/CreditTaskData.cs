@@ -16,15 +16,8 @@ namespace Ixberex
         // Adds a recorder for every task row that has none yet.
         public void StartTasks()
         {
-            foreach (var conf in TDCreditTaskTable.dataList)
-            {
-                if (!GetDailyMap().ContainsKey(conf.id))
-                {
-                    var recorder = new CreditTaskRecorder(conf.id, conf.serverId, conf.type, conf.title, conf.goal, conf.pt);
-                    lstRecorders.Add(recorder);
-                    m_Map[conf.id] = recorder;
-                }
-            }
+            CreditRecordMap.Sync(ref m_Map, lstRecorders, x => x.id, TDCreditTaskTable.dataList, c => c.id,
+                c => new CreditTaskRecorder(c.id, c.serverId, c.type, c.title, c.goal, c.pt));
         }
 
         // Keyed by TDCreditTask.id.

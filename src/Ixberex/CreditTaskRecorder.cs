@@ -1,5 +1,3 @@
-using SydaTia.Game;
-
 namespace Ixberex
 {
     /// <summary>

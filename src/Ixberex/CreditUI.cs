@@ -5,7 +5,7 @@ namespace Ixberex
     /// </summary>
     public enum CreditUI
     {
-        CreditLoginPanel = 3000,
+        CreditLoginPanel,
         CreditDrawPanel,
         CreditBreakEggPanel,
         CreditServerConnectPanel,

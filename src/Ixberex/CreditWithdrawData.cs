@@ -10,7 +10,6 @@ namespace Ixberex
         // Coins per yuan.
         public double todayRatio = 10000;
         public List<CreditWithdrawItemData> lstItems = new List<CreditWithdrawItemData>();
-        public List<string> lstRecords = new List<string>();
 
         public void UpdateNetData(double rate, CreditHttpPortData.Get_Withdraw_Info.SubData info)
         {
@@ -19,12 +18,9 @@ namespace Ixberex
                 todayRatio = rate;
             }
             lstItems.Clear();
-            if (info != null && info.items != null)
+            foreach (var item in info.items)
             {
-                foreach (var item in info.items)
-                {
-                    lstItems.Add(new CreditWithdrawItemData() { missionId = item.mission_id, cash = item.cash, needPt = item.points, limit = item.limit, close = item.close });
-                }
+                lstItems.Add(new CreditWithdrawItemData() { missionId = item.mission_id, cash = item.cash, needPt = item.points, limit = item.limit, close = item.close });
             }
             TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditWithdrawInfoFetched);
         }
@@ -32,7 +28,6 @@ namespace Ixberex
         // A withdrawal went through: the option has one use fewer.
         public void AddRecord(string missionId)
         {
-            lstRecords.Add(missionId);
             var item = lstItems.Find(x => x.missionId == missionId);
             if (item != null && item.limit > 0)
             {

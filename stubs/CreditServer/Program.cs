@@ -1,6 +1,5 @@
 // Stand-in for the credit server's host process: starts CreditServer.Server and keeps it running.
 using System;
-using System.IO;
 using System.Threading;
 
 namespace CreditServer
@@ -8,17 +7,11 @@ namespace CreditServer
     public static class Program
     {
         /// <summary>
-        /// Argument: the CreditHttpConfig.asset path or a port; default the repo's asset if present, else 18081.
+        /// Started from the repo root (README): the port and sign key come from the game's CreditHttpConfig.asset.
         /// </summary>
-        public static void Main(string[] args)
+        public static void Main()
         {
-            string arg = args.Length > 0 ? args[0] : "src/Resources/Config/CreditHttpConfig.asset";
-            if (int.TryParse(arg, out int port))
-                Server.Start(port);
-            else if (File.Exists(arg))
-                Server.StartFromAsset(arg);
-            else
-                Server.Start(Server.DefaultPort);
+            Server.StartFromAsset("src/Resources/Config/CreditHttpConfig.asset");
             Console.WriteLine("CreditServer listening on 127.0.0.1:" + Server.Port);
             Thread.Sleep(Timeout.Infinite);
         }

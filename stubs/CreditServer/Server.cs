@@ -20,12 +20,9 @@ namespace CreditServer
     /// </summary>
     public static class Server
     {
-        public const int DefaultPort = 18081;
-        public const string DefaultSignKey = "local-credit-sign-key";
-
         // Reply codes (the game's CreditResponseDataCode).
-        public const int OK = 0, PARAM_INVALID = 1001, KEY_IS_EXISTS = 1002, SERVER_ERROR = 1003, NO_USER = 2001,
-            DEVICE_ID_IS_CANCELED = 2003, RANKING_LIST_NOT_EXISTS = 2004, INVALID_MISSION = 3001, MISSION_BONUS_MAX = 3002,
+        private const int OK = 0, PARAM_INVALID = 1001, KEY_IS_EXISTS = 1002, NO_USER = 2001,
+            DEVICE_ID_IS_CANCELED = 2003, INVALID_MISSION = 3001, MISSION_BONUS_MAX = 3002,
             MISSION_DAILY_COUNT = 3003, MISSION_GLOBAL_COUNT = 3004, INVALID_AMOUNT = 4001, NO_GIFT = 4002,
             NO_INVITATION = 5001, INVALID_INVITATION = 5002;
 
@@ -108,21 +105,14 @@ namespace CreditServer
         }
 
         /// <summary>
-        /// Reads the port (m_BaseUrl) and the sign key (m_SignKey) from CreditHttpConfig.asset.
+        /// Starts with empty state on the port (m_BaseUrl) and with the sign key (m_SignKey) of CreditHttpConfig.asset;
+        /// remote config from remote_config.json beside the assembly.
         /// </summary>
         public static void StartFromAsset(string assetPath)
         {
             JsonData fields = JsonMapper.ToObject(File.ReadAllText(assetPath))["fields"];
-            Start(new Uri(fields["m_BaseUrl"].ToString()).Port, fields["m_SignKey"].ToString());
-        }
-
-        /// <summary>
-        /// Starts with empty state; remote config from remote_config.json beside the assembly.
-        /// </summary>
-        public static void Start(int port, string signKey = DefaultSignKey)
-        {
-            Port = port;
-            s_SignKey = signKey;
+            Port = new Uri(fields["m_BaseUrl"].ToString()).Port;
+            s_SignKey = fields["m_SignKey"].ToString();
             s_RemoteConf = JsonMapper.ToObject(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "remote_config.json")));
             s_Users = new List<User>();
             s_Records = new List<Record>();
@@ -131,7 +121,7 @@ namespace CreditServer
             s_Claimed = new Dictionary<string, HashSet<string>>();
             s_Tickets = new List<Ticket>();
             s_Listener = new HttpListener();
-            s_Listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            s_Listener.Prefixes.Add("http://127.0.0.1:" + Port + "/");
             s_Listener.Start();
             HttpListener listener = s_Listener;
             new Thread(() => Serve(listener)) { IsBackground = true }.Start();
@@ -173,7 +163,7 @@ namespace CreditServer
                 {
                     body = Handle(ctx.Request, ref status);
                 }
-                byte[] bytes = Encoding.UTF8.GetBytes(body ?? "");
+                byte[] bytes = Encoding.UTF8.GetBytes(body);
                 ctx.Response.StatusCode = status;
                 ctx.Response.ContentType = "application/json; charset=utf-8";
                 ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
@@ -184,10 +174,10 @@ namespace CreditServer
         private static string Handle(HttpListenerRequest req, ref int status)
         {
             string path = req.Url.AbsolutePath;
-            Match kv = Regex.Match(path, "^/v1/kv/([^/]+)/([^/]+)/([^/]+)$");
+            Match kv = Regex.Match(path, "^/v1/kv/[^/]+/[^/]+/([^/]+)$");
             if (kv.Success)
             {
-                JsonData value = LookupConf(kv.Groups[2].Value + "/" + kv.Groups[3].Value) ?? LookupConf(kv.Groups[3].Value);
+                JsonData value = LookupConf(kv.Groups[1].Value);
                 if (value == null)
                 {
                     status = 404;
@@ -203,14 +193,7 @@ namespace CreditServer
             }
             if (!SignOk(p))
                 return Reply(PARAM_INVALID, "sign error");
-            try
-            {
-                return Route(path, p);
-            }
-            catch (FormatException)
-            {
-                return Reply(PARAM_INVALID, "param error");
-            }
+            return Route(path, p);
         }
 
         private static JsonData LookupConf(string key)
@@ -239,16 +222,13 @@ namespace CreditServer
                     return Reply(OK, "ok", UserJson(s_Users.LastOrDefault(x => x.device_id == p["device_id"] && !x.cancelled) ?? NewUser(p["device_id"], null)));
                 case "/app_login/api/v1/register_by_wechat":
                     {
-                        if (string.IsNullOrEmpty(p["code"]))
-                            return Reply(PARAM_INVALID, "缺少微信授权码");
                         string wx = WechatId(p["code"]);
                         return Reply(OK, "ok", UserJson(s_Users.FirstOrDefault(x => x.wechat_id == wx && !x.cancelled) ?? NewUser(p["device_id"], wx)));
                     }
                 case "/app_login/api/v1/user_ranking":
                     {
-                        if (p["condition"] != "coin")
-                            return Reply(RANKING_LIST_NOT_EXISTS, "排行榜不存在");
-                        var rows = s_Users.Where(x => !x.cancelled && (p["need_sns"] != "1" || x.wechat_id != null)).OrderByDescending(x => x.coin)
+                        // The game asks for the coin ranking of all users
+                        var rows = s_Users.Where(x => !x.cancelled).OrderByDescending(x => x.coin)
                             .Take(int.Parse(p["count"])).Select(x => new Dictionary<string, object>() { { "id", x.id }, { "name", x.nickname }, { "coin", x.coin } });
                         return Reply(OK, "ok", rows.ToList());
                     }
@@ -291,7 +271,7 @@ namespace CreditServer
                     return Reply(OK, "ok", MISSIONS.Select(m => new Dictionary<string, object>() {
                         { "id", m.id }, { "limit_type", m.limit_type }, { "bonus", (double)m.bonus }, { "name", m.name }, { "max_multiply", m.max_multiply } }).ToList());
                 case "/mission/api/v1/submit":
-                    return SubmitMission(u, p["mission_id"], int.Parse(p["bonus"] ?? "0"), int.Parse(p["cost"] ?? "0"), int.Parse(p["multiple"] ?? "1"));
+                    return SubmitMission(u, p["mission_id"], int.Parse(p["bonus"]), int.Parse(p["cost"]), int.Parse(p["multiple"]));
                 case "/mission/api/v1/multiply":
                     {
                         Record r = s_Records.FirstOrDefault(x => x.id == p["record_id"] && x.user_id == u.id && x.mission_id == p["mission_id"]);
@@ -387,8 +367,6 @@ namespace CreditServer
         /// </summary>
         private static string SubmitMission(User u, string missionId, int bonus, int cost, int multiple)
         {
-            if (string.IsNullOrEmpty(missionId))
-                return Reply(INVALID_MISSION, "任务不存在");
             Mission m = FindMission(missionId);
             var done = s_Records.Where(x => x.user_id == u.id && x.mission_id == missionId).ToList();
             if (m.limit_type == "daily" && done.Count(x => x.time.Date == DateTime.Now.Date) >= m.limit)

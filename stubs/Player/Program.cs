@@ -1,9 +1,11 @@
 // Stand-in for the Unity player (no Unity counterpart): builds the first scene (AppLoader), runs frames, takes commands from stdin.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text;
 using HedgehogTeam.EasyTouch;
+using SydaTia.Game;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -14,7 +16,7 @@ namespace Player
         public static int Main()
         {
             Console.OutputEncoding = new UTF8Encoding(false);
-            new GameObject("AppLoader").AddComponent(Type.GetType("SydaTia.Game.AppLoader, Assembly-CSharp", true));
+            new GameObject("AppLoader").AddComponent<AppLoader>();
             EngineHost.RunFrame();
             string line;
             while (!EngineHost.quitRequested && (line = Console.ReadLine()) != null)
@@ -193,22 +195,21 @@ namespace Player
             return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
         }
 
-        private static bool Matches(GameObject go, string name)
+        /// <summary>Active objects whose name or path ends with NAME, in creation order.</summary>
+        private static IEnumerable<GameObject> Matching(string name)
         {
-            string path = PathOf(go.transform);
-            return path == name || path.EndsWith("/" + name, StringComparison.Ordinal);
+            return EngineHost.AllGameObjects.Where(g => g.activeInHierarchy && ("/" + PathOf(g.transform)).EndsWith("/" + name, StringComparison.Ordinal));
         }
 
         /// <summary>The last made active object whose name or path ends with NAME.</summary>
         private static GameObject FindObject(string name)
         {
-            return EngineHost.AllGameObjects.LastOrDefault(g => g.activeInHierarchy && Matches(g, name));
+            return Matching(name).LastOrDefault();
         }
 
         private static T Find<T>(string name, Func<T, bool> ok) where T : Behaviour
         {
-            return EngineHost.AllGameObjects.Where(g => g.activeInHierarchy && Matches(g, name))
-                .Select(g => g.GetComponent<T>()).LastOrDefault(c => c != null && c.enabled && ok(c));
+            return Matching(name).Select(g => g.GetComponent<T>()).LastOrDefault(c => c != null && c.enabled && ok(c));
         }
     }
 }

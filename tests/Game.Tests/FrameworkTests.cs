@@ -97,5 +97,20 @@ namespace Game.Tests
             es.Send(KeyA.X);
             Assert.Equal(new[] { "first", "second" }, calls);
         }
+
+        [Fact]
+        public void PoolReusesRecycledInstancesAndStopsAtItsMax()
+        {
+            Fresh();
+            GameObjectPoolMgr.S.CreatePool("Ball", new GameObject("Ball"), 2, 0);
+            var first = GameObjectPoolMgr.S.Allocate("Ball");
+            Assert.NotNull(GameObjectPoolMgr.S.Allocate("Ball"));
+            Assert.Null(GameObjectPoolMgr.S.Allocate("Ball"));
+            GameObjectPoolMgr.S.Recycle(first);
+            Assert.False(first.activeSelf);
+            Assert.Same(first, GameObjectPoolMgr.S.Allocate("Ball"));
+            Assert.True(first.activeSelf);
+            Assert.Null(GameObjectPoolMgr.S.Allocate("NoSuchPool"));
+        }
     }
 }

@@ -11,14 +11,10 @@ namespace Ixberex
     /// </summary>
     public abstract class AbstractPanel : MonoBehaviour
     {
-        private bool m_IsClosed;
         private List<(object key, OnEvent fn, Action unRegister)> m_Events = new List<(object, OnEvent, Action)>();
         private Dictionary<(Type, int), GameObject> m_DependPanels = new Dictionary<(Type, int), GameObject>();
 
-        internal bool isClosed
-        {
-            get { return m_IsClosed; }
-        }
+        internal bool isClosed { get; private set; }
 
         protected virtual void Awake()
         {
@@ -52,14 +48,14 @@ namespace Ixberex
 
         internal void Open(object[] args)
         {
-            m_IsClosed = false;
+            isClosed = false;
             OnOpen();
             OnPanelOpen(args);
         }
 
         internal void Close()
         {
-            m_IsClosed = true;
+            isClosed = true;
             OnClose();
             foreach (var ev in m_Events)
             {

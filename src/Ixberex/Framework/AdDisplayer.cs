@@ -9,18 +9,16 @@ namespace Ixberex
     {
         const string INTER_UNIT = "Inter0";
 
-        bool m_ForceShow;
-        string m_PlacementID = "";
+        string m_PlacementID;
 
         public static AdDisplayer Builder()
         {
             return new AdDisplayer();
         }
 
-        // Show even when the ad cooldown has not passed.
+        // Show even when the ad cooldown has not passed; there is no cooldown here.
         public AdDisplayer SetForceShow(bool force)
         {
-            m_ForceShow = force;
             return this;
         }
 
@@ -32,7 +30,6 @@ namespace Ixberex
 
         public void Show(string tag)
         {
-            Log.i("interstitial {0}{1}", tag, m_ForceShow ? " (forced)" : "");
             TaurusXAds.ShowInterstitial(INTER_UNIT, m_PlacementID);
         }
     }

@@ -14,8 +14,6 @@ namespace Ixberex
         private Button m_BtnAd;
 
         string m_MixViewName = "";
-        int m_RetryCount;
-        int m_RetryInterval;
 
         private void Awake()
         {
@@ -28,11 +26,9 @@ namespace Ixberex
             m_MixViewName = mixViewName;
         }
 
-        // How often and how many seconds apart a failed load is retried.
+        // How often and how many seconds apart a failed load is retried; loads never fail here.
         public void SetRetryParams(int count, int interval)
         {
-            m_RetryCount = count;
-            m_RetryInterval = interval;
         }
 
         public void ShowAd(int x, int y, AdPosition position)

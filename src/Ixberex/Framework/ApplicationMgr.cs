@@ -48,13 +48,7 @@ namespace Ixberex
             };
             foreach (TDTableMetaData meta in CreditMgr.S.CombineMetaData(gameTables))
             {
-                TextAsset asset = Resources.Load<TextAsset>("Table/" + meta.tableName);
-                if (asset == null)
-                {
-                    Log.e("Table not found: {0}", meta.tableName);
-                    continue;
-                }
-                meta.onParse(asset.bytes);
+                meta.onParse(Resources.Load<TextAsset>("Table/" + meta.tableName).bytes);
             }
         }
     }

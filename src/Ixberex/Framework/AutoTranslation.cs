@@ -1,11 +1,11 @@
-using SydaTia.Game;
 using UnityEngine;
 using UnityEngine.UI;
 
 namespace Ixberex
 {
     /// <summary>
-    /// Fills the Text beside it from the language table by m_Key, formatted with m_Value when set.
+    /// Base of a Text filled from a language table by m_Key (formatted with m_Value); the subclass
+    /// names the table in Translate, which runs whenever the object is enabled.
     /// </summary>
     public class AutoTranslation : MonoBehaviour
     {
@@ -19,21 +19,8 @@ namespace Ixberex
             Translate();
         }
 
-        private void Start()
-        {
-            Translate();
-        }
-
         public virtual void Translate()
         {
-            if (m_Text == null)
-            {
-                m_Text = GetComponent<Text>();
-            }
-            if (m_Text != null)
-            {
-                m_Text.text = m_Value != null && m_Value.Length > 0 ? TDCreditLanguageTable.GetFormat(m_Key, m_Value) : TDCreditLanguageTable.Get(m_Key);
-            }
         }
     }
 }

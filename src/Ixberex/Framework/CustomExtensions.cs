@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using DG.Tweening;
 using Spine.Unity;
+using TaurusXAdSdk;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -12,7 +13,7 @@ namespace Ixberex
     /// </summary>
     public static class CustomExtensions
     {
-        private static readonly DateTime EPOCH = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+        private static Action m_AdCommonCallback;
 
         #region time
 
@@ -31,15 +32,13 @@ namespace Ixberex
         // UTC DateTime of a millisecond stamp.
         public static DateTime GetTimeFromTimestamp(string msTimestamp)
         {
-            return EPOCH.AddMilliseconds(long.Parse(msTimestamp));
+            return DateTimeOffset.FromUnixTimeMilliseconds(long.Parse(msTimestamp)).UtcDateTime;
         }
 
-        // Seconds passed since a millisecond stamp; an empty stamp counts as 0 (long ago).
+        // Seconds passed since a millisecond stamp.
         public static long GetSecFromTimestamps(this string msTimestamp)
         {
-            long ms;
-            long.TryParse(msTimestamp, out ms);
-            return (DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() - ms) / 1000;
+            return (DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() - long.Parse(msTimestamp)) / 1000;
         }
 
         // Calendar days passed since the date stored under prefsKey (1 when none is stored); stores today.
@@ -48,13 +47,12 @@ namespace Ixberex
             DateTime today = DateTime.Now.Date;
             string last = PlayerPrefs.GetString(prefsKey, "");
             PlayerPrefs.SetString(prefsKey, today.ToString("yyyy-MM-dd"));
-            PlayerPrefs.Save();
             DateTime lastDay;
             if (!DateTime.TryParseExact(last, "yyyy-MM-dd", null, System.Globalization.DateTimeStyles.None, out lastDay))
             {
                 return 1;
             }
-            return Math.Max(0, (int)(today - lastDay).TotalDays);
+            return (int)(today - lastDay).TotalDays;
         }
 
         // Channel name used in remote-config paths.
@@ -67,10 +65,14 @@ namespace Ixberex
 
         #region ads
 
-        // Shows a rewarded video; onDone gets whether it was watched. tag is an analytics label.
-        public static void PlayAd(this string tag, Action<bool> onDone, string adUnit = "Reward0", string placement = "MainReward")
+        // Shows a rewarded video; onDone gets whether it was watched. tag (an analytics label) is unused here.
+        public static void PlayAd(this string tag, Action<bool> onDone, string adUnit, string placement)
         {
-            TSingleton<AdsMgr>.S.ShowRewardAd(adUnit, placement, tag, onDone);
+            TaurusXAds.ShowRewardedVideo(adUnit, placement, rewarded =>
+            {
+                m_AdCommonCallback?.Invoke();
+                onDone(rewarded);
+            });
         }
 
         public static bool IsAdReady(string adUnit)
@@ -78,10 +80,10 @@ namespace Ixberex
             return AdsMgr.S.GetAdInterface(adUnit).isAdReady;
         }
 
-        // cb runs whenever any ad is shown.
+        // cb runs after every rewarded ad.
         public static void SetAdCommonCallback(Action cb)
         {
-            AdsMgr.S.adCommonCallback = cb;
+            m_AdCommonCallback = cb;
         }
 
         #endregion

@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using LitJson;
 using UnityEngine;
@@ -15,14 +14,9 @@ namespace Ixberex
 
         static DataClassHandler()
         {
-            // The anti-cheat numbers are saved as plain numbers, BigInteger as its decimal string.
+            // EInt is saved as a plain number.
             JsonMapper.RegisterExporter<EInt>((v, w) => w.Write((int)v));
             JsonMapper.RegisterImporter<int, EInt>(v => v);
-            JsonMapper.RegisterExporter<EFloat>((v, w) => w.Write((double)(float)v));
-            JsonMapper.RegisterImporter<double, EFloat>(v => (float)v);
-            JsonMapper.RegisterImporter<int, EFloat>(v => (float)v);
-            JsonMapper.RegisterExporter<BigInteger>((v, w) => w.Write(v.ToString()));
-            JsonMapper.RegisterImporter<string, BigInteger>(v => new BigInteger(v));
         }
 
         public static T data
@@ -47,19 +41,11 @@ namespace Ixberex
         /// </summary>
         public static void Load()
         {
-            m_Data = null;
             if (File.Exists(savePath))
             {
-                try
-                {
-                    m_Data = JsonMapper.ToObject<T>(File.ReadAllText(savePath));
-                }
-                catch (Exception e)
-                {
-                    Log.e(e);
-                }
+                m_Data = JsonMapper.ToObject<T>(File.ReadAllText(savePath));
             }
-            if (m_Data == null)
+            else
             {
                 m_Data = new T();
                 m_Data.InitWithEmptyData();

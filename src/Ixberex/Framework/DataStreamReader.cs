@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
@@ -5,9 +6,9 @@ using System.Text;
 namespace Ixberex
 {
     /// <summary>
-    /// Reads a text table: UTF-8, tab-separated, a header row of column names, then one row a line
-    /// (blank lines skipped). A row's cells are walked with MoreFieldOnRow and read with ReadInt,
-    /// ReadFloat or ReadString; the walk moves to the next row once MoreFieldOnRow returns -1.
+    /// Reads a text table: UTF-8, tab-separated, a header row of column names, then one row a line.
+    /// A row's cells are walked with MoreFieldOnRow and read with ReadInt, ReadFloat or ReadString;
+    /// the walk moves to the next row once MoreFieldOnRow returns -1.
     /// </summary>
     public class DataStreamReader
     {
@@ -18,26 +19,11 @@ namespace Ixberex
 
         public DataStreamReader(byte[] data)
         {
-            string[] lines = new UTF8Encoding(false).GetString(data).TrimStart('\uFEFF').Split('\n');
-            foreach (string line in lines)
+            string[] lines = Encoding.UTF8.GetString(data).Split('\n', StringSplitOptions.RemoveEmptyEntries);
+            m_Header = lines[0].Split('\t');
+            for (int i = 1; i < lines.Length; i++)
             {
-                string l = line.TrimEnd('\r');
-                if (l.Trim().Length == 0)
-                {
-                    continue;
-                }
-                if (m_Header == null)
-                {
-                    m_Header = l.Split('\t');
-                }
-                else
-                {
-                    m_Rows.Add(l.Split('\t'));
-                }
-            }
-            if (m_Header == null)
-            {
-                m_Header = new string[0];
+                m_Rows.Add(lines[i].Split('\t'));
             }
         }
 
@@ -55,24 +41,20 @@ namespace Ixberex
             for (int i = 0; i < m_Header.Length; i++)
             {
                 int index;
-                ret[i] = headerToCase.TryGetValue(m_Header[i].Trim(), out index) ? index : -1;
+                ret[i] = headerToCase.TryGetValue(m_Header[i], out index) ? index : -1;
             }
             return ret;
         }
 
         /// <summary>
         /// Steps to the next cell of the current row and gives its column, or -1 at the row's end (a
-        /// short row ends early; cells past the header are ignored), and then moves to the next row.
+        /// short row ends early), and then moves to the next row.
         /// A cell nobody reads is simply passed over.
         /// </summary>
         public int MoreFieldOnRow()
         {
-            if (m_Row >= m_Rows.Count)
-            {
-                return -1;
-            }
             m_Col++;
-            if (m_Col < m_Rows[m_Row].Length && m_Col < m_Header.Length)
+            if (m_Col < m_Rows[m_Row].Length)
             {
                 return m_Col;
             }
@@ -83,7 +65,7 @@ namespace Ixberex
 
         string Cell()
         {
-            return m_Rows[m_Row][m_Col].Trim();
+            return m_Rows[m_Row][m_Col];
         }
 
         public int ReadInt()

@@ -17,7 +17,6 @@ namespace Ixberex
             {
                 id = Guid.NewGuid().ToString("N");
                 PlayerPrefs.SetString(KEY, id);
-                PlayerPrefs.Save();
             }
             return id;
         }

@@ -1,7 +1,7 @@
 namespace Ixberex
 {
     /// <summary>
-    /// Float held for table fields; converts both ways with float and saves as a plain number.
+    /// Float held for table fields; converts both ways with float.
     /// </summary>
     public struct EFloat
     {
@@ -17,11 +17,6 @@ namespace Ixberex
         public static implicit operator float(EFloat e)
         {
             return e.m_Value;
-        }
-
-        public override string ToString()
-        {
-            return m_Value.ToString();
         }
     }
 }

@@ -18,10 +18,5 @@ namespace Ixberex
         {
             return e.m_Value;
         }
-
-        public override string ToString()
-        {
-            return m_Value.ToString();
-        }
     }
 }

@@ -12,10 +12,6 @@ namespace Ixberex
     {
         private Dictionary<(Type, int), List<OnEvent>> m_Handlers = new Dictionary<(Type, int), List<OnEvent>>();
 
-        public EventSystem()
-        {
-        }
-
         public void Register<T>(T key, OnEvent fn) where T : IConvertible
         {
             var k = Key(key);
@@ -41,7 +37,7 @@ namespace Ixberex
         public void Send<T>(T key, params object[] args) where T : IConvertible
         {
             List<OnEvent> list;
-            if (!m_Handlers.TryGetValue(Key(key), out list) || list.Count == 0)
+            if (!m_Handlers.TryGetValue(Key(key), out list))
             {
                 return;
             }

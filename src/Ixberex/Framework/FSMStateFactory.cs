@@ -5,11 +5,8 @@ namespace Ixberex
     /// </summary>
     public class FSMStateFactory<T>
     {
-        protected bool m_AlwaysCreate;
-
         public FSMStateFactory(bool alwaysCreate)
         {
-            m_AlwaysCreate = alwaysCreate;
         }
     }
 }

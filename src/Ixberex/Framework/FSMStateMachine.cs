@@ -6,13 +6,10 @@ namespace Ixberex
     /// </summary>
     public class FSMStateMachine<T>
     {
-        protected T m_Owner;
-
         public FSMStateFactory<T> stateFactory { get; set; }
 
         public FSMStateMachine(T owner)
         {
-            m_Owner = owner;
         }
 
         public void UpdateState(float dt)

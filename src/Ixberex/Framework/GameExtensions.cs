@@ -7,11 +7,10 @@ namespace Ixberex
     /// </summary>
     public static class GameExtensions
     {
-        // "afaaaa" opaque; with withAlpha the last pair of "ffffff00" is the alpha.
+        // "afaaaa" opaque; "ffffff00" (given with withAlpha) has the alpha as its last pair.
         public static Color HexToColor(string hex, bool withAlpha = false)
         {
-            hex = hex.TrimStart('#');
-            return Helper.String2ColorHex(withAlpha ? hex : hex.Substring(0, 6));
+            return Helper.String2ColorHex(hex);
         }
     }
 }

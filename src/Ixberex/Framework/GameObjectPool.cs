@@ -10,18 +10,14 @@ namespace Ixberex
     /// </summary>
     public class GameObjectPool
     {
-        private string m_Name;
         private GameObject m_Prefab;
         private int m_MaxCount;
         private Transform m_Root;
         private HashSet<GameObject> m_All = new HashSet<GameObject>();
         private Stack<GameObject> m_Free = new Stack<GameObject>();
 
-        public string name { get { return m_Name; } }
-
-        public GameObjectPool(string name, GameObject prefab, int maxCount, int initCount, Transform root)
+        public GameObjectPool(GameObject prefab, int maxCount, int initCount, Transform root)
         {
-            m_Name = name;
             m_Prefab = prefab;
             m_MaxCount = maxCount;
             m_Root = root;

@@ -19,7 +19,7 @@ namespace Ixberex
         // maxCount -1: unlimited; initCount instances are made at once. A name given again replaces the old pool.
         public GameObjectPool CreatePool(string name, GameObject prefab, int maxCount = -1, int initCount = 0)
         {
-            var pool = new GameObjectPool(name, prefab, maxCount, initCount, transform);
+            var pool = new GameObjectPool(prefab, maxCount, initCount, transform);
             m_Pools[name] = pool;
             m_All.AddPool(pool);
             return pool;

@@ -12,7 +12,6 @@ namespace Ixberex
         // "c7b1e0" or "ffffff00" (last pair alpha), no '#'.
         public static Color String2ColorHex(string hex)
         {
-            hex = hex.TrimStart('#');
             float r = int.Parse(hex.Substring(0, 2), NumberStyles.HexNumber) / 255f;
             float g = int.Parse(hex.Substring(2, 2), NumberStyles.HexNumber) / 255f;
             float b = int.Parse(hex.Substring(4, 2), NumberStyles.HexNumber) / 255f;
@@ -20,48 +19,36 @@ namespace Ixberex
             return new Color(r, g, b, a);
         }
 
-        // "10|20|30" with "|" gives 10, 20, 30; empty parts are skipped.
+        // "10|20|30" with "|" gives 10, 20, 30.
         public static List<int> String2ListInt(string s, string sep)
         {
             var list = new List<int>();
-            if (string.IsNullOrEmpty(s))
-            {
-                return list;
-            }
             foreach (var part in s.Split(sep))
             {
-                if (part.Trim().Length > 0)
-                {
-                    list.Add(int.Parse(part.Trim()));
-                }
+                list.Add(int.Parse(part));
             }
             return list;
         }
 
-        // "x, y, z"; missing parts are 0.
+        // "x, y, z".
         public static Vector3 String2Vector3(string s)
         {
             var parts = s.Split(',');
-            var v = new float[3];
-            for (int i = 0; i < 3 && i < parts.Length; i++)
-            {
-                v[i] = String2Float(parts[i]);
-            }
-            return new Vector3(v[0], v[1], v[2]);
+            return new Vector3(String2Float(parts[0]), String2Float(parts[1]), String2Float(parts[2]));
         }
 
         // Also used as an extension: strPt.String2Float(). Text that is no number gives 0.
         public static float String2Float(this string s)
         {
             float f;
-            float.TryParse(s == null ? null : s.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out f);
+            float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out f);
             return f;
         }
 
         // "true" (any case) or "1".
         public static bool String2Bool(string s)
         {
-            s = s == null ? "" : s.Trim();
+            s = s.Trim();
             return s == "1" || s.ToLowerInvariant() == "true";
         }
     }

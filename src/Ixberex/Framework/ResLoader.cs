@@ -46,14 +46,11 @@ namespace Ixberex
             {
                 m_Index = new Dictionary<string, string>();
                 string root = Path.Combine(AppContext.BaseDirectory, "Resources");
-                if (Directory.Exists(root))
+                foreach (string file in Directory.EnumerateFiles(root, "*", SearchOption.AllDirectories))
                 {
-                    foreach (string file in Directory.EnumerateFiles(root, "*", SearchOption.AllDirectories))
-                    {
-                        string rel = Path.GetRelativePath(root, file);
-                        rel = Path.ChangeExtension(rel, null).Replace('\\', '/');
-                        m_Index.TryAdd(Path.GetFileName(rel), rel);
-                    }
+                    string rel = Path.GetRelativePath(root, file);
+                    rel = Path.ChangeExtension(rel, null).Replace('\\', '/');
+                    m_Index.TryAdd(Path.GetFileName(rel), rel);
                 }
             }
             return m_Index;

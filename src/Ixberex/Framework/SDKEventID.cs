@@ -5,6 +5,6 @@ namespace Ixberex
     /// </summary>
     public enum SDKEventID
     {
-        OnMixViewViewClicked = 4000,
+        OnMixViewViewClicked,
     }
 }

@@ -67,7 +67,7 @@ namespace Ixberex
                     {
                         m_Items.Remove(item);
                     }
-                    item.fn?.Invoke(item.count);
+                    item.fn(item.count);
                     if (item.interval <= 0)
                     {
                         break;

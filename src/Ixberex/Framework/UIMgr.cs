@@ -114,7 +114,7 @@ namespace Ixberex
             AbstractPanel panel = go.GetComponent<AbstractPanel>();
             if (panel != null)
             {
-                panel.Open(args ?? new object[0]);
+                panel.Open(args);
             }
             return panel;
         }

@@ -33,7 +33,7 @@ namespace Ixberex
                     m_Cells.Add(cell);
                 }
                 m_Cells[i].SetActive(i < count);
-                if (i < count && m_CellRenderer != null)
+                if (i < count)
                 {
                     m_CellRenderer(m_Cells[i].transform, i);
                 }

@@ -3,6 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using Ixberex;
+using EventSystem = UnityEngine.EventSystems.EventSystem;
 
 namespace SydaTia.Game
 {
@@ -47,18 +48,18 @@ namespace SydaTia.Game
         private void OnClickUpOnTarget()
         {
             // Each event gets a fresh PointerEventData carrying no position or delta.
-            ExecuteEvents.Execute(m_TargetButton.gameObject, new PointerEventData(UnityEngine.EventSystems.EventSystem.current),
+            ExecuteEvents.Execute(m_TargetButton.gameObject, new PointerEventData(EventSystem.current),
                 ExecuteEvents.endDragHandler);
         }
         
         private void OnClickDownOnTarget()
         {
-            ExecuteEvents.Execute(m_TargetButton.gameObject, new PointerEventData(UnityEngine.EventSystems.EventSystem.current),
+            ExecuteEvents.Execute(m_TargetButton.gameObject, new PointerEventData(EventSystem.current),
                 ExecuteEvents.beginDragHandler);
         }
 
         private void OnDragOnTarget() {
-            ExecuteEvents.Execute(m_TargetButton.gameObject, new PointerEventData(UnityEngine.EventSystems.EventSystem.current),
+            ExecuteEvents.Execute(m_TargetButton.gameObject, new PointerEventData(EventSystem.current),
                 ExecuteEvents.dragHandler);
         }
         private void Update()
@@ -96,7 +97,7 @@ namespace SydaTia.Game
 
         private bool CheckIsTouchInTarget()
         {
-            PointerEventData pointerEventData = new PointerEventData(UnityEngine.EventSystems.EventSystem.current);
+            PointerEventData pointerEventData = new PointerEventData(EventSystem.current);
             pointerEventData.position = Input.mousePosition;
             
             var graphicRaycaster = m_TargetButton.GetComponentInParent<GraphicRaycaster>();

@@ -20,15 +20,7 @@ namespace SydaTia.Game
 
         public bool CheckIsShotTime(int drawnCount)
         {
-            foreach (var part in (shotTime ?? "").Split('|', ',', ';'))
-            {
-                int count;
-                if (int.TryParse(part.Trim(), out count) && count == drawnCount)
-                {
-                    return true;
-                }
-            }
-            return false;
+            return System.Array.IndexOf((shotTime ?? "").Split('|'), drawnCount.ToString()) >= 0;
         }
 
         public void AddOneTime()

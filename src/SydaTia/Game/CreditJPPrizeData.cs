@@ -11,7 +11,6 @@ namespace SydaTia.Game
 
         public int id;
         public string portId;
-        public int rewardCount;
 
         public CreditJPPrizeData()
         {
@@ -43,7 +42,6 @@ namespace SydaTia.Game
             {
                 data.m_TotalCoinsChip -= CHIPS_NEED;
             }
-            rewardCount++;
             data.SetDataDirty();
             TSingleton<EventSystem>.S.Send(CreditEventID.OnActValueChanged);
         }

@@ -79,21 +79,8 @@ namespace SydaTia.Game
         // Keyed by TDCreditJackpotItem.id.
         public Dictionary<int, CreditJPDrawItemData> GetDrawItemData()
         {
-            if (m_DrawItems == null)
-            {
-                m_DrawItems = new Dictionary<int, CreditJPDrawItemData>();
-                lstDrawItems.ForEach(x => m_DrawItems[x.id] = x);
-            }
-            foreach (var conf in TDCreditJackpotItemTable.dataList)
-            {
-                if (!m_DrawItems.ContainsKey(conf.id))
-                {
-                    var item = new CreditJPDrawItemData() { id = conf.id, maxDrawTime = conf.maxDrawTime, shotTime = conf.shotTime };
-                    lstDrawItems.Add(item);
-                    m_DrawItems[conf.id] = item;
-                }
-            }
-            return m_DrawItems;
+            return CreditRecordMap.Sync(ref m_DrawItems, lstDrawItems, x => x.id, TDCreditJackpotItemTable.dataList, c => c.id,
+                c => new CreditJPDrawItemData() { id = c.id, maxDrawTime = c.maxDrawTime, shotTime = c.shotTime });
         }
 
         public CreditJPDrawItemData GetSingleDrawItemData(int id)
@@ -105,21 +92,7 @@ namespace SydaTia.Game
         // Keyed by TDCreditJPTask.id.
         public Dictionary<int, CreditJPTaskData> GetCreditJPTaskDatas()
         {
-            if (m_Tasks == null)
-            {
-                m_Tasks = new Dictionary<int, CreditJPTaskData>();
-                lstTasks.ForEach(x => m_Tasks[x.id] = x);
-            }
-            foreach (var conf in TDCreditJPTaskTable.dataList)
-            {
-                if (!m_Tasks.ContainsKey(conf.id))
-                {
-                    var task = new CreditJPTaskData(conf);
-                    lstTasks.Add(task);
-                    m_Tasks[conf.id] = task;
-                }
-            }
-            return m_Tasks;
+            return CreditRecordMap.Sync(ref m_Tasks, lstTasks, x => x.id, TDCreditJPTaskTable.dataList, c => c.id, c => new CreditJPTaskData(c));
         }
 
         // The ad-gated task.
@@ -141,30 +114,12 @@ namespace SydaTia.Game
         // Keyed by TDCreditPrize.id.
         public Dictionary<int, CreditJPPrizeData> GetCreditJPPrizeDatas()
         {
-            if (m_Prizes == null)
-            {
-                m_Prizes = new Dictionary<int, CreditJPPrizeData>();
-                lstPrizes.ForEach(x => m_Prizes[x.id] = x);
-            }
-            foreach (var conf in TDCreditPrizeTable.dataList)
-            {
-                if (!m_Prizes.ContainsKey(conf.id))
-                {
-                    var prize = new CreditJPPrizeData(conf);
-                    lstPrizes.Add(prize);
-                    m_Prizes[conf.id] = prize;
-                }
-            }
-            return m_Prizes;
+            return CreditRecordMap.Sync(ref m_Prizes, lstPrizes, x => x.id, TDCreditPrizeTable.dataList, c => c.id, c => new CreditJPPrizeData(c));
         }
 
         // Invite tasks are done once enough invited friends are valid.
         public void UpdateInviteData(CreditHttpPortData.Get_Invitation_Record.DataReceive reply)
         {
-            if (reply == null || reply.data == null)
-            {
-                return;
-            }
             foreach (var task in GetCreditJPTaskDatas().Values)
             {
                 if (task.limitType != 1 && task.portId != CreditDefine.MISSION_JACKPOT_CHANCE && task.goal > 0)

@@ -12,7 +12,6 @@ namespace SydaTia.Game
 
         public void Init()
         {
-            Log.i("InitSpriteControl.");
         }
 
         public Sprite GetBallSprite(BallType type)

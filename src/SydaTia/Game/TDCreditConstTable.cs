@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using Ixberex;
 
 namespace SydaTia.Game
@@ -9,7 +10,7 @@ namespace SydaTia.Game
     public static class TDCreditConstTable
     {
         static TDTableMetaData m_MetaData = new TDTableMetaData(Parse, "creditConst");
-        static List<KeyValuePair<string, int>> m_DataList = new List<KeyValuePair<string, int>>();
+        static Dictionary<string, string> m_Rows = new Dictionary<string, string>();
         static Dictionary<string, int> m_Const = new Dictionary<string, int>();
 
         public static TDTableMetaData metaData
@@ -19,42 +20,17 @@ namespace SydaTia.Game
 
         public static void Parse(byte[] fileData)
         {
-            m_DataList.Clear();
-
-            DataStreamReader dataR = new DataStreamReader(fileData);
-            int rowCount = dataR.GetRowCount();
-            Dictionary<string, int> head = new Dictionary<string, int>(2);
-            head.Add("Key", 0);
-            head.Add("Value", 1);
-            int[] filedIndex = dataR.GetFieldIndex(head);
-            for (int i = 0; i < rowCount; ++i)
-            {
-                string key = null;
-                int value = 0;
-                int field;
-                while ((field = dataR.MoreFieldOnRow()) != -1)
-                {
-                    switch (filedIndex[field])
-                    {
-                    case 0: key = dataR.ReadString();break;
-                    case 1: value = dataR.ReadInt();break;
-                    }
-                }
-                m_DataList.Add(new KeyValuePair<string, int>(key, value));
-            }
+            m_Rows = TDCreditLanguageTable.ReadKeyValues(fileData);
             Log.i("Parse Success TDCreditConst");
         }
 
-        // Builds the key lookup; the first row of a key wins. Run after the table is loaded.
+        // Builds the key lookup; run after the table is loaded.
         public static void InitConst()
         {
             m_Const.Clear();
-            foreach (KeyValuePair<string, int> kv in m_DataList)
+            foreach (KeyValuePair<string, string> kv in m_Rows)
             {
-                if (!string.IsNullOrEmpty(kv.Key) && !m_Const.ContainsKey(kv.Key))
-                {
-                    m_Const.Add(kv.Key, kv.Value);
-                }
+                m_Const.Add(kv.Key, int.Parse(kv.Value, CultureInfo.InvariantCulture));
             }
         }
 

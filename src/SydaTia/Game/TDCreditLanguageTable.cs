@@ -16,11 +16,16 @@ namespace SydaTia.Game
             return m_MetaData;
         }
 
-        // The first row of a key wins.
         public static void Parse(byte[] fileData)
         {
-            m_Texts.Clear();
+            m_Texts = ReadKeyValues(fileData);
+            Log.i("Parse Success TDCreditLanguage");
+        }
 
+        // A Key, Value table (also TDCreditConstTable's) by key; the first row of a key wins.
+        internal static Dictionary<string, string> ReadKeyValues(byte[] fileData)
+        {
+            var ret = new Dictionary<string, string>();
             DataStreamReader dataR = new DataStreamReader(fileData);
             int rowCount = dataR.GetRowCount();
             Dictionary<string, int> head = new Dictionary<string, int>(2);
@@ -40,12 +45,12 @@ namespace SydaTia.Game
                     case 1: value = dataR.ReadString();break;
                     }
                 }
-                if (!string.IsNullOrEmpty(key) && !m_Texts.ContainsKey(key))
+                if (!string.IsNullOrEmpty(key) && !ret.ContainsKey(key))
                 {
-                    m_Texts.Add(key, value);
+                    ret.Add(key, value);
                 }
             }
-            Log.i("Parse Success TDCreditLanguage");
+            return ret;
         }
 
         public static string Get(string key)

@@ -8,9 +8,6 @@ namespace SydaTia.Game
     /// </summary>
     public class TDCreditNotificator
     {
-    EInt m_Id = 0;
-    public int id{ get{ return (int)m_Id;}}
-
     string m_Title;
     public string title{ get{ return m_Title;}}
 
@@ -24,19 +21,17 @@ namespace SydaTia.Game
             {
                 switch(filedIndex[field])
                 {
-                case 0: m_Id = dataR.ReadInt();break;
-                case 1: m_Title = dataR.ReadString();break;
-                case 2: m_Msg = dataR.ReadString();break;
+                case 0: m_Title = dataR.ReadString();break;
+                case 1: m_Msg = dataR.ReadString();break;
                 }
             }
         }
 
         public static Dictionary<string, int> GetFieldHeadIndex()
         {
-            Dictionary<string, int> ret = new Dictionary<string, int>(3);
-            ret.Add("Id", 0);
-            ret.Add("Title", 1);
-            ret.Add("Msg", 2);
+            Dictionary<string, int> ret = new Dictionary<string, int>(2);
+            ret.Add("Title", 0);
+            ret.Add("Msg", 1);
             return ret;
         }
     }
@@ -44,7 +39,6 @@ namespace SydaTia.Game
     public static class TDCreditNotificatorTable
     {
         static TDTableMetaData m_MetaData = new TDTableMetaData(Parse, "creditNotificator");
-        static Dictionary<int, TDCreditNotificator> m_DataCache = new Dictionary<int, TDCreditNotificator>();
         static List<TDCreditNotificator> m_DataList = new List<TDCreditNotificator>();
 
         public static TDTableMetaData metaData
@@ -54,7 +48,6 @@ namespace SydaTia.Game
 
         public static void Parse(byte[] fileData)
         {
-            m_DataCache.Clear();
             m_DataList.Clear();
 
             DataStreamReader dataR = new DataStreamReader(fileData);
@@ -64,22 +57,9 @@ namespace SydaTia.Game
             {
                 TDCreditNotificator memberInstance = new TDCreditNotificator();
                 memberInstance.ReadRow(dataR, filedIndex);
-                OnAddRow(memberInstance);
+                m_DataList.Add(memberInstance);
             }
             Log.i("Parse Success TDCreditNotificator");
-        }
-
-        // On a duplicate id the first row wins.
-        static void OnAddRow(TDCreditNotificator memberInstance)
-        {
-            int tempKey = memberInstance.id;
-            if (m_DataCache.ContainsKey(tempKey))
-            {
-                Log.e("Invaild,  TDCreditNotificatorTable Id already exists {0}", tempKey);
-                return;
-            }
-            m_DataCache.Add(tempKey, memberInstance);
-            m_DataList.Add(memberInstance);
         }
 
         // A random row, or null for an empty table.

@@ -84,16 +84,6 @@ namespace SydaTia.Game
             m_DataList.Add(memberInstance);
         }
 
-        public static int count
-        {
-            get { return m_DataCache.Count; }
-        }
-
-        public static List<TDCreditSign> dataList
-        {
-            get { return m_DataList; }
-        }
-
         // Null, after a warning, for a missing key.
         public static TDCreditSign GetData(int key)
         {

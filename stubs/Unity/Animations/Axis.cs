@@ -1,12 +1,7 @@
-// Stand-in for Unity's UnityEngine.Animations namespace (imported by the code, not used): only the Axis flags.
+// Stand-in for Unity's UnityEngine.Animations namespace (imported by the code, not used): one type so the namespace exists.
 namespace UnityEngine.Animations
 {
-    [System.Flags]
     public enum Axis
     {
-        None = 0,
-        X = 1,
-        Y = 2,
-        Z = 4
     }
 }

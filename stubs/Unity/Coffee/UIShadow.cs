@@ -1,10 +1,9 @@
 // Stand-in for Coffee's Coffee.UIExtensions.UIShadow: a shadow colour, nothing drawn.
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace Coffee.UIExtensions
 {
-    public class UIShadow : BaseMeshEffect
+    public class UIShadow : MonoBehaviour
     {
         [SerializeField] private Color m_EffectColor = new Color(0f, 0f, 0f, 0.5f);
 

@@ -16,25 +16,21 @@ namespace DG.Tweening
             return new Sequence();
         }
 
-        public static Tweener To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration)
+        public static Tweener To(Func<float> getter, Action<float> setter, float endValue, float duration)
         {
-            float from = 0f;
-            return new Tweener(null, duration, () => from = getter(), f => setter(from + (endValue - from) * f));
+            return Tweener.Of(null, getter, setter, endValue, duration);
         }
 
-        // Kills the playing tweens of that target; returns how many
-        public static int Kill(object targetOrId, bool complete = false)
+        // Kills the playing tweens of that target
+        public static void Kill(object targetOrId, bool complete = false)
         {
-            int n = 0;
             foreach (Tween t in s_Tweens.ToArray())
             {
-                if (t.m_Active && t.m_Target != null && t.m_Target.Equals(targetOrId))
+                if (Equals(t.m_Target, targetOrId))
                 {
                     t.Kill(complete);
-                    n++;
                 }
             }
-            return n;
         }
 
         // The runner is made with the first tween, and again after the engine was reset
@@ -58,7 +54,7 @@ namespace DG.Tweening
         }
 
         // One frame: tweens of destroyed targets stop, finished ones are removed and then complete
-        internal static void Update(float dt, float unscaledDt)
+        internal static void Update(float dt)
         {
             foreach (Tween t in s_Tweens.ToArray())
             {
@@ -72,7 +68,7 @@ namespace DG.Tweening
                     {
                         Remove(t);
                     }
-                    else if (t.Step(t.m_Unscaled ? unscaledDt : dt))
+                    else if (t.Step(dt))
                     {
                         Remove(t);
                         t.m_OnComplete?.Invoke();

@@ -7,7 +7,7 @@ namespace DG.Tweening.Core
     {
         private void Update()
         {
-            DOTween.Update(Time.deltaTime, Time.unscaledDeltaTime);
+            DOTween.Update(Time.deltaTime);
         }
     }
 }

@@ -8,12 +8,11 @@ namespace DG.Tweening
     {
         public static Tweener DOFade(this Graphic target, float endValue, float duration)
         {
-            float from = 0f;
-            return new Tweener(target, duration, () => from = target.color.a, f =>
+            return Tweener.Of(target, () => target.color.a, a =>
             {
                 Color c = target.color;
-                target.color = new Color(c.r, c.g, c.b, from + (endValue - from) * f);
-            });
+                target.color = new Color(c.r, c.g, c.b, a);
+            }, endValue, duration);
         }
     }
 }

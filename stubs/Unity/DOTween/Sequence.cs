@@ -20,7 +20,6 @@ namespace DG.Tweening
         internal Sequence Add(float at, Tween t)
         {
             DOTween.Remove(t);
-            t.m_Nested = true;
             m_Items.Add(t);
             m_Starts.Add(at);
             m_LastStart = at;

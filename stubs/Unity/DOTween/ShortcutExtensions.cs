@@ -6,49 +6,34 @@ namespace DG.Tweening
 {
     public static class ShortcutExtensions
     {
-        public static int DOKill(this Component target, bool complete = false)
+        public static void DOKill(this Component target, bool complete = false)
         {
-            return DOTween.Kill(target, complete);
+            DOTween.Kill(target, complete);
         }
 
-        public static Tweener DOMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
+        public static Tweener DOMove(this Transform target, Vector3 endValue, float duration)
         {
-            Vector3 from = Vector3.zero;
-            return new Tweener(target, duration, () => from = target.position, f => target.position = from + (endValue - from) * f);
+            return Tweener.Of(target, () => target.position, v => target.position = v, endValue, duration);
         }
 
         public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
         {
-            Vector3 from = Vector3.zero;
-            return new Tweener(target, duration, () => from = target.localPosition, f => target.localPosition = from + (endValue - from) * f);
+            return Tweener.Of(target, () => target.localPosition, v => target.localPosition = v, endValue, duration);
         }
 
         public static Tweener DOLocalMoveX(this Transform target, float endValue, float duration, bool snapping = false)
         {
-            float from = 0f;
-            return new Tweener(target, duration, () => from = target.localPosition.x, f =>
-            {
-                Vector3 p = target.localPosition;
-                p.x = from + (endValue - from) * f;
-                target.localPosition = p;
-            });
+            return LocalMoveAxis(target, p => p.x, (p, x) => new Vector3(x, p.y, p.z), endValue, duration);
         }
 
-        public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration, bool snapping = false)
+        public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration)
         {
-            float from = 0f;
-            return new Tweener(target, duration, () => from = target.localPosition.y, f =>
-            {
-                Vector3 p = target.localPosition;
-                p.y = from + (endValue - from) * f;
-                target.localPosition = p;
-            });
+            return LocalMoveAxis(target, p => p.y, (p, y) => new Vector3(p.x, y, p.z), endValue, duration);
         }
 
         public static Tweener DOScale(this Transform target, Vector3 endValue, float duration)
         {
-            Vector3 from = Vector3.zero;
-            return new Tweener(target, duration, () => from = target.localScale, f => target.localScale = from + (endValue - from) * f);
+            return Tweener.Of(target, () => target.localScale, v => target.localScale = v, endValue, duration);
         }
 
         public static Tweener DOScale(this Transform target, float endValue, float duration)
@@ -56,38 +41,25 @@ namespace DG.Tweening
             return target.DOScale(new Vector3(endValue, endValue, endValue), duration);
         }
 
-        // Fast takes the shortest way to the end angles, FastBeyond360 the full way, LocalAxisAdd adds them
         public static Tweener DOLocalRotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
         {
-            Vector3 from = Vector3.zero;
-            Vector3 delta = Vector3.zero;
-            return new Tweener(target, duration, () =>
-            {
-                from = target.localEulerAngles;
-                delta = RotateBy(from, endValue, mode);
-            }, f => target.localEulerAngles = from + delta * f);
+            return Rotate(target, () => target.localEulerAngles, v => target.localEulerAngles = v, endValue, duration, mode);
         }
 
-        public static Tweener DORotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
+        public static Tweener DORotate(this Transform target, Vector3 endValue, float duration, RotateMode mode)
         {
-            Vector3 from = Vector3.zero;
-            Vector3 delta = Vector3.zero;
-            return new Tweener(target, duration, () =>
-            {
-                from = target.eulerAngles;
-                delta = RotateBy(from, endValue, mode);
-            }, f => target.eulerAngles = from + delta * f);
+            return Rotate(target, () => target.eulerAngles, v => target.eulerAngles = v, endValue, duration, mode);
         }
 
         // Swings the local rotation by punch and back, vibrato times, ending where it began
-        public static Tweener DOPunchRotation(this Transform target, Vector3 punch, float duration, int vibrato = 10, float elasticity = 1f)
+        public static Tweener DOPunchRotation(this Transform target, Vector3 punch, float duration, int vibrato, float elasticity)
         {
             Vector3 from = Vector3.zero;
             return new Tweener(target, duration, () => from = target.localEulerAngles, f => target.localEulerAngles = from + punch * Wave(f, vibrato));
         }
 
         // Swings the scale by strength and back, vibrato times, ending where it began
-        public static Tweener DOShakeScale(this Transform target, float duration, float strength = 1f, int vibrato = 10, float randomness = 90f, bool fadeOut = true)
+        public static Tweener DOShakeScale(this Transform target, float duration, float strength, int vibrato, float randomness)
         {
             Vector3 from = Vector3.zero;
             return new Tweener(target, duration, () => from = target.localScale, f => target.localScale = from + Vector3.one * (strength * Wave(f, vibrato)));
@@ -95,18 +67,29 @@ namespace DG.Tweening
 
         public static Tweener DOOrthoSize(this Camera target, float endValue, float duration)
         {
-            float from = 0f;
-            return new Tweener(target, duration, () => from = target.orthographicSize, f => target.orthographicSize = from + (endValue - from) * f);
+            return Tweener.Of(target, () => target.orthographicSize, v => target.orthographicSize = v, endValue, duration);
         }
 
-        private static Vector3 RotateBy(Vector3 from, Vector3 end, RotateMode mode)
+        // One axis of the local position; with gives the position with that axis changed
+        private static Tweener LocalMoveAxis(Transform target, Func<Vector3, float> axis, Func<Vector3, float, Vector3> with, float endValue, float duration)
         {
-            if (mode == RotateMode.LocalAxisAdd || mode == RotateMode.WorldAxisAdd)
+            return Tweener.Of(target, () => axis(target.localPosition), v => target.localPosition = with(target.localPosition, v), endValue, duration);
+        }
+
+        // Fast takes the shortest way to the end angles, FastBeyond360 the full way, LocalAxisAdd adds them
+        private static Tweener Rotate(Transform target, Func<Vector3> get, Action<Vector3> set, Vector3 endValue, float duration, RotateMode mode)
+        {
+            Vector3 from = Vector3.zero;
+            Vector3 delta = Vector3.zero;
+            return new Tweener(target, duration, () =>
             {
-                return end;
-            }
-            Vector3 d = end - from;
-            return mode == RotateMode.FastBeyond360 ? d : new Vector3(Shortest(d.x), Shortest(d.y), Shortest(d.z));
+                from = get();
+                delta = mode == RotateMode.LocalAxisAdd ? endValue : endValue - from;
+                if (mode == RotateMode.Fast)
+                {
+                    delta = new Vector3(Shortest(delta.x), Shortest(delta.y), Shortest(delta.z));
+                }
+            }, f => set(from + delta * f));
         }
 
         private static float Shortest(float d)

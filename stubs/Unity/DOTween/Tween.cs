@@ -14,12 +14,10 @@ namespace DG.Tweening
         // -1 is infinite
         internal int m_Loops = 1;
         internal LoopType m_LoopType;
-        internal bool m_Unscaled;
         internal bool m_Started;
-        internal bool m_Nested;
         // Playing in the DOTween list
         internal bool m_Active;
-        internal TweenCallback m_OnComplete;
+        internal Action m_OnComplete;
 
         internal float FullDuration
         {
@@ -32,7 +30,7 @@ namespace DG.Tweening
         // Shows the tween at pos (0..duration) of a loop; loop counts only for Incremental loops
         protected abstract void Apply(float pos, int loop);
 
-        internal virtual bool TargetGone()
+        internal bool TargetGone()
         {
             return m_Target is UnityEngine.Object o && o == null;
         }

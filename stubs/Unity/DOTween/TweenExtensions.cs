@@ -6,7 +6,7 @@ namespace DG.Tweening
         // complete: jumps to the end and calls OnComplete first (not for infinite loops)
         public static void Kill(this Tween t, bool complete = false)
         {
-            if (t == null || !t.m_Active)
+            if (!t.m_Active)
             {
                 return;
             }

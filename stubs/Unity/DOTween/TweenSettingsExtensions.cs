@@ -1,4 +1,6 @@
 // Stand-in for DOTween's DG.Tweening.TweenSettingsExtensions: settings, callbacks and Sequence building.
+using System;
+
 namespace DG.Tweening
 {
     public static class TweenSettingsExtensions
@@ -24,15 +26,8 @@ namespace DG.Tweening
             return t;
         }
 
-        // true: moved by unscaled time
-        public static T SetUpdate<T>(this T t, bool isIndependentUpdate) where T : Tween
-        {
-            t.m_Unscaled = isIndependentUpdate;
-            return t;
-        }
-
         // Called once, after the last loop
-        public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween
+        public static T OnComplete<T>(this T t, Action action) where T : Tween
         {
             t.m_OnComplete = action;
             return t;

@@ -1,5 +1,6 @@
 // Stand-in for DOTween's DG.Tweening.Tweener: one value moved from its start to an end by a setter.
 using System;
+using UnityEngine;
 
 namespace DG.Tweening
 {
@@ -16,6 +17,19 @@ namespace DG.Tweening
             m_Begin = begin;
             m_Set = set;
             DOTween.Add(this);
+        }
+
+        // A value moved from what get gives at the start to end
+        internal static Tweener Of(object target, Func<float> get, Action<float> set, float end, float duration)
+        {
+            float from = 0f;
+            return new Tweener(target, duration, () => from = get(), f => set(from + (end - from) * f));
+        }
+
+        internal static Tweener Of(object target, Func<Vector3> get, Action<Vector3> set, Vector3 end, float duration)
+        {
+            Vector3 from = Vector3.zero;
+            return new Tweener(target, duration, () => from = get(), f => set(from + (end - from) * f));
         }
 
         protected override void Begin()

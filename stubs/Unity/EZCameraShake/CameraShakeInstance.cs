@@ -9,12 +9,6 @@ namespace EZCameraShake
         public Vector3 RotationInfluence;
         public bool DeleteOnInactive = true;
 
-        public CameraShakeInstance(float magnitude, float roughness)
-        {
-            ScaleMagnitude = magnitude;
-            ScaleRoughness = roughness;
-        }
-
         public float ScaleMagnitude { get; set; }
 
         public float ScaleRoughness { get; set; }

@@ -18,18 +18,12 @@ namespace EZCameraShake
 
         public CameraShakeInstance ShakeOnce(float magnitude, float roughness, float fadeInTime, float fadeOutTime)
         {
-            CameraShakeInstance s = StartShake(magnitude, roughness, fadeInTime);
-            s.StartFadeOut(fadeOutTime);
-            return s;
+            return new CameraShakeInstance();
         }
 
         public CameraShakeInstance StartShake(float magnitude, float roughness, float fadeInTime)
         {
-            CameraShakeInstance s = new CameraShakeInstance(magnitude, roughness);
-            s.PositionInfluence = DefaultPosInfluence;
-            s.RotationInfluence = DefaultRotInfluence;
-            s.StartFadeIn(fadeInTime);
-            return s;
+            return new CameraShakeInstance();
         }
     }
 }

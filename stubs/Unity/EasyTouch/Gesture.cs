@@ -1,8 +1,13 @@
 // Stand-in for EasyTouch's HedgehogTeam.EasyTouch.Gesture: the touch passed to the handlers.
+using UnityEngine;
+
 namespace HedgehogTeam.EasyTouch
 {
-    public class Gesture : BaseFinger
+    public class Gesture
     {
+        public Vector2 startPosition;
+        public bool isOverGui;
+
         // Simulated touches are never over the UI
         public bool IsOverUIElement()
         {

@@ -1,13 +1,8 @@
-// Stand-in for Unity's UnityEngine.EventSystems.EventSystem: only `current`, the last one enabled.
+// Stand-in for Unity's UnityEngine.EventSystems.EventSystem: no scene holds one here, so none is current.
 namespace UnityEngine.EventSystems
 {
-    public class EventSystem : UIBehaviour
+    public class EventSystem : MonoBehaviour
     {
-        public static EventSystem current { get; set; }
-
-        private void OnEnable()
-        {
-            current = this;
-        }
+        public static EventSystem current { get; }
     }
 }

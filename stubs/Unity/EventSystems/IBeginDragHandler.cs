@@ -1,7 +1,7 @@
 // Stand-in for Unity's UnityEngine.EventSystems.IBeginDragHandler.
 namespace UnityEngine.EventSystems
 {
-    public interface IBeginDragHandler : IEventSystemHandler
+    public interface IBeginDragHandler
     {
         void OnBeginDrag(PointerEventData eventData);
     }

@@ -1,7 +1,7 @@
 // Stand-in for Unity's UnityEngine.EventSystems.IDragHandler.
 namespace UnityEngine.EventSystems
 {
-    public interface IDragHandler : IEventSystemHandler
+    public interface IDragHandler
     {
         void OnDrag(PointerEventData eventData);
     }

@@ -1,7 +1,7 @@
 // Stand-in for Unity's UnityEngine.EventSystems.IEndDragHandler.
 namespace UnityEngine.EventSystems
 {
-    public interface IEndDragHandler : IEventSystemHandler
+    public interface IEndDragHandler
     {
         void OnEndDrag(PointerEventData eventData);
     }

@@ -1,9 +1,9 @@
 // Stand-in for Unity's UnityEngine.EventSystems.PointerEventData: a screen position, nothing more.
 namespace UnityEngine.EventSystems
 {
-    public class PointerEventData : BaseEventData
+    public class PointerEventData
     {
-        public PointerEventData(EventSystem eventSystem) : base(eventSystem)
+        public PointerEventData(EventSystem eventSystem)
         {
         }
 

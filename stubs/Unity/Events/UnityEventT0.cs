@@ -1,16 +1,11 @@
 // Stand-in for Unity's UnityEngine.Events.UnityEvent<T0>: listeners taking one argument.
 namespace UnityEngine.Events
 {
-    public abstract class UnityEvent<T0> : UnityEventBase
+    public class UnityEvent<T0> : UnityEventBase
     {
         public void AddListener(UnityAction<T0> call)
         {
             m_Listeners.Add(call);
-        }
-
-        public void RemoveListener(UnityAction<T0> call)
-        {
-            m_Listeners.Remove(call);
         }
 
         public void Invoke(T0 arg0)

@@ -6,9 +6,6 @@ namespace Proyecto26
     public class RequestException : Exception
     {
         public bool IsNetworkError { get; set; }
-        public bool IsHttpError { get; set; }
-        public long StatusCode { get; set; }
-        public string Response { get; set; }
 
         public RequestException(string message) : base(message)
         {

@@ -7,7 +7,7 @@ namespace Proyecto26
     {
         public string Uri { get; set; }
         public string Method { get; set; }
-        public int? Timeout { get; set; }
+        public int Timeout { get; set; }
         public int Retries { get; set; }
         public float RetrySecondsDelay { get; set; }
         public string ContentType { get; set; }

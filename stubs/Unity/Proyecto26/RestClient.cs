@@ -18,12 +18,6 @@ namespace Proyecto26
             Request(options, callback);
         }
 
-        public static void Post(RequestHelper options, Action<RequestException, ResponseHelper> callback)
-        {
-            options.Method = "POST";
-            Request(options, callback);
-        }
-
         /// <summary>
         /// Sends in the background, retrying network errors and timeouts; the callback is posted to the main loop.
         /// </summary>
@@ -42,29 +36,27 @@ namespace Proyecto26
                     if (err == null || !err.IsNetworkError)
                         break;
                 }
-                EngineHost.Post(() => callback?.Invoke(err, res));
+                EngineHost.Post(() => callback(err, res));
                 EngineHost.EndRequest();
             });
         }
 
         private static async Task<(RequestException, ResponseHelper)> Send(RequestHelper options)
         {
-            var msg = new HttpRequestMessage(new HttpMethod(options.Method ?? "GET"), options.Uri);
+            var msg = new HttpRequestMessage(new HttpMethod(options.Method), options.Uri);
             if (options.BodyString != null)
-                msg.Content = new StringContent(options.BodyString, Encoding.UTF8, options.ContentType ?? "application/json");
+                msg.Content = new StringContent(options.BodyString, Encoding.UTF8, options.ContentType);
             if (options.Headers != null)
             {
                 foreach (var h in options.Headers)
                     msg.Headers.TryAddWithoutValidation(h.Key, h.Value);
             }
-            using var cts = new CancellationTokenSource(TimeSpan.FromSeconds(options.Timeout ?? 100));
+            using var cts = new CancellationTokenSource(TimeSpan.FromSeconds(options.Timeout));
             try
             {
                 HttpResponseMessage reply = await s_Client.SendAsync(msg, cts.Token);
-                var res = new ResponseHelper() { StatusCode = (long)reply.StatusCode, Text = await reply.Content.ReadAsStringAsync() };
-                if (!reply.IsSuccessStatusCode)
-                    return (new RequestException("HTTP " + res.StatusCode) { IsHttpError = true, StatusCode = res.StatusCode, Response = res.Text }, res);
-                return (null, res);
+                var res = new ResponseHelper() { Text = await reply.Content.ReadAsStringAsync() };
+                return (reply.IsSuccessStatusCode ? null : new RequestException("HTTP " + (int)reply.StatusCode), res);
             }
             catch (OperationCanceledException)
             {

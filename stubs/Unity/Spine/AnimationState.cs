@@ -1,4 +1,4 @@
-// Stand-in for Spine's Spine.AnimationState: tracks of timed entries; Complete fires at the end of each loop, End when an entry stops.
+// Stand-in for Spine's Spine.AnimationState: tracks of timed entries; Complete fires at the end of each loop.
 using System.Collections.Generic;
 
 namespace Spine
@@ -9,30 +9,21 @@ namespace Spine
 
         private readonly Dictionary<int, TrackEntry> m_Tracks = new Dictionary<int, TrackEntry>();
 
-        public event TrackEntryDelegate Complete;
-        public event TrackEntryDelegate End;
-
         // The entry on that track ends and the new one starts from 0
         public TrackEntry SetAnimation(int trackIndex, string animationName, bool loop)
         {
             TrackEntry old;
             if (m_Tracks.TryGetValue(trackIndex, out old))
             {
-                Stop(old);
+                old.m_Ended = true;
             }
-            TrackEntry e = new TrackEntry(new Animation(animationName), loop);
+            TrackEntry e = new TrackEntry(new Animation(), loop);
             m_Tracks[trackIndex] = e;
             return e;
         }
 
-        public TrackEntry GetCurrent(int trackIndex)
-        {
-            TrackEntry e;
-            return m_Tracks.TryGetValue(trackIndex, out e) ? e : null;
-        }
-
         // Moves every entry by delta seconds (called by the skeleton components each frame)
-        public void Update(float delta)
+        internal void Update(float delta)
         {
             foreach (TrackEntry e in new List<TrackEntry>(m_Tracks.Values))
             {
@@ -40,30 +31,19 @@ namespace Spine
                 {
                     continue;
                 }
-                float d = e.Animation.Duration;
-                int before = (int)(e.TrackTime / d);
-                e.TrackTime += delta;
-                int after = (int)(e.TrackTime / d);
+                float d = e.m_Animation.Duration;
+                int before = (int)(e.m_Time / d);
+                e.m_Time += delta;
+                int after = (int)(e.m_Time / d);
                 for (int i = before; i < after && !e.m_Ended; i++)
                 {
                     e.OnComplete();
-                    Complete?.Invoke(e);
-                    if (!e.Loop)
+                    if (!e.m_Loop)
                     {
                         // A one-shot holds its last frame; it stops here
-                        Stop(e);
+                        e.m_Ended = true;
                     }
                 }
-            }
-        }
-
-        private void Stop(TrackEntry e)
-        {
-            if (!e.m_Ended)
-            {
-                e.m_Ended = true;
-                e.OnEnd();
-                End?.Invoke(e);
             }
         }
     }

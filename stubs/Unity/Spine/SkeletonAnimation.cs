@@ -1,10 +1,11 @@
-// Stand-in for Spine's Spine.Unity.SkeletonAnimation: its AnimationState runs on engine time in Update.
+// Stand-in for Spine's Spine.Unity.SkeletonAnimation: holds the skeleton, draws nothing; its AnimationState runs on engine time in Update.
 using UnityEngine;
 
 namespace Spine.Unity
 {
-    public class SkeletonAnimation : SkeletonRenderer
+    public class SkeletonAnimation : MonoBehaviour
     {
+        public Skeleton skeleton = new Skeleton();
         private AnimationState m_State;
 
         public AnimationState AnimationState

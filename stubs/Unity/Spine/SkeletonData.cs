@@ -5,7 +5,7 @@ namespace Spine
     {
         public Animation FindAnimation(string animationName)
         {
-            return new Animation(animationName);
+            return new Animation();
         }
     }
 }

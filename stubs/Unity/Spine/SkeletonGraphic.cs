@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 namespace Spine.Unity
 {
-    public class SkeletonGraphic : MaskableGraphic
+    public class SkeletonGraphic : Graphic
     {
         private AnimationState m_State;
         private Skeleton m_Skeleton;

@@ -14,7 +14,7 @@ namespace TaurusXAdSdk
         public static void ShowRewardedVideo(string adUnit, string placement, Action<bool> onRewarded)
         {
             Debug.Log($"[TaurusX] rewarded ad {adUnit}/{placement} shown, rewarded");
-            onRewarded?.Invoke(true);
+            onRewarded(true);
         }
 
         public static void ShowInterstitial(string adUnit, string placement)

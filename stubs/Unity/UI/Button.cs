@@ -5,17 +5,12 @@ namespace UnityEngine.UI
 {
     public class Button : Selectable
     {
-        public class ButtonClickedEvent : UnityEvent
-        {
-        }
-
         // Not serialized: listeners added at run time are not copied by Instantiate, as in Unity
-        private ButtonClickedEvent m_OnClick;
+        private UnityEvent m_OnClick;
 
-        public ButtonClickedEvent onClick
+        public UnityEvent onClick
         {
-            get { return m_OnClick ?? (m_OnClick = new ButtonClickedEvent()); }
-            set { m_OnClick = value; }
+            get { return m_OnClick ?? (m_OnClick = new UnityEvent()); }
         }
     }
 }

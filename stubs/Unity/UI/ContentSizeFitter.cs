@@ -1,18 +1,12 @@
 // Stand-in for Unity's UnityEngine.UI.ContentSizeFitter: fit settings kept, no layout.
-using UnityEngine.EventSystems;
-
 namespace UnityEngine.UI
 {
-    public class ContentSizeFitter : UIBehaviour
+    public class ContentSizeFitter : MonoBehaviour
     {
         public enum FitMode
         {
-            Unconstrained,
-            MinSize,
             PreferredSize
         }
-
-        public FitMode horizontalFit { get; set; }
 
         public FitMode verticalFit { get; set; }
     }

@@ -1,9 +1,7 @@
-// Stand-in for Unity's UnityEngine.UI.ScrollRect: its content and scroll positions, no scrolling.
-using UnityEngine.EventSystems;
-
+// Stand-in for Unity's UnityEngine.UI.ScrollRect: its content and vertical scroll position, no scrolling.
 namespace UnityEngine.UI
 {
-    public class ScrollRect : UIBehaviour
+    public class ScrollRect : MonoBehaviour
     {
         [SerializeField] private RectTransform m_Content;
 
@@ -11,22 +9,9 @@ namespace UnityEngine.UI
         public RectTransform content
         {
             get { return m_Content != null ? m_Content : (RectTransform)transform; }
-            set { m_Content = value; }
         }
 
         // 0 is the bottom, 1 the top (where a list starts)
         public float verticalNormalizedPosition { get; set; } = 1f;
-
-        public float horizontalNormalizedPosition { get; set; }
-
-        public Vector2 normalizedPosition
-        {
-            get { return new Vector2(horizontalNormalizedPosition, verticalNormalizedPosition); }
-            set
-            {
-                horizontalNormalizedPosition = value.x;
-                verticalNormalizedPosition = value.y;
-            }
-        }
     }
 }

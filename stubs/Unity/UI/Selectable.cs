@@ -1,12 +1,9 @@
 // Stand-in for Unity's UnityEngine.UI.Selectable: the interactable flag and the target graphic.
-using UnityEngine.EventSystems;
-
 namespace UnityEngine.UI
 {
-    public class Selectable : UIBehaviour
+    public class Selectable : MonoBehaviour
     {
         [SerializeField] private bool m_Interactable = true;
-        private Graphic m_TargetGraphic;
 
         public bool interactable
         {
@@ -19,17 +16,9 @@ namespace UnityEngine.UI
         {
             get
             {
-                if (m_TargetGraphic == null)
-                {
-                    m_TargetGraphic = GetComponent<Graphic>();
-                }
-                if (m_TargetGraphic == null)
-                {
-                    m_TargetGraphic = gameObject.AddComponent<Image>();
-                }
-                return m_TargetGraphic;
+                Graphic g = GetComponent<Graphic>();
+                return g != null ? g : gameObject.AddComponent<Image>();
             }
-            set { m_TargetGraphic = value; }
         }
     }
 }

@@ -5,26 +5,22 @@ namespace UnityEngine.UI
 {
     public class Toggle : Selectable
     {
-        public class ToggleEvent : UnityEvent<bool>
-        {
-        }
-
         [SerializeField] private bool m_IsOn;
         // Not serialized: listeners added at run time are not copied by Instantiate, as in Unity
-        private ToggleEvent m_OnValueChanged;
+        private UnityEvent<bool> m_OnValueChanged;
 
-        public ToggleEvent onValueChanged
+        public UnityEvent<bool> onValueChanged
         {
-            get { return m_OnValueChanged ?? (m_OnValueChanged = new ToggleEvent()); }
+            get { return m_OnValueChanged ?? (m_OnValueChanged = new UnityEvent<bool>()); }
         }
 
         // The nearest ToggleGroup above (stands for the inspector link)
-        public ToggleGroup group
+        internal ToggleGroup group
         {
             get { return GetComponentInParent<ToggleGroup>(); }
         }
 
-        // Unity's Toggle.Set: a group keeps one toggle on unless it allows switching off
+        // Unity's Toggle.Set: a group keeps one toggle on
         public bool isOn
         {
             get { return m_IsOn; }
@@ -36,7 +32,7 @@ namespace UnityEngine.UI
                 }
                 m_IsOn = value;
                 ToggleGroup g = group;
-                if (g != null && g.IsActive() && IsActive() && (m_IsOn || (!g.AnyTogglesOn() && !g.allowSwitchOff)))
+                if (g != null && g.isActiveAndEnabled && isActiveAndEnabled && (m_IsOn || !g.AnyTogglesOn()))
                 {
                     m_IsOn = true;
                     g.NotifyToggleOn(this);

@@ -7,9 +7,4 @@ public static class UniClipboard
     {
         s_Text = text;
     }
-
-    public static string GetText()
-    {
-        return s_Text;
-    }
 }

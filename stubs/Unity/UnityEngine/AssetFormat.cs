@@ -17,20 +17,11 @@ namespace UnityEngine
         internal static Object LoadAsset(string name, string json)
         {
             JsonData d = JsonMapper.ToObject(json);
-            Type type = FindType((string)d["type"]);
-            if (type == null)
-            {
-                Debug.LogError("Unknown asset type " + (string)d["type"] + " in " + name);
-                return null;
-            }
-            ScriptableObject so = ScriptableObject.CreateInstance(type);
+            ScriptableObject so = (ScriptableObject)Activator.CreateInstance(FindType((string)d["type"]), true);
             so.name = name;
-            if (d.ContainsKey("fields"))
+            foreach (string key in d["fields"].Keys)
             {
-                foreach (string key in d["fields"].Keys)
-                {
-                    SetMember(so, key, d["fields"][key], null, null);
-                }
+                SetMember(so, key, d["fields"][key], null, null);
             }
             return so;
         }
@@ -38,7 +29,6 @@ namespace UnityEngine
         /// <summary>A prefab template (never awake) built from the node tree; the root is named after the file.</summary>
         internal static GameObject LoadPrefab(string name, string json)
         {
-            bool loading = EngineHost.s_LoadingAsset;
             EngineHost.s_LoadingAsset = true;
             try
             {
@@ -48,14 +38,9 @@ namespace UnityEngine
                 {
                     foreach (string key in pair.Value.Keys)
                     {
-                        bool used = false;
                         foreach (Component c in pair.Key.m_Components.ToArray())
                         {
-                            used |= SetMember(c, key, pair.Value[key], c, root);
-                        }
-                        if (!used)
-                        {
-                            Debug.LogWarning("Prefab " + name + ": no component of " + pair.Key.name + " has " + key);
+                            SetMember(c, key, pair.Value[key], c, root);
                         }
                     }
                 }
@@ -63,7 +48,7 @@ namespace UnityEngine
             }
             finally
             {
-                EngineHost.s_LoadingAsset = loading;
+                EngineHost.s_LoadingAsset = false;
             }
         }
 
@@ -77,21 +62,14 @@ namespace UnityEngine
             }
             if (node.ContainsKey("pos"))
             {
-                go.transform.localPosition = (Vector3)Convert(node["pos"], typeof(Vector3), null, null, null);
+                JsonData p = node["pos"];
+                go.transform.localPosition = new Vector3((float)Num(p[0]), (float)Num(p[1]), (float)Num(p[2]));
             }
             if (node.ContainsKey("components"))
             {
                 foreach (JsonData c in node["components"])
                 {
-                    Type type = FindType((string)c);
-                    if (type == null || !typeof(Component).IsAssignableFrom(type))
-                    {
-                        Debug.LogError("Prefab: unknown component " + (string)c);
-                    }
-                    else
-                    {
-                        go.AddComponent(type);
-                    }
+                    go.AddComponent(FindType((string)c));
                 }
             }
             if (node.ContainsKey("children"))
@@ -108,8 +86,8 @@ namespace UnityEngine
             return go;
         }
 
-        /// <summary>Sets a field (not readonly or engine-internal) or property named key, whole class chain; false when there is none.</summary>
-        internal static bool SetMember(object target, string key, JsonData value, Component owner, GameObject root)
+        /// <summary>Sets a field (not readonly or engine-internal) or property named key, whole class chain, if there is one.</summary>
+        private static void SetMember(object target, string key, JsonData value, Component owner, GameObject root)
         {
             for (Type t = target.GetType(); t != null; t = t.BaseType)
             {
@@ -117,16 +95,15 @@ namespace UnityEngine
                 if (f != null && !f.IsInitOnly && !f.IsAssembly)
                 {
                     f.SetValue(target, Convert(value, f.FieldType, key, owner, root));
-                    return true;
+                    return;
                 }
                 PropertyInfo p = t.GetProperty(key, Members | BindingFlags.DeclaredOnly);
                 if (p != null && p.CanWrite)
                 {
                     p.SetValue(target, Convert(value, p.PropertyType, key, owner, root));
-                    return true;
+                    return;
                 }
             }
-            return false;
         }
 
         private static object Convert(JsonData v, Type type, string field, Component owner, GameObject root)
@@ -135,60 +112,35 @@ namespace UnityEngine
             {
                 return null;
             }
-            Type element = type.IsArray ? type.GetElementType() : type.IsGenericType && typeof(IList).IsAssignableFrom(type) ? type.GetGenericArguments()[0] : null;
             if (IsObjectType(type) && v.IsString)
             {
-                return Child(root, (string)v, type);
+                GameObject go = root.transform.Find((string)v).gameObject;
+                return type == typeof(GameObject) ? go : go.GetComponent(type) ?? go.AddComponent(type);
             }
-            if (element != null && (v.IsArray || (v.IsInt && IsObjectType(element))))
+            Type element = type.IsArray ? type.GetElementType() : type.IsGenericType && typeof(IList).IsAssignableFrom(type) ? type.GetGenericArguments()[0] : null;
+            if (element != null)
             {
                 List<object> items = new List<object>();
                 int count = v.IsInt ? (int)v : v.Count;
                 for (int i = 0; i < count; i++)
                 {
-                    items.Add(v.IsArray ? Convert(v[i], element, field, owner, root) : Blank(owner, field + "_" + i, element));
+                    items.Add(v.IsArray ? Convert(v[i], element, field, owner, root) : Placeholders.Blank(owner.gameObject, field + "_" + i, element, 0));
                 }
-                IList list = type.IsArray ? Array.CreateInstance(element, count) : (IList)Activator.CreateInstance(type);
-                for (int i = 0; i < count; i++)
-                {
-                    if (type.IsArray)
-                    {
-                        list[i] = items[i];
-                    }
-                    else
-                    {
-                        list.Add(items[i]);
-                    }
-                }
-                return list;
-            }
-            if (type == typeof(Vector3) || type == typeof(Vector2) || type == typeof(Color))
-            {
-                float[] n = v.Cast<JsonData>().Select(x => (float)Num(x)).ToArray();
-                float Get(int i, float d) => i < n.Length ? n[i] : d;
-                if (type == typeof(Color))
-                {
-                    return new Color(Get(0, 0), Get(1, 0), Get(2, 0), Get(3, 1));
-                }
-                return type == typeof(Vector2) ? (object)new Vector2(Get(0, 0), Get(1, 0)) : new Vector3(Get(0, 0), Get(1, 0), Get(2, 0));
+                return Cloner.NewList(type, items);
             }
             if (type.IsEnum)
             {
-                return v.IsString ? Enum.Parse(type, (string)v) : Enum.ToObject(type, (int)Num(v));
+                return v.IsString ? Enum.Parse(type, (string)v) : Enum.ToObject(type, (int)v);
             }
-            if (type == typeof(string))
+            if (v.IsString)
             {
-                return v.IsString ? (string)v : v.ToJson();
+                return (string)v;
             }
             if (v.IsBoolean)
             {
                 return (bool)v;
             }
-            if (v.IsInt || v.IsLong || v.IsDouble)
-            {
-                return System.Convert.ChangeType(Num(v), Nullable.GetUnderlyingType(type) ?? type);
-            }
-            return JsonMapper.ToObject(v.ToJson(), type);
+            return System.Convert.ChangeType(Num(v), type);
         }
 
         private static bool IsObjectType(Type t)
@@ -201,33 +153,6 @@ namespace UnityEngine
             return v.IsInt ? (int)v : v.IsLong ? (long)v : (double)v;
         }
 
-        /// <summary>The child at path (from the prefab root): the object itself or its component of the type (added if missing).</summary>
-        private static object Child(GameObject root, string path, Type type)
-        {
-            Transform t = root == null ? null : path == "" ? root.transform : root.transform.Find(path);
-            if (t == null)
-            {
-                Debug.LogError("Prefab " + root?.name + ": no child " + path);
-                return null;
-            }
-            if (type == typeof(GameObject))
-            {
-                return t.gameObject;
-            }
-            return t.gameObject.GetComponent(type) ?? t.gameObject.AddComponent(type);
-        }
-
-        private static object Blank(Component owner, string name, Type type)
-        {
-            if (owner == null || !IsObjectType(type))
-            {
-                return null;
-            }
-            GameObject go = new GameObject(name);
-            go.transform.SetParent(owner.transform, false);
-            return type == typeof(GameObject) ? go : type.IsAbstract ? null : (object)go.AddComponent(type);
-        }
-
         /// <summary>A type by full name or simple name, in any loaded assembly.</summary>
         internal static Type FindType(string name)
         {
@@ -236,11 +161,8 @@ namespace UnityEngine
                 return found;
             }
             Type[] all = AppDomain.CurrentDomain.GetAssemblies().SelectMany(Types).ToArray();
-            found = all.FirstOrDefault(t => t.FullName == name) ?? all.FirstOrDefault(t => t.Name == name && typeof(Object).IsAssignableFrom(t)) ?? all.FirstOrDefault(t => t.Name == name);
-            if (found != null)
-            {
-                s_Types[name] = found;
-            }
+            found = all.FirstOrDefault(t => t.FullName == name) ?? all.FirstOrDefault(t => t.Name == name && typeof(Object).IsAssignableFrom(t));
+            s_Types[name] = found;
             return found;
         }
 

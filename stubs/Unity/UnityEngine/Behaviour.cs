@@ -18,6 +18,6 @@ namespace UnityEngine
             }
         }
 
-        public bool isActiveAndEnabled => m_Enabled && m_GameObject != null && m_GameObject.activeInHierarchy;
+        public bool isActiveAndEnabled => m_Enabled && m_GameObject.activeInHierarchy;
     }
 }

@@ -1,6 +1,4 @@
 // Stand-in for Unity's UnityEngine.Camera: an orthographic camera (size 5) mapping world and screen points over 1080x1920.
-using System.Linq;
-
 namespace UnityEngine
 {
     public class Camera : Behaviour
@@ -9,21 +7,14 @@ namespace UnityEngine
 
         public float orthographicSize { get; set; } = 5f;
 
-        /// <summary>The enabled camera tagged MainCamera, else one made on first use.</summary>
+        /// <summary>Made on first use (and again after it is destroyed).</summary>
         public static Camera main
         {
             get
             {
-                Camera cam = EngineHost.AllGameObjects.Where(g => g.activeInHierarchy && g.tag == "MainCamera")
-                    .Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
-                if (cam != null)
-                {
-                    return cam;
-                }
                 if (s_Main == null)
                 {
                     GameObject go = new GameObject("Main Camera");
-                    go.tag = "MainCamera";
                     go.transform.position = new Vector3(0, 0, -10);
                     s_Main = go.AddComponent<Camera>();
                 }

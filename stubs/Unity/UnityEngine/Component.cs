@@ -1,7 +1,4 @@
 // Stand-in for Unity's UnityEngine.Component: a part of a GameObject, with lookups forwarded to it.
-using System;
-using System.Collections.Generic;
-
 namespace UnityEngine
 {
     public class Component : Object
@@ -9,22 +6,12 @@ namespace UnityEngine
         internal GameObject m_GameObject;
 
         public GameObject gameObject => m_GameObject;
-        public Transform transform => m_GameObject?.transform;
+        public Transform transform => m_GameObject.transform;
 
         public override string name
         {
-            get { return m_GameObject != null ? m_GameObject.name : base.name; }
-            set
-            {
-                if (m_GameObject != null)
-                {
-                    m_GameObject.name = value;
-                }
-                else
-                {
-                    base.name = value;
-                }
-            }
+            get { return m_GameObject.name; }
+            set { m_GameObject.name = value; }
         }
 
         public T GetComponent<T>()
@@ -32,29 +19,19 @@ namespace UnityEngine
             return m_GameObject.GetComponent<T>();
         }
 
-        public Component GetComponent(Type type)
-        {
-            return m_GameObject.GetComponent(type);
-        }
-
         public T[] GetComponents<T>()
         {
             return m_GameObject.GetComponents<T>();
         }
 
-        public T GetComponentInChildren<T>(bool includeInactive = false)
+        public T GetComponentInChildren<T>()
         {
-            return m_GameObject.GetComponentInChildren<T>(includeInactive);
+            return m_GameObject.GetComponentInChildren<T>();
         }
 
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+        public T[] GetComponentsInChildren<T>()
         {
-            return m_GameObject.GetComponentsInChildren<T>(includeInactive);
-        }
-
-        public void GetComponentsInChildren<T>(bool includeInactive, List<T> result)
-        {
-            m_GameObject.GetComponentsInChildren(includeInactive, result);
+            return m_GameObject.GetComponentsInChildren<T>();
         }
 
         public T GetComponentInParent<T>()

@@ -5,20 +5,17 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
-        internal readonly MonoBehaviour m_Owner;
-        internal readonly IEnumerator m_Root;
+        private readonly MonoBehaviour m_Owner;
         private readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
         private double m_WaitUntil = double.MinValue;
-        private Coroutine m_WaitFor;
         private int m_StepFrame = -1;
-        internal bool m_Done;
+        private bool m_Done;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
             m_Owner = owner;
-            m_Root = routine;
             m_Stack.Push(routine);
         }
 
@@ -28,25 +25,19 @@ namespace UnityEngine
             m_Owner.m_Coroutines.Remove(this);
         }
 
-        /// <summary>Called once a frame: resumes the routine when what it waits on (null, WaitForSeconds, a Coroutine) is over.</summary>
+        /// <summary>Called once a frame: resumes the routine when what it waits on (null, WaitForSeconds) is over.</summary>
         internal void Tick()
         {
-            if (m_Done || m_StepFrame == Time.frameCount)
+            if (!m_Done && m_StepFrame != Time.frameCount && EngineHost.s_Time + 1e-5 >= m_WaitUntil)
             {
-                return;
+                Step();
             }
-            if (EngineHost.s_Time + 1e-5 < m_WaitUntil || (m_WaitFor != null && !m_WaitFor.m_Done))
-            {
-                return;
-            }
-            Step();
         }
 
         internal void Step()
         {
             m_StepFrame = Time.frameCount;
             m_WaitUntil = double.MinValue;
-            m_WaitFor = null;
             while (!m_Done)
             {
                 if (m_Stack.Count == 0)
@@ -81,7 +72,6 @@ namespace UnityEngine
                 {
                     m_WaitUntil = EngineHost.s_Time + w.m_Seconds;
                 }
-                m_WaitFor = current as Coroutine;
                 return;
             }
         }

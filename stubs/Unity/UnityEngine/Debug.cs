@@ -5,15 +5,9 @@ namespace UnityEngine
 {
     public static class Debug
     {
-        private static readonly object s_Lock = new object();
-
         private static void Write(string prefix, object message)
         {
-            lock (s_Lock)
-            {
-                Console.Out.WriteLine(prefix + (message == null ? "Null" : message.ToString()));
-                Console.Out.Flush();
-            }
+            Console.WriteLine(prefix + (message ?? "Null"));
         }
 
         public static void Log(object message) => Write("", message);

@@ -14,7 +14,7 @@ namespace UnityEngine
         internal static bool s_LoadingAsset;
         private static readonly List<GameObject> s_Objects = new List<GameObject>();
         private static readonly List<MonoBehaviour> s_Behaviours = new List<MonoBehaviour>();
-        private static readonly List<KeyValuePair<Object, double>> s_DestroyQueue = new List<KeyValuePair<Object, double>>();
+        private static readonly List<Object> s_DestroyQueue = new List<Object>();
         private static readonly ConcurrentQueue<Action> s_Posts = new ConcurrentQueue<Action>();
         private static readonly Dictionary<(Type, string), MethodInfo> s_Methods = new Dictionary<(Type, string), MethodInfo>();
         private static int s_Pending;
@@ -46,18 +46,14 @@ namespace UnityEngine
             s_Objects.Clear();
             s_Behaviours.Clear();
             s_DestroyQueue.Clear();
-            while (s_Posts.TryDequeue(out _))
-            {
-            }
+            s_Posts.Clear();
             s_Time = 0;
-            Time.deltaTime = Time.unscaledDeltaTime = 0;
-            Time.timeScale = 1;
+            Time.deltaTime = 0;
             Time.frameCount = 0;
             quitRequested = false;
             Resources.Clear();
             PlayerPrefs.Clear();
             Camera.s_Main = null;
-            SceneManagement.SceneManager.Clear();
         }
 
         /// <summary>Queues an action for the main thread; it runs at the start of the next frame.</summary>
@@ -76,14 +72,13 @@ namespace UnityEngine
             Interlocked.Decrement(ref s_Pending);
         }
 
-        /// <summary>One frame: waits for pending requests, runs posts, Start, Update, coroutines, LateUpdate, destroys.</summary>
-        public static void RunFrame(float dt = 1f / 30)
+        /// <summary>One frame of 1/30 s: waits for pending requests, runs posts, Start, Update, coroutines, LateUpdate, destroys.</summary>
+        public static void RunFrame()
         {
             WaitRequests();
             Time.frameCount++;
-            Time.unscaledDeltaTime = dt;
-            Time.deltaTime = dt * Time.timeScale;
-            s_Time += dt * Time.timeScale;
+            Time.deltaTime = 1f / 30;
+            s_Time += Time.deltaTime;
             while (s_Posts.TryDequeue(out Action a))
             {
                 Guard(a);
@@ -97,13 +92,7 @@ namespace UnityEngine
                     Call(mb, "Start");
                 }
             }
-            foreach (MonoBehaviour mb in list)
-            {
-                if (Runs(mb) && mb.m_Started)
-                {
-                    Call(mb, "Update");
-                }
-            }
+            CallStarted(list, "Update");
             foreach (MonoBehaviour mb in list)
             {
                 if (!mb.m_Destroyed && mb.m_Coroutines.Count > 0)
@@ -114,27 +103,29 @@ namespace UnityEngine
                     }
                 }
             }
+            CallStarted(list, "LateUpdate");
+            Object[] destroys = s_DestroyQueue.ToArray();
+            s_DestroyQueue.Clear();
+            foreach (Object obj in destroys)
+            {
+                DestroyNow(obj);
+            }
+        }
+
+        private static void CallStarted(MonoBehaviour[] list, string message)
+        {
             foreach (MonoBehaviour mb in list)
             {
                 if (Runs(mb) && mb.m_Started)
                 {
-                    Call(mb, "LateUpdate");
-                }
-            }
-            foreach (KeyValuePair<Object, double> d in s_DestroyQueue.ToArray())
-            {
-                if (d.Value <= s_Time + 1e-5)
-                {
-                    s_DestroyQueue.Remove(d);
-                    DestroyNow(d.Key);
+                    Call(mb, message);
                 }
             }
         }
 
         private static void WaitRequests()
         {
-            DateTime limit = DateTime.UtcNow.AddSeconds(60);
-            while (Volatile.Read(ref s_Pending) > 0 && DateTime.UtcNow < limit)
+            while (Volatile.Read(ref s_Pending) > 0)
             {
                 Thread.Sleep(1);
             }
@@ -341,9 +332,9 @@ namespace UnityEngine
             }
         }
 
-        internal static void QueueDestroy(Object obj, float t)
+        internal static void QueueDestroy(Object obj)
         {
-            s_DestroyQueue.Add(new KeyValuePair<Object, double>(obj, s_Time + t));
+            s_DestroyQueue.Add(obj);
         }
 
         /// <summary>Destroys now: OnDisable and OnDestroy, then the object (with its children) is null.</summary>
@@ -391,18 +382,6 @@ namespace UnityEngine
                 s_Behaviours.Remove(mb);
             }
             c.m_Destroyed = true;
-        }
-
-        /// <summary>Scene change (single mode): destroys every root not kept by DontDestroyOnLoad.</summary>
-        internal static void UnloadScene()
-        {
-            foreach (GameObject go in s_Objects.ToArray())
-            {
-                if (!go.m_Destroyed && go.transform.parent == null && !go.m_DontDestroy)
-                {
-                    DestroyNow(go);
-                }
-            }
         }
     }
 }

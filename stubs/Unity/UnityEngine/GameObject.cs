@@ -11,7 +11,6 @@ namespace UnityEngine
         internal bool m_ActiveSelf = true;
         internal bool m_Live;
         internal bool m_IsAsset;
-        internal bool m_DontDestroy;
         internal int m_PlaceholderDepth;
         private Transform m_Transform;
 
@@ -19,7 +18,7 @@ namespace UnityEngine
         {
         }
 
-        public GameObject(string name, params Type[] components)
+        public GameObject(string name)
         {
             this.name = name;
             m_IsAsset = EngineHost.s_LoadingAsset;
@@ -27,13 +26,8 @@ namespace UnityEngine
             m_Transform.m_GameObject = this;
             m_Components.Add(m_Transform);
             EngineHost.Register(this);
-            foreach (Type t in components)
-            {
-                AddComponent(t);
-            }
         }
 
-        public string tag { get; set; } = "Untagged";
         public int layer { get; set; }
         public Transform transform => m_Transform;
         public GameObject gameObject => this;
@@ -86,28 +80,28 @@ namespace UnityEngine
             return m_Components.Where(c => c is T && !c.m_Destroyed).Cast<T>().ToArray();
         }
 
-        public T GetComponentInChildren<T>(bool includeInactive = false)
+        public T GetComponentInChildren<T>()
         {
-            return GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
+            return GetComponentsInChildren<T>().FirstOrDefault();
         }
 
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+        /// <summary>Components of the type on this object and its children, active ones only.</summary>
+        public T[] GetComponentsInChildren<T>()
         {
             List<T> list = new List<T>();
-            GetComponentsInChildren(includeInactive, list);
+            AddInChildren(list);
             return list.ToArray();
         }
 
-        public void GetComponentsInChildren<T>(bool includeInactive, List<T> result)
+        private void AddInChildren<T>(List<T> result)
         {
-            if (!includeInactive && !activeInHierarchy)
+            if (activeInHierarchy)
             {
-                return;
-            }
-            result.AddRange(GetComponents<T>());
-            foreach (Transform child in m_Transform.m_Children.ToArray())
-            {
-                child.gameObject.GetComponentsInChildren(includeInactive, result);
+                result.AddRange(GetComponents<T>());
+                foreach (Transform child in m_Transform.m_Children)
+                {
+                    child.gameObject.AddInChildren(result);
+                }
             }
         }
 

@@ -1,7 +1,7 @@
-// Stand-in for Unity's UnityEngine.HingeJoint2D: a joint that can be enabled and disabled.
+// Stand-in for Unity's UnityEngine.HingeJoint2D: a joint that can be enabled and disabled; nothing is simulated.
 namespace UnityEngine
 {
-    public sealed class HingeJoint2D : AnchoredJoint2D
+    public sealed class HingeJoint2D : Behaviour
     {
     }
 }

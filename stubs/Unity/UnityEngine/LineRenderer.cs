@@ -1,7 +1,7 @@
 // Stand-in for Unity's UnityEngine.LineRenderer: only declared by the code; draws nothing.
 namespace UnityEngine
 {
-    public class LineRenderer : Renderer
+    public class LineRenderer : Component
     {
     }
 }

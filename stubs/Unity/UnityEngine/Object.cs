@@ -1,6 +1,4 @@
 // Stand-in for Unity's UnityEngine.Object: names, null-after-Destroy, Instantiate, Destroy and finding objects.
-using System;
-using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
@@ -54,40 +52,26 @@ namespace UnityEngine
             return !IsNull(o);
         }
 
-        public static void Destroy(Object obj, float t = 0f)
+        /// <summary>Destroys the object at the end of the frame.</summary>
+        public static void Destroy(Object obj)
         {
-            if (!IsNull(obj))
-            {
-                EngineHost.QueueDestroy(obj, t);
-            }
+            EngineHost.QueueDestroy(obj);
         }
 
-        public static void DestroyImmediate(Object obj)
-        {
-            if (!IsNull(obj))
-            {
-                EngineHost.DestroyNow(obj);
-            }
-        }
-
+        /// <summary>Scenes are never unloaded here, so nothing needs keeping.</summary>
         public static void DontDestroyOnLoad(Object target)
         {
-            GameObject go = target as GameObject ?? (target as Component)?.gameObject;
-            if (go != null)
-            {
-                go.transform.root.gameObject.m_DontDestroy = true;
-            }
         }
 
-        /// <summary>Clones the object (a GameObject or Component: its whole hierarchy, references remapped into the clone).</summary>
-        public static T Instantiate<T>(T original) where T : Object
+        /// <summary>Clones the object's whole hierarchy, references remapped into the clone.</summary>
+        public static GameObject Instantiate(GameObject original)
         {
-            return (T)Cloner.Clone(original, null);
+            return Cloner.Clone(original, null);
         }
 
-        public static T Instantiate<T>(T original, Transform parent) where T : Object
+        public static GameObject Instantiate(GameObject original, Transform parent)
         {
-            return (T)Cloner.Clone(original, parent);
+            return Cloner.Clone(original, parent);
         }
 
         public static T FindObjectOfType<T>() where T : Object
@@ -95,30 +79,10 @@ namespace UnityEngine
             return FindObjectsOfType<T>().FirstOrDefault();
         }
 
-        /// <summary>Objects and components of the type on active objects (never prefab templates).</summary>
+        /// <summary>Components of the type on active objects (never prefab templates).</summary>
         public static T[] FindObjectsOfType<T>() where T : Object
         {
-            Type type = typeof(T);
-            List<Object> found = new List<Object>();
-            foreach (GameObject go in EngineHost.AllGameObjects)
-            {
-                if (!go.activeInHierarchy)
-                {
-                    continue;
-                }
-                if (type.IsInstanceOfType(go))
-                {
-                    found.Add(go);
-                }
-                foreach (Component c in go.m_Components)
-                {
-                    if (type.IsInstanceOfType(c))
-                    {
-                        found.Add(c);
-                    }
-                }
-            }
-            return found.Cast<T>().ToArray();
+            return EngineHost.AllGameObjects.Where(go => go.activeInHierarchy).SelectMany(go => go.m_Components).OfType<T>().ToArray();
         }
     }
 }

@@ -24,7 +24,7 @@ namespace UnityEngine
                     }
                 }
             }
-            return new RaycastHit2D { collider = best };
+            return new RaycastHit2D { m_Collider = best };
         }
     }
 }

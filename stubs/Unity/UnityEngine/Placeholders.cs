@@ -10,7 +10,7 @@ namespace UnityEngine
 
         internal static bool IsSerialized(FieldInfo f)
         {
-            return !f.IsStatic && ((f.IsPublic && !f.IsDefined(typeof(NonSerializedAttribute))) || f.IsDefined(typeof(SerializeField), true));
+            return !f.IsStatic && (f.IsPublic || f.IsDefined(typeof(SerializeField), true));
         }
 
         /// <summary>Gives each null serialized GameObject/Component field of a game script a blank child named after the field.</summary>
@@ -27,17 +27,23 @@ namespace UnityEngine
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     Type ft = f.FieldType;
-                    bool fits = ft == typeof(GameObject) || (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract && !ft.ContainsGenericParameters);
+                    bool fits = ft == typeof(GameObject) || (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract);
                     if (!fits || !IsSerialized(f) || f.IsInitOnly || !Object.IsNull(f.GetValue(c) as Object))
                     {
                         continue;
                     }
-                    GameObject child = new GameObject(f.Name);
-                    child.m_PlaceholderDepth = owner.m_PlaceholderDepth + 1;
-                    child.transform.SetParent(owner.transform, false);
-                    f.SetValue(c, ft == typeof(GameObject) ? child : (object)child.AddComponent(ft));
+                    f.SetValue(c, Blank(owner, f.Name, ft, owner.m_PlaceholderDepth + 1));
                 }
             }
+        }
+
+        /// <summary>A new child of owner: itself for GameObject, else its new component of the type.</summary>
+        internal static object Blank(GameObject owner, string name, Type type, int depth)
+        {
+            GameObject child = new GameObject(name);
+            child.m_PlaceholderDepth = depth;
+            child.transform.SetParent(owner.transform, false);
+            return type == typeof(GameObject) ? child : child.AddComponent(type);
         }
     }
 }

@@ -3,7 +3,8 @@ namespace UnityEngine
 {
     public struct RaycastHit2D
     {
-        public Collider2D collider { get; internal set; }
-        public Transform transform => collider != null ? collider.transform : null;
+        internal Collider2D m_Collider;
+
+        public Transform transform => m_Collider != null ? m_Collider.transform : null;
     }
 }

@@ -3,14 +3,13 @@ namespace UnityEngine
 {
     public sealed class RectTransform : Transform
     {
-        public Vector2 sizeDelta { get; set; } = new Vector2(100, 100);
-
         public Vector2 anchoredPosition
         {
             get { return localPosition; }
             set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
         }
 
-        public Vector2 offsetMax => anchoredPosition + sizeDelta * 0.5f;
+        /// <summary>Every rect is 100x100 around its pivot.</summary>
+        public Vector2 offsetMax => anchoredPosition + new Vector2(50, 50);
     }
 }

@@ -3,11 +3,10 @@ namespace UnityEngine
 {
     public static class RectTransformUtility
     {
-        /// <summary>With no camera the screen point is the canvas point; with one, the point is taken through it to world space.</summary>
+        /// <summary>The screen point is taken through the camera to world space.</summary>
         public static bool ScreenPointToLocalPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector2 localPoint)
         {
-            Vector3 world = cam == null ? new Vector3(screenPoint.x - Screen.width / 2f, screenPoint.y - Screen.height / 2f, 0) : cam.ScreenToWorldPoint(screenPoint);
-            localPoint = rect.InverseTransformPoint(world);
+            localPoint = rect.InverseTransformPoint(cam.ScreenToWorldPoint(screenPoint));
             return true;
         }
     }

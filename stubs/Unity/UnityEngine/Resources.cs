@@ -7,10 +7,8 @@ namespace UnityEngine
 {
     public static class Resources
     {
-        private static readonly string[] s_Extensions = { ".prefab", ".asset", ".json", ".txt", ".bytes" };
+        private static readonly string[] s_Extensions = { ".prefab", ".asset", ".json", ".txt" };
         private static readonly Dictionary<string, Object> s_Cache = new Dictionary<string, Object>();
-
-        public static string root => Path.Combine(AppContext.BaseDirectory, "Resources");
 
         internal static void Clear()
         {
@@ -27,25 +25,15 @@ namespace UnityEngine
             return (T)Load(path, typeof(T));
         }
 
-        /// <summary>The asset at path (no extension); art types with no file come back blank, named after the last path part.</summary>
-        public static Object Load(string path, Type type)
+        /// <summary>The asset at path (no extension) if it is of the type; a Sprite with no file comes back blank, named after the last path part.</summary>
+        private static Object Load(string path, Type type)
         {
             Object asset = LoadFile(path);
-            if (asset is GameObject go && typeof(Component).IsAssignableFrom(type))
+            if (asset == null && type == typeof(Sprite))
             {
-                return go.GetComponent(type);
+                return new Sprite { name = Path.GetFileName(path) };
             }
-            if (asset != null)
-            {
-                return type.IsInstanceOfType(asset) ? asset : null;
-            }
-            if (type == typeof(Object) || typeof(GameObject) == type || typeof(Component).IsAssignableFrom(type) || typeof(TextAsset) == type || typeof(ScriptableObject).IsAssignableFrom(type) || type.IsAbstract)
-            {
-                return null;
-            }
-            Object blank = (Object)Activator.CreateInstance(type, true);
-            blank.name = Path.GetFileName(path);
-            return blank;
+            return type.IsInstanceOfType(asset) ? asset : null;
         }
 
         private static Object LoadFile(string path)
@@ -56,7 +44,7 @@ namespace UnityEngine
             }
             foreach (string ext in s_Extensions)
             {
-                string file = Path.Combine(root, path + ext);
+                string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ext);
                 if (!File.Exists(file))
                 {
                     continue;

@@ -1,18 +1,7 @@
 // Stand-in for Unity's UnityEngine.ScriptableObject: a data object, loaded from an .asset JSON file.
-using System;
-
 namespace UnityEngine
 {
     public class ScriptableObject : Object
     {
-        public static T CreateInstance<T>() where T : ScriptableObject
-        {
-            return (T)CreateInstance(typeof(T));
-        }
-
-        public static ScriptableObject CreateInstance(Type type)
-        {
-            return (ScriptableObject)Activator.CreateInstance(type, true);
-        }
     }
 }

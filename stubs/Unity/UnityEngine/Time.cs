@@ -6,8 +6,7 @@ namespace UnityEngine
         public static float time => (float)EngineHost.s_Time;
         public static float fixedTime => (float)EngineHost.s_Time;
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
-        public static float timeScale { get; set; } = 1f;
+        public static float unscaledDeltaTime => deltaTime;
         public static int frameCount { get; internal set; }
     }
 }

@@ -1,10 +1,9 @@
 // Stand-in for Unity's UnityEngine.Transform: parent/children, sibling order, local and world position, rotation, scale.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform m_Parent;
         internal readonly List<Transform> m_Children = new List<Transform>();
@@ -62,7 +61,6 @@ namespace UnityEngine
             set { SetParent(value, true); }
         }
 
-        public Transform root => m_Parent == null ? this : m_Parent.root;
         public int childCount => m_Children.Count;
 
         public Vector3 TransformPoint(Vector3 p)
@@ -72,8 +70,12 @@ namespace UnityEngine
 
         public Vector3 InverseTransformPoint(Vector3 p)
         {
-            Vector3 s = lossyScale;
-            Vector3 v = Quaternion.Inverse(rotation) * (p - position);
+            return Divide(Quaternion.Inverse(rotation) * (p - position), lossyScale);
+        }
+
+        /// <summary>v / s by component; 0 where s is 0.</summary>
+        private static Vector3 Divide(Vector3 v, Vector3 s)
+        {
             return new Vector3(s.x == 0 ? 0 : v.x / s.x, s.y == 0 ? 0 : v.y / s.y, s.z == 0 ? 0 : v.z / s.z);
         }
 
@@ -97,12 +99,7 @@ namespace UnityEngine
             {
                 position = pos;
                 rotation = rot;
-                Vector3 ps = p == null ? Vector3.one : p.lossyScale;
-                m_LocalScale = new Vector3(ps.x == 0 ? 0 : scale.x / ps.x, ps.y == 0 ? 0 : scale.y / ps.y, ps.z == 0 ? 0 : scale.z / ps.z);
-            }
-            if (p != null)
-            {
-                gameObject.m_DontDestroy = false;
+                m_LocalScale = p == null ? scale : Divide(scale, p.lossyScale);
             }
             EngineHost.RefreshActive(gameObject);
         }
@@ -149,18 +146,13 @@ namespace UnityEngine
             if (m_Parent != null)
             {
                 m_Parent.m_Children.Remove(this);
-                m_Parent.m_Children.Insert(Mathf.Clamp(index, 0, m_Parent.m_Children.Count), this);
+                m_Parent.m_Children.Insert(System.Math.Clamp(index, 0, m_Parent.m_Children.Count), this);
             }
         }
 
         public void SetAsLastSibling()
         {
             SetSiblingIndex(int.MaxValue);
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return m_Children.ToArray().GetEnumerator();
         }
     }
 }
