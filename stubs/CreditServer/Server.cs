@@ -63,6 +63,8 @@ namespace CreditServer
         // Withdraw options: mission id, yuan, times per user.
         private static readonly (string id, double cash, int limit)[] WITHDRAWS =
             { ("new_man_mission", 0.3, 1), ("active_mission", 5, 1), ("share_mission", 10, 1), ("cash_100", 100, 1), ("cash_1", 1, 10) };
+        // Little cash payouts of the wheel (the game's Cash table): paid like a withdraw, not listed among the options.
+        private static readonly (string id, double cash, int limit)[] LITTLE_CASH = { ("little_cash_1", 0.3, 1), ("little_cash_2", 0.5, 1), ("little_cash_3", 1, 1) };
         private static readonly Dictionary<string, int> GIFTS = new Dictionary<string, int>() { { "gift_phone", 2000000 }, { "gift_coupon", 50000 } };
 
         private static HttpListener s_Listener;
@@ -85,13 +87,13 @@ namespace CreditServer
             Add("first_bonus", "global", 1, 3000, "新人红包");
             Add("initial_coin", "global", 1, 1000, "初始金币");
             for (int i = 1; i <= 7; i++)
-                Add("sign_" + i, "global", 1, 100 * i, "签到第" + i + "天");
+                Add("sign_" + i, "global", 1, i < 7 ? 100 * i : 1000, "签到第" + i + "天");
             for (int i = 1; i <= 10; i++)
                 Add("draw_sign" + i, "global", 1, 0, "提现签到第" + i + "天");
             Add("daily_clear", "daily", 1, 500, "完成全部任务");
-            Add("daily_bigbonus", "daily", 1, 1000, "每日大奖");
+            Add("daily_bigbonus", "daily", 1, 300, "每日大奖");
             Add("daily_share", "daily", 3, 200, "分享");
-            Add("daily_videoreward", "daily", 10, 200, "看视频");
+            Add("daily_videoreward", "daily", 10, 100, "看视频");
             Add("daily_roulette", "daily", 10, 100, "转盘");
             Add("daily_popcoin", "daily", 20, 50, "弹出金币");
             Add("luck", "daily", 20, 50, "掉落金币");
@@ -101,6 +103,13 @@ namespace CreditServer
             Add("act_chancevideo", "daily", 10, 0, "看视频得次数");
             Add("act_chancedaily", "daily", 1, 0, "每日次数");
             Add("act_coinsbox", "daily", 1, 0, "金币宝箱");
+            // Amounts the game's tables give the missions it submits without one (creditAchievement, creditJackpotItem).
+            Add("achieve_sign", "global", 1, 1000, "累计签到");
+            Add("achieve_video", "global", 1, 1000, "累计看视频");
+            Add("achieve_draw", "global", 1, 1000, "累计扭蛋");
+            Add("act_coin1", "daily", 100, 100, "金币x100");
+            Add("act_coin2", "daily", 100, 500, "金币x500");
+            Add("act_prize_phone", "daily", 1, 0, "手机");
             return lst.ToArray();
         }
 
@@ -386,7 +395,7 @@ namespace CreditServer
 
         private static string Withdraw(User u, string missionId)
         {
-            var w = WITHDRAWS.FirstOrDefault(x => x.id == missionId);
+            var w = WITHDRAWS.Concat(LITTLE_CASH).FirstOrDefault(x => x.id == missionId);
             if (w.id == null)
                 return Reply(INVALID_MISSION, "提现项不存在");
             if (s_Withdraws.Count(x => x.user_id == u.id && x.mission_id == missionId) >= w.limit)
