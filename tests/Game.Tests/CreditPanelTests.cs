@@ -55,6 +55,7 @@ namespace Game.Tests
             Click("CreditBreakEggPanel/m_BtnDraw", 2);
             Assert.True(Coins > 0);
             Assert.Equal(Local.strPt, Coins.ToString());
+            Assert.Equal("剩余4次", TextOf("CreditBreakEggPanel/m_TxtLeft"));
         }
 
         [Fact]
@@ -93,9 +94,25 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void WheelTaskGivesAChanceThatASpinSpends()
+        public void JackpotAdChanceIsClaimedAgainAndAgain()
         {
-            Boot();
+            OpenMain();
+            Click("CreditMainPanel/m_BtnJackpot");
+            for (int i = 0; i < 3; i++)
+            {
+                Click("m_ChanceItems_1/m_GetBtn", 2);
+            }
+            var data = DataClassHandler<CreditJackpotData>.data;
+            Assert.Equal(3, data.m_CurrentDrawCount);
+            // The row moves on to the next task after each claim.
+            Assert.All(new[] { 1, 2, 3 }, id => Assert.Equal(1, data.GetCreditJPTaskDatas()[id].current));
+        }
+
+        [Fact]
+        public void WheelTaskGivesAChanceThatASpinSpendsAndItsCashIsPaidOut()
+        {
+            Boot("m_BtnWechat");
+            Earn(3000);
             DataClassHandler<GameData>.data.levelData.level = 3;
             EventSystem.S.Send(CreditEventID.OnRCWheelFetch);
             Click("MainPanel/m_BtnAct");
@@ -106,6 +123,26 @@ namespace Game.Tests
             Click("CreditWheelPanel/m_BtnSpin", 0.3f);
             Assert.Equal(chances, wheel.wheelDailyChance);
             Assert.StartsWith("获得", TextOf("m_PopMsg/m_ShowMsg"));
+            // The first spin lands on cash: the small cash payout takes its points.
+            Click("LittleCashPanel/m_ClaimBtn");
+            Click("LittleCashCommitPanel/m_BtnOK", 2);
+            Assert.Equal(0, Coins);
+            // With no cash entry open, a spin wins tokens, named with their count once.
+            Click("Task1/m_Button");
+            Click("CreditWheelPanel/m_BtnSpin", 0.3f);
+            Assert.DoesNotMatch(@"x\d+x\d+", TextOf("m_PopMsg/m_ShowMsg"));
+        }
+
+        [Fact]
+        public void ShareCompletesTheShareTaskWhoseRewardIsClaimed()
+        {
+            OpenMain();
+            Click("CreditMainPanel/m_BtnInvitation");
+            Click("CreditInvitationPanel/m_BtnShare");
+            Click("CreditInvitationPanel/m_BtnClose");
+            Click("CreditMainPanel/m_BtnTask");
+            Click("m_BtnFinish", 2);
+            Assert.Equal(200, Coins);
         }
 
         [Fact]
@@ -128,6 +165,7 @@ namespace Game.Tests
             EngineHost.RunFor(TDCreditConstTable.GetKeyInt("DAILY_DROP_DELAY"));
             Click("WorldUI_PopCoin(Clone)/m_BtnCoin");
             Assert.Equal(1, Local.dropBonusCount);
+            Assert.True(Coins > 0);
             Assert.Null(Find<WorldUI_PopCoin>("WorldUI_PopCoin(Clone)"));
         }
     }

@@ -96,6 +96,12 @@ namespace SydaTia.Game
 
 	private void OnServerCallback(int key, params object[] args)
 	{
+		// A verified break uses up one of today's breaks.
+		if (m_Drawing && args.Length > 0 && args[0] is CreditHttpPortData.Mission_Submit.SubData result && result.record.mission_id == CreditDefine.MISSION_EGG)
+		{
+			DataClassHandler<CreditLocalData>.data.drawData.dailyBreakCount--;
+			UpdateDrawInfo(0);
+		}
 		ResetDraw();
 	}
 

@@ -98,8 +98,7 @@ namespace SydaTia.Game
                 }
                 PlayerInfoMgr.AddGameToken(TDWheelTable.GetData(id).count);
             }
-            var conf = TDWheelTable.GetData(id);
-            m_PopMsg.ShowMsg("", conf.count >= 1 ? $"{conf.rewardName}x{conf.count}" : conf.rewardName);
+            m_PopMsg.ShowMsg("", TDWheelTable.GetData(id).rewardName);
         }
     }
 }

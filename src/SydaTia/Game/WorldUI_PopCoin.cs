@@ -19,6 +19,7 @@ namespace SydaTia.Game
         void OnClickCoin()
         {
             Hide();
+            TSingleton<CreditServerMgr>.S.MissionSubmit(CreditDefine.MISSION_DAILY_DROPCOIN);
             TSingleton<DropCoinMgr>.S.AddDropGetCount(this);
         }
 
