@@ -66,11 +66,19 @@ namespace Game.Tests
         public void TapOnSpawnedBallsClearsAGroupAndRefills()
         {
             StartPlay();
-            Assert.Equal(55, Balls().Count);
-            var ball = Balls().First();
+            Assert.Equal(55, Balls().Count(b => (int)b.ballType < 10));
+            var ball = Balls().First(b => (int)b.ballType < 10);
             Tap(ball.transform.position.x, ball.transform.position.y, 2f);
             Assert.True(Level.GetLevelBallAllCount() >= 2);
             Assert.Equal(55, Balls().Count(b => (int)b.ballType < 10));
+        }
+
+        [Fact]
+        public void LevelPlacesItsObstacles()
+        {
+            StartPlay();
+            Assert.Equal(new[] { BallType.IceBox, BallType.ShellBall }, Balls().Select(b => b.ballType).Where(t => (int)t > 100).OrderBy(t => t));
+            Assert.NotNull(UnityEngine.Object.FindObjectOfType<WaterColumn>());
         }
 
         [Fact]
