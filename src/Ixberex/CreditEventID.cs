@@ -16,6 +16,8 @@ namespace Ixberex
         OnCreditRemoteConfFetched_CoinDamp,
         OnCreditRemoteConfFetched_Withdraw,
         OnRCWheelFetch,
+        OnRCWechatLoginFetch,
+        OnRCPrivacyFetch,
         OnWheelTaskUpdate,
         OnCreditPtUpdate,
         OnCreditWithdrawInfoFetched,

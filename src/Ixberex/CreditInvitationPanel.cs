@@ -23,7 +23,7 @@ namespace Ixberex
                 TSingleton<FloatMessage>.S.ShowMsg("复制成功");
             });
             m_BtnShare.onClick.AddListener(() => TMonoSingleton<CreditMgr>.S.DoShare());
-            m_BtnGetInvitation.onClick.AddListener(() => UIMgr.S.OpenPanel(CreditUI.CreditGetInvitationPanel));
+            m_BtnGetInvitation.onClick.AddListener(() => UIMgr.S.OpenTopPanel(CreditUI.CreditGetInvitationPanel));
             m_BtnClose.onClick.AddListener(CloseSelfPanel);
         }
 

@@ -5,7 +5,8 @@ using UnityEngine.UI;
 namespace Ixberex
 {
     /// <summary>
-    /// Login of a new user: as a guest (no code), or through WeChat, whose code is handed on.
+    /// Login of a new user: as a guest (no code), or through WeChat, whose code is handed on. The
+    /// WeChat button and the privacy consent follow their remote switches.
     /// </summary>
     public class CreditLoginPanel : AbstractPanel
     {
@@ -24,6 +25,27 @@ namespace Ixberex
         {
             // CreditMgr broadcasts the WeChat code when the login succeeds.
             RegisterEvent(CreditEventID.OnCreditUserWechatLogined, OnWechatLogined);
+            RegisterEvent(CreditEventID.OnRCWechatLoginFetch, UpdateWechat);
+            RegisterEvent(CreditEventID.OnRCPrivacyFetch, UpdatePrivacy);
+            UpdateWechat(0);
+            UpdatePrivacy(0);
+        }
+
+        private void UpdateWechat(int key, params object[] args)
+        {
+            m_BtnWechat.gameObject.SetActive(TSingleton<CreditRemoteConfMgr>.S.wechatHandler.isOn);
+        }
+
+        private void UpdatePrivacy(int key, params object[] args)
+        {
+            if (TSingleton<CreditRemoteConfMgr>.S.privacyHandler.isOn)
+            {
+                UIMgr.S.OpenTopPanel(CreditUI.CreditPrivacyPanel);
+            }
+            else
+            {
+                UIMgr.S.ClosePanelAsUIID(CreditUI.CreditPrivacyPanel);
+            }
         }
 
         private void OnWechatLogined(int key, params object[] args)

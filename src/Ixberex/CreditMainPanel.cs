@@ -13,7 +13,6 @@ namespace Ixberex
         [SerializeField] private Button m_BtnTask;
         [SerializeField] private Button m_BtnDraw;
         [SerializeField] private Button m_BtnBreakEgg;
-        [SerializeField] private Button m_BtnPopPrize;
         [SerializeField] private Button m_BtnRank;
         [SerializeField] private Button m_BtnJackpot;
         [SerializeField] private Button m_BtnInvitation;
@@ -21,14 +20,13 @@ namespace Ixberex
 
         protected override void OnUIInit()
         {
-            m_BtnSign.onClick.AddListener(() => UIMgr.S.OpenPanel(CreditUI.CreditSignPanel));
-            m_BtnTask.onClick.AddListener(() => UIMgr.S.OpenPanel(CreditUI.CreditTaskPanel));
-            m_BtnDraw.onClick.AddListener(() => UIMgr.S.OpenPanel(CreditUI.CreditDrawPanel));
-            m_BtnBreakEgg.onClick.AddListener(() => UIMgr.S.OpenPanel(CreditUI.CreditBreakEggPanel));
-            m_BtnPopPrize.onClick.AddListener(() => UIMgr.S.OpenPanel(CreditUI.CreditPopPrizePanel));
-            m_BtnRank.onClick.AddListener(() => UIMgr.S.OpenPanel(CreditUI.CreditRankPanel));
-            m_BtnJackpot.onClick.AddListener(() => UIMgr.S.OpenPanel(CreditUI.CreditJackpotPanel));
-            m_BtnInvitation.onClick.AddListener(() => UIMgr.S.OpenPanel(CreditUI.CreditInvitationPanel));
+            m_BtnSign.onClick.AddListener(() => UIMgr.S.OpenTopPanel(CreditUI.CreditSignPanel));
+            m_BtnTask.onClick.AddListener(() => UIMgr.S.OpenTopPanel(CreditUI.CreditTaskPanel));
+            m_BtnDraw.onClick.AddListener(() => UIMgr.S.OpenTopPanel(CreditUI.CreditDrawPanel));
+            m_BtnBreakEgg.onClick.AddListener(() => UIMgr.S.OpenTopPanel(CreditUI.CreditBreakEggPanel));
+            m_BtnRank.onClick.AddListener(() => UIMgr.S.OpenTopPanel(CreditUI.CreditRankPanel));
+            m_BtnJackpot.onClick.AddListener(() => UIMgr.S.OpenTopPanel(CreditUI.CreditJackpotPanel));
+            m_BtnInvitation.onClick.AddListener(() => UIMgr.S.OpenTopPanel(CreditUI.CreditInvitationPanel));
             m_BtnClose.onClick.AddListener(CloseSelfPanel);
         }
 

@@ -1,12 +1,21 @@
 namespace Ixberex
 {
     /// <summary>
-    /// Privacy agreement switch ("privacy"); nothing reads it yet.
+    /// Privacy agreement switch ("privacy": true/false); off until fetched. Sends OnRCPrivacyFetch
+    /// when fetched.
     /// </summary>
     public class CreditRCPrivacyHandler : CreditRCHandler
     {
+        public bool isOn;
+
         public CreditRCPrivacyHandler() : base("privacy")
         {
+        }
+
+        protected override void OnFetched(string value)
+        {
+            isOn = bool.Parse(value);
+            TSingleton<EventSystem>.S.Send(CreditEventID.OnRCPrivacyFetch);
         }
     }
 }

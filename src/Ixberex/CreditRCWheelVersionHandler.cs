@@ -1,7 +1,8 @@
 namespace Ixberex
 {
     /// <summary>
-    /// Wheel activity switch ("wheel_version": true/false).
+    /// Wheel activity switch ("wheel_version": true/false). Sends OnRCWheelFetch when fetched, as the
+    /// wheel level does, so the button is checked whichever reply comes last.
     /// </summary>
     public class CreditRCWheelVersionHandler : CreditRCHandler
     {
@@ -14,6 +15,7 @@ namespace Ixberex
         protected override void OnFetched(string value)
         {
             hasAct = bool.Parse(value);
+            TSingleton<EventSystem>.S.Send(CreditEventID.OnRCWheelFetch);
         }
     }
 }

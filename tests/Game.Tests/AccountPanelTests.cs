@@ -80,7 +80,11 @@ namespace Game.Tests
         public void SplashClosesIntoLoginAndGuestReachesTheMainPanel()
         {
             Boot(null);
-            Assert.NotNull(Find<CreditLoginPanel>("CreditLoginPanel"));
+            Assert.NotNull(Find<Button>("CreditLoginPanel/m_BtnWechat"));
+            // The privacy switch is on: the consent opens over the login panel.
+            Assert.True(Find<CreditPrivacyPanel>("CreditPrivacyPanel").transform.GetSiblingIndex() > Find<CreditLoginPanel>("CreditLoginPanel").transform.GetSiblingIndex());
+            Click("m_BtnAgree");
+            Assert.Null(Find<CreditPrivacyPanel>("CreditPrivacyPanel"));
             Click("m_BtnGuest", 4);
             Assert.NotNull(Find<MainPanel>("MainPanel"));
             Assert.NotNull(CreditServer.Server.CoinsOf(Local.userId));
@@ -105,6 +109,14 @@ namespace Game.Tests
             Assert.Equal("游客", TextOf("MyInfoPanel/m_TxtNickname"));
             Click("MyInfoPanel/m_BtnWithdraw");
             Assert.Equal("￥0.3元", TextOf("Items/Item0/m_TxtCash"));
+            // The 1-yuan row has no condition: the level row's progress goes.
+            Assert.NotNull(Find<Text>("m_GoConditionItem/m_TxtProgress"));
+            Find<Toggle>("Items/Item4").isOn = true;
+            Assert.Null(Find<Text>("m_GoConditionItem/m_TxtProgress"));
+            Click("CreditWithdrawPanel/m_BtnBack");
+            Click("MyInfoPanel/m_BtnIAP");
+            Find<Toggle>("IAPPanel/Tabs/m_Toggles_1").isOn = true;
+            Assert.Equal(new[] { false, true, false }, Find<ToggleGroup>("IAPPanel/Tabs").GetComponentsInChildren<Toggle>().Select(t => t.isOn));
         }
 
         /// <summary>Opens the withdraw panel, picks item i, agrees and presses withdraw.</summary>
@@ -180,14 +192,27 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void OfflineRewardShowsAfterARestartTwoMinutesLater()
+        public void OfflineRewardCountsOnlyTheGapOnAUtc8Device()
         {
-            string save = Boot();
-            EngineHost.Quit();
-            DataClassHandler<GameData>.data.lastPlayTimeString = (DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() - 130000).ToString();
-            DataClassHandler<GameData>.Save();
-            Boot(null, save);
-            Assert.NotNull(Find<OfflinePanel>("OfflinePanel"));
+            Environment.SetEnvironmentVariable("TZ", "Asia/Shanghai");
+            TimeZoneInfo.ClearCachedData();
+            try
+            {
+                string save = Boot();
+                Boot(null, save);
+                Assert.Null(Find<OfflinePanel>("OfflinePanel"));
+                EngineHost.Quit();
+                var data = DataClassHandler<GameData>.data;
+                data.lastPlayTimeString = (long.Parse(data.lastPlayTimeString) - 600000).ToString();
+                DataClassHandler<GameData>.Save();
+                Boot(null, save);
+                Assert.Matches(@"^\+60[0-2]", TextOf("OfflinePanel/m_TxtReward"));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("TZ", null);
+                TimeZoneInfo.ClearCachedData();
+            }
         }
     }
 }

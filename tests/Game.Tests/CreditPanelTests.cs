@@ -23,6 +23,8 @@ namespace Game.Tests
         {
             OpenMain();
             Click("CreditMainPanel/m_BtnSign");
+            // Opened from the hub, it stands above it in the top layer.
+            Assert.NotNull(Find<CreditSignPanel>("TopRoot/CreditSignPanel"));
             Click("CreditSignPanel/m_BtnSign", 2);
             Assert.Equal(100, Coins);
             Assert.Equal("已签", TextOf("Day1/m_TxtDays"));
@@ -56,16 +58,6 @@ namespace Game.Tests
             Assert.True(Coins > 0);
             Assert.Equal(Local.strPt, Coins.ToString());
             Assert.Equal("剩余4次", TextOf("CreditBreakEggPanel/m_TxtLeft"));
-        }
-
-        [Fact]
-        public void PopPrizeCoinsAreCollected()
-        {
-            OpenMain();
-            Click("CreditMainPanel/m_BtnPopPrize");
-            Click("m_Coins_4/m_BtnCoin");
-            Click("m_Coins_4/m_BtnCoin");
-            Assert.Equal(150, Coins);
         }
 
         [Fact]
@@ -143,6 +135,39 @@ namespace Game.Tests
             Click("CreditMainPanel/m_BtnTask");
             Click("m_BtnFinish", 2);
             Assert.Equal(200, Coins);
+            // The reward pop-up brings the pop-prize coins; the last one pays 150, once.
+            Click("m_Coins_4/m_BtnCoin");
+            Click("m_Coins_4/m_BtnCoin");
+            Assert.Equal(350, Coins);
+            // Doubled after the ad: the pop-up shows again with the doubled amount.
+            Click("GetPropertyPanel/m_BtnDouble", 4);
+            Assert.Equal("400金币", TextOf("GetPropertyPanel/m_TxtMainValue"));
+            Assert.Equal(550, Coins);
+            Click("GetPropertyPanel/m_BtnClose");
+            Assert.Null(Find<CreditPopPrizePanel>("CreditPopPrizePanel"));
+        }
+
+        [Fact]
+        public void EveryThirdUndoubledRewardCloseShowsAnInterstitial()
+        {
+            Boot();
+            var log = new System.IO.StringWriter();
+            var console = System.Console.Out;
+            System.Console.SetOut(log);
+            try
+            {
+                for (int i = 0; i < 3; i++)
+                {
+                    UIMgr.S.OpenTopPanel(CreditUI.GetPropertyPanel, null, PropertyType.Coin, 100, 2);
+                    EngineHost.RunFor(4);
+                    Click("GetPropertyPanel/m_BtnClose");
+                    Assert.Equal(i == 2, log.ToString().Contains("interstitial"));
+                }
+            }
+            finally
+            {
+                System.Console.SetOut(console);
+            }
         }
 
         [Fact]

@@ -1,14 +1,17 @@
+using DG.Tweening;
+using UnityEngine;
+
 namespace Ixberex
 {
     /// <summary>
-    /// A panel that hides with an animation. There is no animation to play here, so the hide
-    /// completes at once.
+    /// A panel that hides with an animation: it scales away, and the hide completes when the
+    /// tween ends.
     /// </summary>
     public class AbstractAnimPanel : AbstractPanel
     {
         public void HideSelfWithAnim()
         {
-            OnPanelHideComplete();
+            transform.DOScale(Vector3.zero, 0.2f).OnComplete(OnPanelHideComplete);
         }
 
         protected virtual void OnPanelHideComplete()

@@ -20,6 +20,8 @@ namespace Ixberex
             CreditMgr.S.RegisterPanels();
             LoadTables();
             CreditMgr.S.OnTableLoaded();
+            // The daily reminders, at noon and at eight in the evening.
+            CreditMgr.S.RegisterNotificate(12, 20);
             // Scenes load empty here: the ball scene's camera rig and the shared resources module
             // that the scenes would hold are made here.
             var goCam = new GameObject("GameCamMgr");

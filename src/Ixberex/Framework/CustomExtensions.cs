@@ -17,10 +17,10 @@ namespace Ixberex
 
         #region time
 
-        // Unix milliseconds as text.
+        // Milliseconds of the device's local clock since 1970 as text; its readers compare it with DateTime.Now.
         public static string GetTimeStamp()
         {
-            return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds().ToString();
+            return ((long)(DateTime.Now - new DateTime(1970, 1, 1)).TotalMilliseconds).ToString();
         }
 
         // Unix seconds as text.
@@ -35,10 +35,10 @@ namespace Ixberex
             return DateTimeOffset.FromUnixTimeMilliseconds(long.Parse(msTimestamp)).UtcDateTime;
         }
 
-        // Seconds passed since a millisecond stamp.
+        // Seconds passed since a GetTimeStamp stamp.
         public static long GetSecFromTimestamps(this string msTimestamp)
         {
-            return (DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() - long.Parse(msTimestamp)) / 1000;
+            return (long.Parse(GetTimeStamp()) - long.Parse(msTimestamp)) / 1000;
         }
 
         // Calendar days passed since the date stored under prefsKey (1 when none is stored); stores today.

@@ -86,6 +86,8 @@ namespace SydaTia.Game
             base.OnPanelOpen(args);
 
             OpenDependPanel<EngineUI>(EngineUI.MaskPanel);
+            // The pop-prize coins show with every reward pop-up; that panel closes on OnCreditGetPropClosed.
+            TMonoSingleton<UIMgr>.S.OpenTopPanel<CreditUI>(CreditUI.CreditPopPrizePanel);
 
             RegisterEvent(CreditEventID.OnOfflineBack, OnOfflineBack);
             RegisterEvent(CreditEventID.OnCreditPtUpdate, UpdateFormula);

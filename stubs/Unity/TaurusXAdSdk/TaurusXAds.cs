@@ -1,4 +1,4 @@
-// Stand-in for the TaurusX ad SDK: a rewarded ad completes at once with success; interstitials and mix views log a line and show nothing.
+// Stand-in for the TaurusX ad SDK: a rewarded ad completes with success on the next frame, as a watched ad calls back later; interstitials and mix views log a line and show nothing.
 using System;
 using UnityEngine;
 
@@ -14,7 +14,7 @@ namespace TaurusXAdSdk
         public static void ShowRewardedVideo(string adUnit, string placement, Action<bool> onRewarded)
         {
             Debug.Log($"[TaurusX] rewarded ad {adUnit}/{placement} shown, rewarded");
-            onRewarded(true);
+            EngineHost.Post(() => onRewarded(true));
         }
 
         public static void ShowInterstitial(string adUnit, string placement)
