@@ -104,7 +104,7 @@ namespace Game.Tests
         public void WheelTaskGivesAChanceThatASpinSpendsAndItsCashIsPaidOut()
         {
             Boot("m_BtnWechat");
-            Earn(3000);
+            Earn(3100);
             DataClassHandler<GameData>.data.levelData.level = 3;
             EventSystem.S.Send(CreditEventID.OnRCWheelFetch);
             Click("MainPanel/m_BtnAct");
@@ -118,7 +118,7 @@ namespace Game.Tests
             // The first spin lands on cash: the small cash payout takes its points.
             Click("LittleCashPanel/m_ClaimBtn");
             Click("LittleCashCommitPanel/m_BtnOK", 2);
-            Assert.Equal(0, Coins);
+            Assert.Equal(100, Coins);
             // With no cash entry open, a spin wins tokens, named with their count once.
             Click("Task1/m_Button");
             Click("CreditWheelPanel/m_BtnSpin", 0.3f);
