@@ -49,12 +49,12 @@ namespace Ixberex
 
             m_LstView.SetCellRenderer(OnCellRenderer);
 
-            // Cleared before the request, so reopening never keeps old rows; a second open before
-            // the reply arrives could still add twice.
-            m_LstRankDatas.Clear();
             //------- 排行数据
             TSingleton <CreditServerMgr>.S.RequestUserRanking(50, data =>
             {
+                // Cleared as each reply arrives, so neither a reopen nor an earlier open's reply
+                // keeps old rows.
+                m_LstRankDatas.Clear();
                 if (data.data != null && data.data.Count > 0)
                 {
                     for (int i = 0; i < data.data.Count; i++)

@@ -37,6 +37,7 @@ namespace Ixberex
         {
             base.OnClose();
             DOTween.Kill(m_ImgLoading.transform);
+            CleanTimer();
         }
 
         private void OnConnectTimeout(int count)

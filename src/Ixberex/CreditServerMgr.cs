@@ -611,7 +611,11 @@ namespace Ixberex
                 TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditInviteAward);
                 return;
             }
-            TMonoSingleton<UIMgr>.S.OpenTopPanel(CreditUI.CreditCommonPopPanel, null, $"{Uri.UnescapeDataString(data.msg)}");
+            // A failed code has already shown its message through HandleCommonError.
+            if (data.code == 0)
+            {
+                TMonoSingleton<UIMgr>.S.OpenTopPanel(CreditUI.CreditCommonPopPanel, null, $"{Uri.UnescapeDataString(data.msg)}");
+            }
         }
 
         /// <summary>

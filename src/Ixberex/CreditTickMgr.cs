@@ -42,15 +42,13 @@ namespace Ixberex
                 // Adding 5 seconds rounds up near minute edges, e.g. a 115 second gap gives
                 // (115+5)/60 = 2.
                 m_PassMin = (int)((currentStamp - m_StartGameTs + 5) / 60);  
+                // Sent once the minute count is updated, so listeners read this tick's count.
+                TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditTimeTick);
             },() =>
             {
                 TSingleton<FloatMessage>.S.ShowMsg("网络连接失败,请检查网络");
                 Log.e("gaming network error");
             });    
-            
-            // Sent on every tick even before the server reply, so listeners may see the previous
-            // minute count.
-            TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditTimeTick);
         }
     }
 }

@@ -162,6 +162,11 @@ namespace Ixberex
                 {
                     m_WithdrawItems[_index].gameObject.SetActive(true);
                     m_WithdrawItems[_index].EnableItem(!DataClassHandler<CreditLocalData>.data.withdrawData.lstItems[i].close);
+                    // A closed option loses its pick, so that the next open one is picked below.
+                    if (m_CurItem == m_WithdrawItems[_index] && DataClassHandler<CreditLocalData>.data.withdrawData.lstItems[i].close)
+                    {
+                        m_CurItem = null;
+                    }
                     m_WithdrawItems[_index].UpdateItem(i, DataClassHandler<CreditLocalData>.data.withdrawData.lstItems[i]);
                     //如果没有选中的。确保在列表中强制选中一个合法的。
                     if (m_CurItem == null && m_WithdrawItems[_index].gameObject.activeSelf && !DataClassHandler<CreditLocalData>.data.withdrawData.lstItems[i].close)

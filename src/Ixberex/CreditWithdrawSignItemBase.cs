@@ -74,15 +74,15 @@ namespace Ixberex
 
         private void SetSignState(bool isSigned, bool isSignAble)
         {
+            // Any earlier tween is killed before a new infinite loop may start, so repeated
+            // SetView calls never stack pulses and a signed row stops pulsing.
+            m_BtnSign.transform.DOKill();
             if (isSigned)
             {
                 m_BtnSign.interactable = false;
                 m_ImgCheck.gameObject.SetActive(true);
                 return;
             }
-            // Any earlier tween is killed before a new infinite loop may start, so repeated
-            // SetView calls never stack pulses.
-            m_BtnSign.transform.DOKill();
             if (isSignAble)
             {
                 // Today's row unlocks after 10 played minutes. Before that the text shows

@@ -98,8 +98,12 @@ namespace CreditServer
             Add("daily_popcoin", "daily", 20, 50, "弹出金币");
             Add("luck", "daily", 20, 50, "掉落金币");
             Add("egg", "daily", 20, 50, "砸金蛋");
-            Add("level_red", "daily", 500, 100, "过关红包");
-            Add("pop_red", "daily", 50, 100, "弹窗红包");
+            // Red packs: one mission a coin band of the game's CoinsReward table.
+            for (int i = 0; i < 5; i++)
+            {
+                Add("level_red_" + i, "daily", 500, 100, "过关红包");
+                Add("pop_red_" + i, "daily", 50, 100, "弹窗红包");
+            }
             Add("act_chancevideo", "daily", 10, 0, "看视频得次数");
             Add("act_chancedaily", "daily", 1, 0, "每日次数");
             Add("act_coinsbox", "daily", 1, 0, "金币宝箱");

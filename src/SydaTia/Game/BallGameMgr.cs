@@ -434,7 +434,8 @@ namespace SydaTia.Game
             m_BallSpawnY = 0f;
             DataClassHandler<GameData>.data.levelData.AddLevel(1);
             LoadLevel(curLevel);
-            m_CanClick = true;
+            // Taps stay locked while the opening balls spawn; StartGame opens them.
+            m_CanClick = false;
         }
 
         #endregion
@@ -547,20 +548,21 @@ namespace SydaTia.Game
             // balls are needed.
             if (m_QueCanClickBallBase.Count > 1)
             {
-                // The count is captured before the delay, and the loop stops early if the queue
-                // has already been drained.
-                var count = m_QueCanClickBallBase.Count;
+                // This tap's balls are copied before the delay, so a tap or guide check that
+                // refills the shared queue meanwhile does not change what this clear kills.
+                var que = new Queue<BallBase>(m_QueCanClickBallBase);
+                var count = que.Count;
                 this.CallWithDelay(() =>
                 {
                     TMonoSingleton<AudioMgr>.S.PlaySoundShoot("audio_clear");
                     //这里有可能会有点击的球还没入队但是结算已经开始了
                     for (int i = 0; i < count; i++)
                     {
-                        if (m_QueCanClickBallBase.Count == 0 || m_QueCanClickBallBase == null)
+                        if (que.Count == 0 || que == null)
                         {
                             return;
                         }
-                        m_QueCanClickBallBase.Dequeue().Kill(true);
+                        que.Dequeue().Kill(true);
                     }
 
                     // The level check runs after the kills, so this tap's cleared balls count
@@ -716,9 +718,10 @@ namespace SydaTia.Game
         #region 球的合并
 
         private bool isCheckingMerge;
+        private int m_MergingCount;
 
         /// <summary>
-        /// isCheckingMerge stays set until a merge tween completes, so a new scan cannot start
+        /// isCheckingMerge stays set until the last merge tween completes, so a new scan cannot start
         /// while two balls are flying together.
         /// </summary>
         private void FindCanMergeBall(BallType type = BallType.HorizentalBall)
@@ -794,6 +797,7 @@ namespace SydaTia.Game
                     {
                         m_LstMerge.Remove(item.Value);
                         m_LstMerge.Remove(ball);
+                        m_MergingCount++;
                         // The upper ball always moves onto the lower one over 0.4s, so the merged
                         // ball appears where the lower ball was.
                         if (item.Value.transform.localPosition.y > ball.transform.localPosition.y)
@@ -813,7 +817,7 @@ namespace SydaTia.Game
                                         (MatchStrategy)((int)ball.ballType + 1));
                                     item.Value.BasicKill();
                                     ball.BasicKill();
-                                    isCheckingMerge = false;
+                                    isCheckingMerge = --m_MergingCount > 0;
                                 });
                         }
                         else
@@ -831,12 +835,12 @@ namespace SydaTia.Game
                                         (MatchStrategy)((int)ball.ballType + 1));
                                     item.Value.BasicKill();
                                     ball.BasicKill();
-                                    isCheckingMerge = false;
+                                    isCheckingMerge = --m_MergingCount > 0;
                                 });
                         }
 
                         // Any remaining candidates are tried at once; their pairs tween in
-                        // parallel, and the first tween to finish clears the guard.
+                        // parallel, and the last tween to finish clears the guard.
                         if (m_LstMerge.Count > 0)
                         {
                             MergeBall((FunctionBall)m_LstMerge[0]);
@@ -849,9 +853,9 @@ namespace SydaTia.Game
                 }
             }
 
-            // No partner was found, so the guard is released here; otherwise it stays set until
-            // the tween's OnComplete.
-            if (flag)
+            // No partner was found and no pair is still tweening, so the guard is released here;
+            // otherwise it stays set until the last tween's OnComplete.
+            if (flag && m_MergingCount == 0)
             {
                 isCheckingMerge = false;
             }

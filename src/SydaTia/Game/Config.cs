@@ -763,7 +763,8 @@ public class TDWheelTask
 
       if (goalList != null)
       {
-         return goalList[DataClassHandler<GameData>.data.wheelActData.GetWheelTaskProgress(id)];
+         // Progress past the last goal (no cap, or more times than goals) keeps the last goal.
+         return goalList[Math.Min(DataClassHandler<GameData>.data.wheelActData.GetWheelTaskProgress(id), goalList.Count - 1)];
       }
 
       return -1;

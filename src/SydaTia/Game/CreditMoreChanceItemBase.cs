@@ -119,11 +119,10 @@ namespace SydaTia.Game
 
                 TSingleton<FloatMessage>.S.ShowMsg("获得" + M_JPdata.m_title);
 
-                // Rows move on to the next task after a claim until m_Taskid reaches 36; the
-                // pre-increment also writes the new id back to the old task data.
+                // Rows move on to the next task after a claim until m_Taskid reaches 36.
                 if (M_JPdata.m_Taskid < 36)
                 {
-                    M_JPdata = DataClassHandler<CreditJackpotData>.data.GetCreditJPTaskDatas()[++M_JPdata.m_Taskid];
+                    M_JPdata = DataClassHandler<CreditJackpotData>.data.GetCreditJPTaskDatas()[M_JPdata.m_Taskid + 1];
                     UpdateUI();
                 }
 

@@ -70,6 +70,11 @@ namespace SydaTia.Game
 	{
 		base.OnClose();
 		this.CloseDependPanel<EngineUI>(EngineUI.MaskPanel);
+		if (m_SeqOpen != null)
+		{
+			m_SeqOpen.Kill();
+			m_SeqOpen = null;
+		}
 	}
 
 	private void OnClickClose()
@@ -93,7 +98,7 @@ namespace SydaTia.Game
         	TMonoSingleton<Timer>.S.Cancel(buttonTimer);
         }
        
-		if (DataClassHandler<GameData>.data.GetCurLevel() != 1 &&
+		if (DataClassHandler<GameData>.data.GetCurLevel() != 1 ||
 		    float.Parse(DataClassHandler<CreditLocalData>.data.strPt) != 0)
 		{
 			if (TSingleton<AdsMgr>.S.GetAdInterface("Reward0").isAdReady)

@@ -18,8 +18,8 @@ namespace SydaTia.Game
         public void ShowMsg( string color,string msg)
         {
             this.gameObject.SetActive(true);
-            // The timer id is stored but never cancelled, so a second ShowMsg within the second
-            // can be hidden early by the first timer.
+            // The last message's timer is cancelled, so each message shows for its full second.
+            TMonoSingleton<Ixberex.Timer>.S.Cancel(m_CancleID);
             m_CancleID = TMonoSingleton<Ixberex.Timer>.S.Post2Scale((v) =>
             {
                 this.gameObject.SetActive(false);

@@ -270,12 +270,12 @@ namespace SydaTia.Game
         public void PlayUiEffect(string name,Transform parent,UIElement element,float scale=50)
         {
             var g = TMonoSingleton<GameObjectPoolMgr>.S.Allocate(name);
-            // Layer 5 is Unity's built-in UI layer.
-            g.SetAllLayer(5);
             if (g == null)
             {
                 return;
             }
+            // Layer 5 is Unity's built-in UI layer.
+            g.SetAllLayer(5);
             g.AddMissingComponent<ParticleCtrller>();
             g.transform.SetParent(parent);
             g.transform.localPosition = Vector3.zero;

@@ -13,7 +13,8 @@ namespace SydaTia.Game
 		/// The token balance is saved as this decimal string. m_GameToken is rebuilt from it on
 		/// init and load, and AddGameTokenCount writes it back.
 		/// </summary>
-		public string strGameToken = "5000";//startGameToken
+		public string strGameToken = START_GAME_TOKEN;
+		private const string START_GAME_TOKEN = "5000";
 		public EInt playedDays = 0;
 		public string lastPlayTimeString = "0";
 		public string firstPlayGameTimeforAct = "";//记录玩家游戏数据对应的启动时间  主要用于活动计算
@@ -78,7 +79,7 @@ namespace SydaTia.Game
 
         public void ResetData()
 		{
-
+			strGameToken = START_GAME_TOKEN;
 			InitWithEmptyData();
 		}
 

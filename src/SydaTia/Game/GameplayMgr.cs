@@ -196,8 +196,11 @@ namespace SydaTia.Game
                 {
                     // Falls back to the current time when the stored value cannot be parsed,
                     // giving a near-zero gap.
-                    long lTime = long.Parse(timeStamp);
-                    long.TryParse(ladtPlayTimeStr, out lTime);
+                    long lTime;
+                    if (!long.TryParse(ladtPlayTimeStr, out lTime))
+                    {
+                        lTime = long.Parse(timeStamp);
+                    }
                     // Stored value is read as milliseconds since 1970.
                     System.DateTime toNow = dtStart.AddMilliseconds(lTime);
                     int secondDiff = (int)(System.DateTime.Now - toNow).TotalSeconds;

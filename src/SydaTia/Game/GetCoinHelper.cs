@@ -33,8 +33,8 @@ namespace SydaTia.Game
 
         /// <summary>
         /// Returns the first band whose range is above the player's strPt. With ranges 100 and 500,
-        /// strPt 300 gives band 1. Past every band it uses coinDampingLvl if that is at least the
-        /// last index, else the last index. int.Parse throws on a non-numeric strPt.
+        /// strPt 300 gives band 1. Past every band it uses coinDampingLvl if that is a band of the
+        /// table, else the last index. int.Parse throws on a non-numeric strPt.
         /// </summary>
         public static int GetRangeId() {
             int _strPt = int.Parse(DataClassHandler<CreditLocalData>.data.strPt);
@@ -45,7 +45,7 @@ namespace SydaTia.Game
             }
 
             //如果超过了最大值了, 这时候要去取红包对应的id进行取值.
-            if (TDCoinsRewardTable.count - 1 <= TSingleton<CreditRemoteConfMgr>.S.coinDampingHandler.coinDampingLvl) {
+            if (TSingleton<CreditRemoteConfMgr>.S.coinDampingHandler.coinDampingLvl <= TDCoinsRewardTable.count - 1) {
                 return TSingleton<CreditRemoteConfMgr>.S.coinDampingHandler.coinDampingLvl;
             } else {
                 return TDCoinsRewardTable.count - 1;
@@ -58,13 +58,13 @@ namespace SydaTia.Game
             // empty.
             switch (type) {
                 case RedPackMissionType.LevelMission:
-                    format = "level_red";
+                    format = "level_red_{0}";
                     break;
                 case RedPackMissionType.PopMissionNormal:
-                    format = "pop_red";
+                    format = "pop_red_{0}";
                     break;
                 case RedPackMissionType.PopMissionAD:
-                    format = "pop_red";
+                    format = "pop_red_{0}";
                     break;
             }
 

@@ -32,10 +32,11 @@ namespace SydaTia.Game
         /// </summary>
         protected override void OnPanelOpen(params object[] args)
         {
-            // Both parts are hidden first so a reopen with fewer args does not keep the previous
-            // text or hand.
+            // Both parts are hidden first, and the hand's loop killed, so a reopen does not keep
+            // the previous text or hand.
             m_ObjGuide.gameObject.SetActive(false);
             m_ImgGuideHand.gameObject.SetActive(false);
+            m_ImgGuideHand.transform.DOKill();
             if (args == null || args.Length == 0)
                 return;
             //[1] = 文本

@@ -13,9 +13,8 @@ namespace SydaTia.Game
         {
             m_Sprite.sprite = SpriteControl.S.GetBallSprite("Ball_IceBox");
             m_BallType = BallType.IceBox;
-            // Life starts at 1 after SpecialInit, so a box set up this way breaks on the first
-            // hit. Only the field default of 2 gives two hits.
-            life = 1;
+            // Every box set up this way, new or reused, takes two hits.
+            life = 2;
             m_Radius = 0.4f;
         }
 

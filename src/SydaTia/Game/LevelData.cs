@@ -305,8 +305,8 @@ namespace SydaTia.Game
 		}
 
 		/// <summary>
-		/// Adds count to the matching entry in each scope list. If no list held the type, one new
-		/// entry is created and added to the daily and level lists, not the floor list.
+		/// Adds count to the matching entry in each scope list. If no list held the type, a new
+		/// entry of its own is added to each of the daily and level lists, not the floor list.
 		/// </summary>
 		public void SaveBallClearInfo(BallType type, int count)
 		{
@@ -342,7 +342,7 @@ namespace SydaTia.Game
 				};
 				temp.clearCount += count;
 				dailyClearBallInfo.Add(temp);
-				levelClearBallInfo.Add(temp);
+				levelClearBallInfo.Add(new BallClearInfo() { type = (int)type, clearCount = count });
 			}
 			SetDataDirty();
 		}

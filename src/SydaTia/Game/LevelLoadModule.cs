@@ -19,13 +19,14 @@ namespace SydaTia.Game
         private int m_RandomStartNum = 10;
         public LevelInfo curLevelInfo;
         /// <summary>
-        /// Number of unlock target lists in the loaded level, or 0 before any level is loaded.
+        /// Number of unlock target lists in the loaded level, or 0 before any level is loaded or
+        /// when the level has none.
         /// </summary>
         public int floorCount
         {
             get
             {
-                if (curLevelInfo!=null)
+                if (curLevelInfo!=null && curLevelInfo.levelUnlockTargetInfoLists != null)
                 {
                     return curLevelInfo.levelUnlockTargetInfoLists.Count;
                 }
@@ -163,7 +164,7 @@ namespace SydaTia.Game
         public List<LevelTargetInfo> GetFloorUnlockTarInfo(int floor)
         {
             List<LevelTargetInfo> levelTargetInfos = new List<LevelTargetInfo>();
-            if (curLevelInfo != null)
+            if (curLevelInfo != null && curLevelInfo.levelUnlockTargetInfoLists != null)
             {
                 // The last list is never returned. That entry, and any floor past the end, give an
                 // empty list. A returned list is the stored one, so changing it changes the loaded
@@ -191,9 +192,7 @@ namespace SydaTia.Game
 
         /// <summary>
         /// Merges targets of the same type by adding their counts, e.g. [(1,3),(2,4),(1,2)] gives
-        /// [(1,5),(2,4)]. The first entry of each type is the object from curLevelInfo, so the sum
-        /// is written into the loaded data. A second call adds the later counts again, and type 1
-        /// would then become 7.
+        /// [(1,5),(2,4)]. Each entry is a copy, so the loaded data keeps its counts.
         /// </summary>
         public List<LevelTargetInfo> GetLevelTarget()
         {
@@ -205,7 +204,7 @@ namespace SydaTia.Game
                     bool isHave = false;
                     if (targets.Count < 1)
                     {
-                        targets.Add(curLevelInfo.levelTargets[i]);
+                        targets.Add(new LevelTargetInfo() { type = curLevelInfo.levelTargets[i].type, count = curLevelInfo.levelTargets[i].count });
                     }
                     else
                     {
@@ -219,7 +218,7 @@ namespace SydaTia.Game
                         }
                         if (!isHave)
                         {
-                            targets.Add(curLevelInfo.levelTargets[i]);
+                            targets.Add(new LevelTargetInfo() { type = curLevelInfo.levelTargets[i].type, count = curLevelInfo.levelTargets[i].count });
                         }
                     }
                 }

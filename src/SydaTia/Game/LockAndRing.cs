@@ -48,7 +48,7 @@ namespace SydaTia.Game
         public void InitLock(BallType targetType, int num)
         {
             // Target type and count are set only when the lock has a SpriteRenderer. The event is
-            // registered either way, and only UnLockRing removes it.
+            // registered either way, once, and UnLockRing or OnDestroy removes it.
             if (m_GoLock.GetComponent<SpriteRenderer>())
             {
                 m_GoLock.GetComponent<SpriteRenderer>().sprite = TSingleton<SpriteControl>.S.GetLockSprite(targetType);
@@ -60,7 +60,13 @@ namespace SydaTia.Game
                 }              
             }
 
+            TSingleton<EventSystem>.S.UnRegister<EventID>(EventID.OnBallFlyAnimFinish, OnNumChange);
             TSingleton<EventSystem>.S.Register<EventID>(EventID.OnBallFlyAnimFinish, OnNumChange);
+        }
+
+        void OnDestroy()
+        {
+            TSingleton<EventSystem>.S.UnRegister<EventID>(EventID.OnBallFlyAnimFinish, OnNumChange);
         }
 
         /// <summary>
@@ -90,8 +96,9 @@ namespace SydaTia.Game
 
         public void LockRing()
         {
-            // Restores the hinge, the kinematic last link, the link positions and the colliders.
-            // isUnLock and the event registration are left as they are.
+            // Restores the hinge, the kinematic last link, the link positions, the colliders and the
+            // locked state; InitLock registers the event again.
+            isUnLock = false;
             m_GoLock.GetComponent<HingeJoint2D>().enabled = true;
             m_HingeJoints[m_HingeJoints.Length - 1].GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
 

@@ -109,9 +109,11 @@ namespace SydaTia.Game
             // The config type goes in as the first argument because the handler ignores calls with
             // no arguments or with any other type.
             UpdateWithdrawState(0, CreditRemoteConfType.Withdraw);
-            // The wheel button starts hidden on every open; only OnWheelActFetch shows it again.
+            // The wheel button starts hidden on every open, and shows again if the wheel config
+            // already fetched allows it.
             m_BtnAct.gameObject.SetActive(false);
             m_GoActHand.SetActive(false);
+            OnWheelActFetch(0);
         }
 
         protected override void OnClose()

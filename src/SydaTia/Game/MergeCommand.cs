@@ -26,7 +26,7 @@ namespace SydaTia.Game
         }
 
         protected override void OnFinish(bool forceClean) {
-
+            TSingleton<EventSystem>.S.UnRegister(EventID.OnNewMaxLvl, OnNewMaxLvl);
             var allButtons = Object.FindObjectsOfType<Button>();
             for (int i = 0; i < allButtons.Length; i++) {
                 // Only buttons saved at start are restored. Ones created during the step keep

@@ -27,10 +27,14 @@ namespace SydaTia.Game
         }
 
         protected override void OnFinish(bool forceClean) {
+            TSingleton<EventSystem>.S.UnRegister(EventID.LoadShootTowerGuide, LoadShootTowerGuide);
             var allButtons = Object.FindObjectsOfType<Button>();
             for (int i = 0; i < allButtons.Length; i++) {
-                // Puts back the interactable state saved at start, looked up per button found now.
-                allButtons[i].interactable = m_DicButtonState[allButtons[i]];
+                // Puts back the interactable state saved at start; buttons created during the
+                // step keep their current state.
+                if (m_DicButtonState.ContainsKey(allButtons[i])) {
+                    allButtons[i].interactable = m_DicButtonState[allButtons[i]];
+                }
             }
         }
     }

@@ -11,10 +11,11 @@ namespace SydaTia.Game
 		public float scale;
 
 		private Sequence m_Seq;
+		private int m_Timer;
 
 		/// <summary>
-		/// Resetting the transform and killing every tween first keeps restarts from stacking. The
-		/// looping shake is only stopped by the DOKill on the next start.
+		/// Resetting the transform, killing every tween and cancelling a pending start first keeps
+		/// restarts from stacking. The looping shake is only stopped by the DOKill on the next start.
 		/// </summary>
 		public void StartAnim()
 		{
@@ -26,7 +27,8 @@ namespace SydaTia.Game
 				m_Seq.Kill(false);
 				m_Seq = null;
 			}
-			Timer.S.Post2Scale(delegate(int i)
+			Timer.S.Cancel(m_Timer);
+			m_Timer = Timer.S.Post2Scale(delegate(int i)
 			{
 				m_Seq = PlayStarAnim().OnComplete(delegate
 				{

@@ -176,6 +176,15 @@ namespace SydaTia.Game
             }
         }
 
+        private void OnDestroy()
+        {
+            // The countdown repeats without end, so it goes with the item.
+            if (refreshTimer > 0)
+            {
+                TMonoSingleton<Timer>.S.Cancel(refreshTimer);
+            }
+        }
+
         /// <summary>
         /// 通关或游戏试玩需从数据进行实时读取
         /// </summary>

@@ -68,6 +68,8 @@ namespace SydaTia.Game
             m_Cam = GetComponentInChildren<Camera>();
             m_Shaker = GetComponentInChildren<EZCameraShake.CameraShaker>();
             m_BaseSize = m_Cam.orthographicSize;
+            m_ScreenHeight = Screen.height;
+            m_ScreenWidth = Screen.width;
             Log.i("InitCameraMgr");
             if (m_FastPostCamEff == null)
             {
@@ -138,8 +140,8 @@ namespace SydaTia.Game
             }
             else
             {
-                m_ShakeInstance.ScaleMagnitude = magn;
-                m_ShakeInstance.ScaleRoughness = rough;
+                m_ShakeInstance.Magnitude = magn;
+                m_ShakeInstance.Roughness = rough;
                 m_ShakeInstance.StartFadeIn(fadeInTime);
             }
         }

@@ -8,10 +8,8 @@ namespace EZCameraShake
         public Vector3 PositionInfluence;
         public Vector3 RotationInfluence;
         public bool DeleteOnInactive = true;
-
-        public float ScaleMagnitude { get; set; }
-
-        public float ScaleRoughness { get; set; }
+        public float Magnitude;
+        public float Roughness;
 
         // Fades are not played: nothing shakes here
         public void StartFadeIn(float fadeInTime)

@@ -18,12 +18,12 @@ namespace EZCameraShake
 
         public CameraShakeInstance ShakeOnce(float magnitude, float roughness, float fadeInTime, float fadeOutTime)
         {
-            return new CameraShakeInstance();
+            return new CameraShakeInstance() { Magnitude = magnitude, Roughness = roughness };
         }
 
         public CameraShakeInstance StartShake(float magnitude, float roughness, float fadeInTime)
         {
-            return new CameraShakeInstance();
+            return new CameraShakeInstance() { Magnitude = magnitude, Roughness = roughness };
         }
     }
 }
