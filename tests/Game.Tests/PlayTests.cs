@@ -79,6 +79,12 @@ namespace Game.Tests
             StartPlay();
             Assert.Equal(new[] { BallType.IceBox, BallType.ShellBall }, Balls().Select(b => b.ballType).Where(t => (int)t > 100).OrderBy(t => t));
             Assert.NotNull(UnityEngine.Object.FindObjectOfType<WaterColumn>());
+            // The ice box takes two hits.
+            var box = Balls().Single(b => b.ballType == BallType.IceBox);
+            box.Kill();
+            Assert.False(box.isKilled);
+            box.Kill();
+            Assert.True(box.isKilled);
         }
 
         [Fact]
@@ -138,6 +144,20 @@ namespace Game.Tests
                 Assert.Equal(0, Level.GetLevelBallCount(BallType.GreenBall));
                 Assert.Contains(Balls(), b => b.ballType == BallType.IceBox);
             }
+
+            // A normal group tapped while a blast waits out its delay: both clear.
+            ClearField();
+            Level.ResetLevelParams();
+            Put(BallType.HorizentalBall, -2f, ROW, MatchStrategy.Horizental);
+            Put(BallType.YellowBall, 0f);
+            Put(BallType.PurpleBall, 1f);
+            Put(BallType.RedBall, 0f, ROW + 2.5f);
+            Put(BallType.RedBall, 0.7f, ROW + 2.5f);
+            Tap(-2f, ROW, 0.1f);
+            Tap(0f, ROW + 2.5f, 1.2f);
+            Assert.Equal(2, Level.GetLevelBallCount(BallType.RedBall));
+            Assert.Equal(1, Level.GetLevelBallCount(BallType.YellowBall));
+            Assert.Equal(1, Level.GetLevelBallCount(BallType.PurpleBall));
         }
 
         [Fact]
@@ -155,6 +175,17 @@ namespace Game.Tests
                 Assert.Equal(to, merged.ballType);
                 Assert.Equal((MatchStrategy)to, merged.strategy);
             }
+
+            // A lone row ball scanned after the pair: a second tap while the pair flies merges nothing more.
+            ClearField();
+            Put(BallType.HorizentalBall, -2f, ROW, MatchStrategy.Horizental);
+            Put(BallType.HorizentalBall, -1f, ROW, MatchStrategy.Horizental);
+            Put(BallType.HorizentalBall, 1f, ROW + 2.5f, MatchStrategy.Horizental);
+            Put(BallType.RedBall, 2f);
+            Tap(2f, ROW, 0.1f);
+            Tap(2f, ROW, 0.6f);
+            Assert.Single(Balls(), b => b.ballType == BallType.CrossBall);
+            Assert.Single(Balls(), b => b.ballType == BallType.HorizentalBall);
         }
 
         [Fact]

@@ -798,6 +798,7 @@ namespace SydaTia.Game
                         m_LstMerge.Remove(item.Value);
                         m_LstMerge.Remove(ball);
                         m_MergingCount++;
+                        isCheckingMerge = true;
                         // The upper ball always moves onto the lower one over 0.4s, so the merged
                         // ball appears where the lower ball was.
                         if (item.Value.transform.localPosition.y > ball.transform.localPosition.y)
