@@ -141,6 +141,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void OptionClosedByItsWithdrawalPassesThePickToTheNextOpenOne()
+        {
+            Boot("m_BtnWechat");
+            Earn(12000);
+            DataClassHandler<GameData>.data.levelData.level = 10;
+            Withdraw(0);
+            Click("LittleCashCommitPanel/m_BtnOK", 2);
+            Assert.Equal(9000, CreditServer.Server.CoinsOf(Local.userId));
+            TSingleton<CreditServerMgr>.S.GetWithdrawInfos();
+            EngineHost.RunFor(1);
+            Assert.False(Find<Toggle>("Items/Item0").isOn);
+            Assert.True(Find<Toggle>("Items/Item1").isOn);
+        }
+
+        [Fact]
         public void LargeWithdrawNeedsNameAndIdCard()
         {
             string code = null;

@@ -107,6 +107,10 @@ namespace Game.Tests
             Earn(3100);
             DataClassHandler<GameData>.data.levelData.level = 3;
             EventSystem.S.Send(CreditEventID.OnRCWheelFetch);
+            // Opened again, the main panel shows the wheel button from the config already fetched.
+            UIMgr.S.ClosePanelAsUIID(UIID.MainPanel);
+            UIMgr.S.OpenPanel(UIID.MainPanel);
+            EngineHost.RunFor(0.1f);
             Click("MainPanel/m_BtnAct");
             var wheel = DataClassHandler<GameData>.data.wheelActData;
             int chances = wheel.wheelDailyChance;
@@ -181,6 +185,30 @@ namespace Game.Tests
             Find<InputField>("m_InputCode").text = code;
             Click("m_BtnBind");
             Assert.Equal(1000, Coins);
+        }
+
+        [Fact]
+        public void LevelRedPackPaysTheFirstBonusToANewPlayerAndLaterTheCoinBandsRedPack()
+        {
+            Boot();
+            UIMgr.S.OpenTopPanel(CreditUI.CreditRedPackPanel);
+            Click("CreditRedPackPanel/m_BtnOpen", 2);
+            Assert.Equal(88000, Coins);
+            // A later level with no coins: band 0's level red pack after the ad.
+            Boot();
+            DataClassHandler<GameData>.data.levelData.level = 3;
+            UIMgr.S.OpenTopPanel(CreditUI.CreditRedPackPanel);
+            Click("CreditRedPackPanel/m_BtnOpen", 2);
+            Assert.InRange(Coins.Value, TDCoinsRewardTable.GetData(0).levelCoinsBot, TDCoinsRewardTable.GetData(0).levelCoinsTop);
+        }
+
+        [Fact]
+        public void TvPieceRewardIsGivenAgainAfterTheDoubleAd()
+        {
+            Boot();
+            UIMgr.S.OpenTopPanel(CreditUI.GetPropertyPanel, null, PropertyType.TvPiece, 2, 2);
+            Click("GetPropertyPanel/m_BtnDouble", 2);
+            Assert.Equal(2, DataClassHandler<CreditJackpotData>.data.m_PhoneChip);
         }
 
         [Fact]

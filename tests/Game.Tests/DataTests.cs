@@ -43,6 +43,21 @@ namespace Game.Tests
             EngineHost.RunFor(1.5f);
             DataClassHandler<GameData>.Load();
             Assert.Equal("5100", Data.GetGameTokenCount().ToString());
+            Data.ResetData();
+            Assert.Equal("5000", Data.GetGameTokenCount().ToString());
+        }
+
+        [Fact]
+        public void ClearCountsOfATypeNewToTheListsKeepDailyAndLevelApart()
+        {
+            Fresh();
+            Data.levelData.SaveBallClearInfo(BallType.IceBox, 1);
+            Data.levelData.SaveBallClearInfo(BallType.IceBox, 1);
+            Assert.Equal(2, Data.levelData.GetDailyBallCount(BallType.IceBox));
+            Assert.Equal(2, Data.levelData.GetLevelBallCount(BallType.IceBox));
+            Data.levelData.ResetLevelParams();
+            Assert.Equal(2, Data.levelData.GetDailyBallCount(BallType.IceBox));
+            Assert.Equal(0, Data.levelData.GetLevelBallCount(BallType.IceBox));
         }
 
         [Fact]

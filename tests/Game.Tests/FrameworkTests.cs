@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using Ixberex;
+using SydaTia.Game;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests
@@ -111,6 +113,31 @@ namespace Game.Tests
             Assert.Same(first, GameObjectPoolMgr.S.Allocate("Ball"));
             Assert.True(first.activeSelf);
             Assert.Null(GameObjectPoolMgr.S.Allocate("NoSuchPool"));
+        }
+
+        [Fact]
+        public void GuideStepLocksButtonsUntilItsEventThenRestoresThemOnce()
+        {
+            Fresh();
+            var steps = new (AbstractGuideCommand step, EventID ev)[]
+            {
+                (new MoveCommand(), EventID.LoadShootTowerGuide),
+                (new RecycleCommand(), EventID.OnItemRecycle),
+                (new MergeCommand(), EventID.OnNewMaxLvl),
+            };
+            foreach (var (step, ev) in steps)
+            {
+                var old = new GameObject("old").AddComponent<Button>();
+                step.Start();
+                Assert.False(old.interactable);
+                new GameObject("made").AddComponent<Button>();
+                EventSystem.S.Send(ev);
+                Assert.True(old.interactable);
+                // The finished step no longer hears its event.
+                old.interactable = false;
+                EventSystem.S.Send(ev);
+                Assert.False(old.interactable);
+            }
         }
     }
 }
