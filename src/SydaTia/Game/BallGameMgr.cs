@@ -558,7 +558,7 @@ namespace SydaTia.Game
                     //这里有可能会有点击的球还没入队但是结算已经开始了
                     for (int i = 0; i < count; i++)
                     {
-                        if (que.Count == 0 || que == null)
+                        if (que.Count == 0)
                         {
                             return;
                         }
