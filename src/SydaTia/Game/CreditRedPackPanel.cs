@@ -98,8 +98,9 @@ namespace SydaTia.Game
         	TMonoSingleton<Timer>.S.Cancel(buttonTimer);
         }
        
-		if (DataClassHandler<GameData>.data.GetCurLevel() != 1 ||
-		    float.Parse(DataClassHandler<CreditLocalData>.data.strPt) != 0)
+		// Past level 1 the level red pack is opened with an ad, whatever the coins; the one-time
+		// first bonus belongs to level 1, which shows no ad.
+		if (DataClassHandler<GameData>.data.GetCurLevel() != 1)
 		{
 			if (TSingleton<AdsMgr>.S.GetAdInterface("Reward0").isAdReady)
 			{
