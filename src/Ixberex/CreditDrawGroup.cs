@@ -87,7 +87,7 @@ namespace Ixberex
 
         private int GetRwdId()
         {
-            return TSingleton<CreditJackpotMgr>.S.GetRandomDrawId();
+            return CreditJackpotMgr.S.GetRandomDrawId();
         }
 
         private void ResetChooseList()
@@ -112,13 +112,13 @@ namespace Ixberex
                 case PropertyType.Coin:
                     // Coin rewards only submit the mission here. The cover, callback and popup
                     // wait for OnJackPotActDone, which is handled in AddCoinReward.
-                    TSingleton<CreditServerMgr>.S.MissionSubmit(_confData.portId, 0, 0, 1);
+                    CreditServerMgr.S.MissionSubmit(_confData.portId, 0, 0, 1);
                     break;
                 case PropertyType.CoinBagPiece:
                     m_SaveData.AddCoinBagPiece(_confData.amount);
                     m_CoverImg.gameObject.SetActive(false);
                     CallBack();
-                    TMonoSingleton<UIMgr>.S.OpenPanel<CreditUI>(CreditUI.CreditJackpotPopPanel, m_RwdId);
+                    UIMgr.S.OpenPanel<CreditUI>(CreditUI.CreditJackpotPopPanel, m_RwdId);
                     break;
                 case PropertyType.IphonePiece:
                 case PropertyType.TvPiece:
@@ -127,7 +127,7 @@ namespace Ixberex
                     var _data = m_SaveData.GetSingleDrawItemData(_confData.id);
                     _data?.AddOneTime();
                     CallBack();
-                    TMonoSingleton<UIMgr>.S.OpenPanel<CreditUI>(CreditUI.CreditJackpotPopPanel, m_RwdId);
+                    UIMgr.S.OpenPanel<CreditUI>(CreditUI.CreditJackpotPopPanel, m_RwdId);
                     break;
                 case PropertyType.IphoneSuperPiece:
                 case PropertyType.TvSuperPiece:
@@ -136,7 +136,7 @@ namespace Ixberex
                     var _datas = m_SaveData.GetSingleDrawItemData(_confData.id);
                     _datas?.AddOneTime();
                     CallBack();
-                    TMonoSingleton<UIMgr>.S.OpenPanel<CreditUI>(CreditUI.CreditJackpotPopPanel, m_RwdId);
+                    UIMgr.S.OpenPanel<CreditUI>(CreditUI.CreditJackpotPopPanel, m_RwdId);
                     break;
             }
         }
@@ -147,7 +147,7 @@ namespace Ixberex
             CheckAddReward();
             if (m_IsTest)
             {
-                TSingleton<EventSystem>.S.Send(CreditEventID.CreditRefreshDrawTestDatas, m_RwdId);
+                EventSystem.S.Send(CreditEventID.CreditRefreshDrawTestDatas, m_RwdId);
             }
         }
 
@@ -176,10 +176,10 @@ namespace Ixberex
                     return;
                 m_CoverImg.gameObject.SetActive(false);
                 CallBack();
-                TMonoSingleton<UIMgr>.S.OpenPanel<CreditUI>(CreditUI.CreditJackpotPopPanel, m_RwdId, _key, _value);
+                UIMgr.S.OpenPanel<CreditUI>(CreditUI.CreditJackpotPopPanel, m_RwdId, _key, _value);
                 if (m_IsTest)
                 {
-                    TSingleton<EventSystem>.S.Send(CreditEventID.CreditRefreshDrawTestDatas, m_RwdId);
+                    EventSystem.S.Send(CreditEventID.CreditRefreshDrawTestDatas, m_RwdId);
                 }
             }
         }

@@ -44,12 +44,12 @@ namespace Ixberex
                 testRoot.SetActive(true);
                 // Removes the handler before adding it, so that calling Init again does not
                 // register it twice.
-                TSingleton<EventSystem>.S.UnRegister(CreditEventID.CreditRefreshDrawTestDatas, TestCreditRefreshDrawTestDatas);
-                TSingleton<EventSystem>.S.Register(CreditEventID.CreditRefreshDrawTestDatas, TestCreditRefreshDrawTestDatas);
+                EventSystem.S.UnRegister(CreditEventID.CreditRefreshDrawTestDatas, TestCreditRefreshDrawTestDatas);
+                EventSystem.S.Register(CreditEventID.CreditRefreshDrawTestDatas, TestCreditRefreshDrawTestDatas);
             }
             else
             {
-                TSingleton<EventSystem>.S.UnRegister(CreditEventID.CreditRefreshDrawTestDatas, TestCreditRefreshDrawTestDatas);
+                EventSystem.S.UnRegister(CreditEventID.CreditRefreshDrawTestDatas, TestCreditRefreshDrawTestDatas);
                 testRoot.SetActive(false);
             }
         }

@@ -65,9 +65,9 @@ namespace Ixberex
             if (data == null) return;
 
             DataClassHandler<CreditLocalData>.data.drawData.AddDailyCount();
-            TSingleton<CreditServerMgr>.S.MissionSubmit(CreditUtils.GetStagedMissionId("egg"), data.amount);
-            TSingleton<EventSystem>.S.Send(CreditEventID.OnDrawComplete);
-            TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditTaskTrigger, CreditTaskType.CheckDrawCount);
+            CreditServerMgr.S.MissionSubmit(CreditUtils.GetStagedMissionId("egg"), data.amount);
+            EventSystem.S.Send(CreditEventID.OnDrawComplete);
+            EventSystem.S.Send(CreditEventID.OnCreditTaskTrigger, CreditTaskType.CheckDrawCount);
         }
 
         /// <summary>
@@ -77,7 +77,7 @@ namespace Ixberex
         /// </summary>
         public int GetBreakReward()
         {
-            int productionIndex = (int)TSingleton<CreditRemoteConfMgr>.S.coinDampingHandler.coinDampingLvl;
+            int productionIndex = (int)CreditRemoteConfMgr.S.coinDampingHandler.coinDampingLvl;
             int fund = 0;
             int[] productions = CreditDefine.CREDIT_BREAK_EGG_REWARD;
             if (productionIndex > productions.Length - 1)

@@ -16,7 +16,7 @@ namespace Ixberex
         {
             m_BtnBind.onClick.AddListener(() =>
             {
-                TSingleton<CreditServerMgr>.S.BindInviteCode(m_InputCode.text);
+                CreditServerMgr.S.BindInviteCode(m_InputCode.text);
                 CloseSelfPanel();
             });
             m_BtnClose.onClick.AddListener(CloseSelfPanel);

@@ -174,7 +174,7 @@ namespace Ixberex
         private static SortedDictionary<string, string> Params(params object[] pairs)
         {
             var ps = new SortedDictionary<string, string>(StringComparer.Ordinal);
-            ps["device_id"] = TSingleton<CreditServerMgr>.S.uuId;
+            ps["device_id"] = CreditServerMgr.S.uuId;
             for (int i = 0; i + 1 < pairs.Length; i += 2)
             {
                 if (pairs[i + 1] != null)
@@ -214,9 +214,9 @@ namespace Ixberex
                 {
                     Log.e("credit request failed: {0} {1}", path, err == null ? "" : err.Message);
                     if (missionId != null)
-                        TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditRequestTimeout, missionId);
+                        EventSystem.S.Send(CreditEventID.OnCreditRequestTimeout, missionId);
                     else
-                        TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditRequestTimeout);
+                        EventSystem.S.Send(CreditEventID.OnCreditRequestTimeout);
                     return;
                 }
                 handler?.Invoke(JsonMapper.ToObject<T>(res.Text));

@@ -20,9 +20,9 @@ namespace Ixberex
             m_BtnCopy.onClick.AddListener(() =>
             {
                 UniClipboard.SetText(DataClassHandler<CreditLocalData>.data.inviteCode);
-                TSingleton<FloatMessage>.S.ShowMsg("复制成功");
+                FloatMessage.S.ShowMsg("复制成功");
             });
-            m_BtnShare.onClick.AddListener(() => TMonoSingleton<CreditMgr>.S.DoShare());
+            m_BtnShare.onClick.AddListener(() => CreditMgr.S.DoShare());
             m_BtnGetInvitation.onClick.AddListener(() => UIMgr.S.OpenTopPanel(CreditUI.CreditGetInvitationPanel));
             m_BtnClose.onClick.AddListener(CloseSelfPanel);
         }
@@ -31,7 +31,7 @@ namespace Ixberex
         {
             m_TxtCode.text = DataClassHandler<CreditLocalData>.data.inviteCode;
             RegisterEvent(CreditEventID.OnCreditInviteInfoFetched, OnInviteInfoFetched);
-            TSingleton<CreditServerMgr>.S.GetInviteRecord();
+            CreditServerMgr.S.GetInviteRecord();
         }
 
         private void OnInviteInfoFetched(int key, params object[] args)

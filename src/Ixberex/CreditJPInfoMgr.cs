@@ -12,7 +12,7 @@ namespace Ixberex
         {
             DataClassHandler<CreditJackpotData>.data.SetDirtyRecorder(new DataDirtyRecorder());
             DataClassHandler<CreditJackpotData>.EnableAutoSave();
-            TSingleton<EventSystem>.S.Register(CreditEventID.OnCreditMissionVerified, OnCreditMissionVerified);
+            EventSystem.S.Register(CreditEventID.OnCreditMissionVerified, OnCreditMissionVerified);
         }
 
         private void OnCreditMissionVerified(int key, params object[] args)
@@ -20,7 +20,7 @@ namespace Ixberex
             var result = (CreditHttpPortData.Mission_Submit.SubData)args[0];
             if (result.record.mission_id.StartsWith(CreditDefine.MISSION_JACKPOT))
             {
-                TSingleton<EventSystem>.S.Send(CreditEventID.OnJackPotActDone, result.record.mission_id, result.record.bonus);
+                EventSystem.S.Send(CreditEventID.OnJackPotActDone, result.record.mission_id, result.record.bonus);
             }
         }
     }

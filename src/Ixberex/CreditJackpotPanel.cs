@@ -50,7 +50,7 @@ namespace Ixberex
             }
             if (data.m_CurrentDrawCount <= 0)
             {
-                TSingleton<FloatMessage>.S.ShowMsg("抽奖次数不足，完成任务可获得次数");
+                FloatMessage.S.ShowMsg("抽奖次数不足，完成任务可获得次数");
                 return;
             }
             m_DrawGroup.StartDraw(() =>

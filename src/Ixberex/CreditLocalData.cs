@@ -38,13 +38,13 @@ namespace Ixberex
         public void SetPtCount(long count)
         {
             strPt = count.ToString();
-            TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditPtUpdate);
+            EventSystem.S.Send(CreditEventID.OnCreditPtUpdate);
         }
 
         public void AddPtCount(BigInteger count)
         {
             strPt = (GetPts() + count).ToString();
-            TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditPtUpdate);
+            EventSystem.S.Send(CreditEventID.OnCreditPtUpdate);
         }
 
         // Copies the server's user object.
@@ -92,7 +92,7 @@ namespace Ixberex
         {
             taskData.Check(type, this);
             achievementData.Check(type, this);
-            TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditTaskChecked);
+            EventSystem.S.Send(CreditEventID.OnCreditTaskChecked);
         }
     }
 }

@@ -9,8 +9,8 @@ namespace Ixberex
     {
         public CreditLocalInfoMgr()
         {
-            TSingleton<EventSystem>.S.Register(CreditEventID.OnCreditTaskTrigger, OnCreditTaskTrigger);
-            TSingleton<EventSystem>.S.Register(CreditEventID.OnCreditMissionVerified, OnCreditMissionVerified);
+            EventSystem.S.Register(CreditEventID.OnCreditTaskTrigger, OnCreditTaskTrigger);
+            EventSystem.S.Register(CreditEventID.OnCreditMissionVerified, OnCreditMissionVerified);
         }
 
         private void OnCreditTaskTrigger(int key, params object[] args)
@@ -30,18 +30,18 @@ namespace Ixberex
             if (id.StartsWith(CreditDefine.MISSION_WITHDRAW_SIGN))
             {
                 data.withdrawSignData.DoSign();
-                TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditDoWithdrawSign);
+                EventSystem.S.Send(CreditEventID.OnCreditDoWithdrawSign);
             }
             else if (id.StartsWith(CreditDefine.MISSION_SIGN))
             {
                 data.signData.DoSign();
-                TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditDoSign);
-                TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditTaskTrigger, CreditTaskType.CheckSign);
+                EventSystem.S.Send(CreditEventID.OnCreditDoSign);
+                EventSystem.S.Send(CreditEventID.OnCreditTaskTrigger, CreditTaskType.CheckSign);
             }
             else if (id == CreditDefine.MISSION_DAILY_CLEAR_BONUS)
             {
                 data.taskData.isTotalReward = true;
-                TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditTaskDailyClear);
+                EventSystem.S.Send(CreditEventID.OnCreditTaskDailyClear);
             }
         }
     }

@@ -18,7 +18,7 @@ namespace Ixberex
         protected override void OnUIInit()
         {
             m_BtnGuest.onClick.AddListener(() => Login(null));
-            m_BtnWechat.onClick.AddListener(() => TSingleton<WeShareMgr>.S.Login(LoginType.Wechat));
+            m_BtnWechat.onClick.AddListener(() => WeShareMgr.S.Login(LoginType.Wechat));
         }
 
         protected override void OnPanelOpen(params object[] args)
@@ -33,12 +33,12 @@ namespace Ixberex
 
         private void UpdateWechat(int key, params object[] args)
         {
-            m_BtnWechat.gameObject.SetActive(TSingleton<CreditRemoteConfMgr>.S.wechatHandler.isOn);
+            m_BtnWechat.gameObject.SetActive(CreditRemoteConfMgr.S.wechatHandler.isOn);
         }
 
         private void UpdatePrivacy(int key, params object[] args)
         {
-            if (TSingleton<CreditRemoteConfMgr>.S.privacyHandler.isOn)
+            if (CreditRemoteConfMgr.S.privacyHandler.isOn)
             {
                 UIMgr.S.OpenTopPanel(CreditUI.CreditPrivacyPanel);
             }

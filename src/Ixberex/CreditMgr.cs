@@ -27,7 +27,7 @@ namespace Ixberex
 			m_JpInfo = new CreditJPInfoMgr();
 
 			{
-				TSingleton<WeShareMgr>.S.Init();
+				WeShareMgr.S.Init();
 				WeShareMgr.OnLoginSuccess += OnWechatLoginSuccess;
 				WeShareMgr.OnLoginCancle += OnWechatLoginCancel;
 				WeShareMgr.OnLoginFailed += OnWechatLoginFailed;
@@ -44,26 +44,26 @@ namespace Ixberex
 				DataClassHandler<CreditLocalData>.data.ResetDailyParams();
 			}
 
-			TSingleton<CreditServerMgr>.S.Init();
+			CreditServerMgr.S.Init();
 
-			TSingleton<CreditTickMgr>.S.Init();
+			CreditTickMgr.S.Init();
 
-			TSingleton<CreditTaskMgr>.S.Init();
+			CreditTaskMgr.S.Init();
 
-            TSingleton<CreditWheelMgr>.S.Init();
+            CreditWheelMgr.S.Init();
 
-			TSingleton<CreditRemoteConfMgr>.S.Init();
+			CreditRemoteConfMgr.S.Init();
 
 			Log.i("CreditMgr inited");
 
 			// These listeners are registered before InitUserInfo runs, so a quick user-info
 			// response still reaches them.
-			TSingleton<EventSystem>.S.Register(CreditEventID.OnCreditTaskRewardGet, OnCreditTaskRewardGet);
-			TSingleton<EventSystem>.S.Register(CreditEventID.OnCreditUserInfoFetched, OnUserInfoFetched);
-			TSingleton<EventSystem>.S.Register(CreditEventID.OnWechatShareFetch, OnWechatShareFetched);
+			EventSystem.S.Register(CreditEventID.OnCreditTaskRewardGet, OnCreditTaskRewardGet);
+			EventSystem.S.Register(CreditEventID.OnCreditUserInfoFetched, OnUserInfoFetched);
+			EventSystem.S.Register(CreditEventID.OnWechatShareFetch, OnWechatShareFetched);
 
-			TSingleton<CreditServerMgr>.S.InitUserInfo(wechatId);
-            TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditTaskTrigger, CreditTaskType.CheckSign);
+			CreditServerMgr.S.InitUserInfo(wechatId);
+            EventSystem.S.Send(CreditEventID.OnCreditTaskTrigger, CreditTaskType.CheckSign);
 		}
 
         /// <summary>
@@ -72,12 +72,12 @@ namespace Ixberex
         /// </summary>
         private void OnUserInfoFetched(int key, params object[] args)
         {
-            TSingleton<CreditServerMgr>.S.GetMissionInfo();
-            TSingleton<CreditServerMgr>.S.GetWithdrawInfos();
+            CreditServerMgr.S.GetMissionInfo();
+            CreditServerMgr.S.GetWithdrawInfos();
             ShowEntryUI();
 
             //设置分享邀请文案
-            TMonoSingleton<CreditMgr>.S.SetShareSlogan(
+            CreditMgr.S.SetShareSlogan(
                 TDCreditLanguageTable.GetFormat("InviteTitle", DataClassHandler<CreditLocalData>.data.inviteCode), 
                 TDCreditLanguageTable.GetFormat("InviteDesc", DataClassHandler<CreditLocalData>.data.inviteCode), 
                 CreditHttpConfig.shareLink);
@@ -192,7 +192,7 @@ namespace Ixberex
 					id = CreditUtils.GetStagedMissionId(id);
 				}
 
-				TSingleton<CreditServerMgr>.S.MissionSubmit(id);
+				CreditServerMgr.S.MissionSubmit(id);
 
 				//提交正式成就广告点击
 				DataAnalysisMgr.S.CustomEvent("OrderTime", id);
@@ -295,24 +295,24 @@ namespace Ixberex
 		void OnWechatLoginSuccess(string tmpCode)
         {
 			Log.e(">>>>>>wechat login code received");
-			TSingleton<EventSystem>.S.Send<CreditEventID>(CreditEventID.OnCreditUserWechatLogined, tmpCode);
+			EventSystem.S.Send<CreditEventID>(CreditEventID.OnCreditUserWechatLogined, tmpCode);
 
 			// Binding happens only when a user id already exists. Otherwise the code is only
 			// broadcast through the event above.
 			if (!string.IsNullOrEmpty(DataClassHandler<CreditLocalData>.data.userId))
 			{
-				TSingleton<CreditServerMgr>.S.BindUserWechat(CreditHttpConfig.wxAppid, tmpCode);
+				CreditServerMgr.S.BindUserWechat(CreditHttpConfig.wxAppid, tmpCode);
 			}
 		}
 
 		void OnWechatLoginFailed(string info)
 		{
-			TSingleton<FloatMessage>.S.ShowMsg("微信登录失败，请重试");
+			FloatMessage.S.ShowMsg("微信登录失败，请重试");
 		}
 
 		void OnWechatLoginCancel(string info)
 		{
-			TSingleton<FloatMessage>.S.ShowMsg("您已取消微信登录");
+			FloatMessage.S.ShowMsg("您已取消微信登录");
 		}
         #endregion
 
@@ -325,7 +325,7 @@ namespace Ixberex
         {
             if (hours != null)
             {
-                TMonoSingleton<NotificationMgr>.S.CleanNotification();
+                NotificationMgr.S.CleanNotification();
                 for (int i = 0; i < hours.Length; i++)
                 {
                     SendRandomNotification(hours[i]);
@@ -341,7 +341,7 @@ namespace Ixberex
                 if (data != null)
                 {
                     // 1440 (24 * 60) is the interval passed along with the repeat flag.
-                    TMonoSingleton<NotificationMgr>.S.SendNotification(
+                    NotificationMgr.S.SendNotification(
                     TDCreditLanguageTable.Get(data.title),
                     TDCreditLanguageTable.Get(data.msg),
                     hour, true, 

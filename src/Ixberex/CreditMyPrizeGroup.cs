@@ -27,7 +27,7 @@ namespace Ixberex
 
         private void OnClickAddress()
         {
-            TMonoSingleton<UIMgr>.S.OpenPanel<CreditUI>(CreditUI.CreditPrizeAddressPanel);
+            UIMgr.S.OpenPanel<CreditUI>(CreditUI.CreditPrizeAddressPanel);
 
         }
     }

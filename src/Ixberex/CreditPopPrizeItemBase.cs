@@ -74,11 +74,11 @@ namespace Ixberex
                 return;
             m_Clicked = true;
 
-            TSingleton<CreditServerMgr>.S.MissionSubmit("daily_popcoin", m_Reward, 0, 1);
+            CreditServerMgr.S.MissionSubmit("daily_popcoin", m_Reward, 0, 1);
 
             Hide();
 
-            TMonoSingleton<DataAnalysisMgr>.S.CustomEvent("PopPrizeClick", gameObject.name);
+            DataAnalysisMgr.S.CustomEvent("PopPrizeClick", gameObject.name);
         }
     }
 }

@@ -80,11 +80,11 @@ namespace Ixberex
         {
             if (Screen.height * 1f / Screen.width > 2)
             {
-                RectTransform trans = TMonoSingleton<UIMgr>.S.uiRoot.panelRoot.GetComponent<RectTransform>();
+                RectTransform trans = UIMgr.S.uiRoot.panelRoot.GetComponent<RectTransform>();
                 y -= (int)trans.offsetMax.y;
             }
 
-            CanvasScaler scale = TMonoSingleton<UIMgr>.S.uiRoot.rootCanvas.GetComponent<CanvasScaler>();
+            CanvasScaler scale = UIMgr.S.uiRoot.rootCanvas.GetComponent<CanvasScaler>();
             float ditH = Screen.width * 1f / scale.referenceResolution.x;
             return (int)(y * ditH);
         }

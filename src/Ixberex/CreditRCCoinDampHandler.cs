@@ -20,7 +20,7 @@ namespace Ixberex
 
         protected override void OnFailed()
         {
-            TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditRemoteConfFetched_CoinDamp);
+            EventSystem.S.Send(CreditEventID.OnCreditRemoteConfFetched_CoinDamp);
         }
     }
 }

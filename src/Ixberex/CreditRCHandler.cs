@@ -17,7 +17,7 @@ namespace Ixberex
 
         public void Init(string channelId)
         {
-            RestClient.Get(TSingleton<CreditRemoteConfMgr>.S.GetRequestHelper_Get(m_Key, channelId), (err, res) =>
+            RestClient.Get(CreditRemoteConfMgr.S.GetRequestHelper_Get(m_Key, channelId), (err, res) =>
             {
                 if (err == null && res != null)
                 {

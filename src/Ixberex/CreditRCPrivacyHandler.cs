@@ -15,7 +15,7 @@ namespace Ixberex
         protected override void OnFetched(string value)
         {
             isOn = bool.Parse(value);
-            TSingleton<EventSystem>.S.Send(CreditEventID.OnRCPrivacyFetch);
+            EventSystem.S.Send(CreditEventID.OnRCPrivacyFetch);
         }
     }
 }

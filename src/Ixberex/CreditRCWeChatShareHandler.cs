@@ -11,7 +11,7 @@ namespace Ixberex
 
         protected override void OnFetched(string value)
         {
-            TSingleton<EventSystem>.S.Send(CreditEventID.OnWechatShareFetch);
+            EventSystem.S.Send(CreditEventID.OnWechatShareFetch);
         }
     }
 }

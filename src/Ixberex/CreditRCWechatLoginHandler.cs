@@ -15,7 +15,7 @@ namespace Ixberex
         protected override void OnFetched(string value)
         {
             isOn = bool.Parse(value);
-            TSingleton<EventSystem>.S.Send(CreditEventID.OnRCWechatLoginFetch);
+            EventSystem.S.Send(CreditEventID.OnRCWechatLoginFetch);
         }
     }
 }

@@ -14,7 +14,7 @@ namespace Ixberex
         protected override void OnFetched(string value)
         {
             this.value = int.Parse(value);
-            TSingleton<EventSystem>.S.Send(CreditEventID.OnRCWheelFetch);
+            EventSystem.S.Send(CreditEventID.OnRCWheelFetch);
         }
     }
 }

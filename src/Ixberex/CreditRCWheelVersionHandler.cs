@@ -15,7 +15,7 @@ namespace Ixberex
         protected override void OnFetched(string value)
         {
             hasAct = bool.Parse(value);
-            TSingleton<EventSystem>.S.Send(CreditEventID.OnRCWheelFetch);
+            EventSystem.S.Send(CreditEventID.OnRCWheelFetch);
         }
     }
 }

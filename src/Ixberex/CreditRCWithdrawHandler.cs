@@ -19,7 +19,7 @@ namespace Ixberex
 
         protected override void OnFailed()
         {
-            TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditRemoteConfFetched_Withdraw, CreditRemoteConfType.Withdraw);
+            EventSystem.S.Send(CreditEventID.OnCreditRemoteConfFetched_Withdraw, CreditRemoteConfType.Withdraw);
         }
     }
 }

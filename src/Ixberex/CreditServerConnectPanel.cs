@@ -30,7 +30,7 @@ namespace Ixberex
 
             // Clears any earlier timer so a reopen does not leave two timeouts running.
             CleanTimer();
-            m_TimeoutTimer = TMonoSingleton<Timer>.S.Post2Really(OnConnectTimeout, 10.0f);
+            m_TimeoutTimer = Timer.S.Post2Really(OnConnectTimeout, 10.0f);
         }
 
         protected override void OnClose()
@@ -42,7 +42,7 @@ namespace Ixberex
 
         private void OnConnectTimeout(int count)
         {
-            TSingleton<FloatMessage>.S.ShowMsg(TDCreditLanguageTable.GetFormat("WithdrawTimeout"));
+            FloatMessage.S.ShowMsg(TDCreditLanguageTable.GetFormat("WithdrawTimeout"));
             CleanTimer();
             CloseSelfPanel();
         }
@@ -52,14 +52,14 @@ namespace Ixberex
             // Timer ids of 0 or below count as unset and are not cancelled.
             if (m_TimeoutTimer > 0)
             {
-                TMonoSingleton<Timer>.S.Cancel(m_TimeoutTimer);
+                Timer.S.Cancel(m_TimeoutTimer);
                 m_TimeoutTimer = -1;
             }
         }
 
         private void OnCreditWithdrawProgressed(int key, params object[] args)
         {
-            TSingleton<FloatMessage>.S.ShowMsg(TDCreditLanguageTable.GetFormat("withdraw_succ"));
+            FloatMessage.S.ShowMsg(TDCreditLanguageTable.GetFormat("withdraw_succ"));
             DOTween.Kill(m_ImgLoading.transform);
             CleanTimer();
             CloseSelfPanel();
@@ -71,7 +71,7 @@ namespace Ixberex
             if (args != null && args.Length > 0)
             {
                 // The server message is URL-escaped, so it is unescaped before display.
-                TMonoSingleton<UIMgr>.S.OpenTopPanel<CreditUI>(CreditUI.CreditCommonPopPanel, null, string.Format("{0}", Uri.UnescapeDataString(args[0].ToString())));
+                UIMgr.S.OpenTopPanel<CreditUI>(CreditUI.CreditCommonPopPanel, null, string.Format("{0}", Uri.UnescapeDataString(args[0].ToString())));
                 DOTween.Kill(m_ImgLoading.transform);
                 CleanTimer();
                 CloseSelfPanel();

@@ -85,13 +85,13 @@ namespace Ixberex
                 case CreditResponseDataCode.CODE_INVITEE_NO_WECHAT:
                 case CreditResponseDataCode.CODE_CLIENT_OUTDATED:
                 case CreditResponseDataCode.CODE_RANKING_LIST_NOT_EXISTS:
-                    TMonoSingleton<UIMgr>.S.OpenTopPanel(CreditUI.CreditCommonPopPanel,  null, $"{Uri.UnescapeDataString(msg)}");
+                    UIMgr.S.OpenTopPanel(CreditUI.CreditCommonPopPanel,  null, $"{Uri.UnescapeDataString(msg)}");
                     break;
                 //设备ID的账号已经失效
                 case CreditResponseDataCode.CODE_DEVICE_ID_IS_CANCELED:
                     // For a cancelled device account, the local user id is added to the message so
                     // the player can quote it.
-                    TMonoSingleton<UIMgr>.S.OpenTopPanel(CreditUI.CreditCommonPopPanel,  null, $"{Uri.UnescapeDataString(msg)}\nID:{DataClassHandler<CreditLocalData>.data.userId}");
+                    UIMgr.S.OpenTopPanel(CreditUI.CreditCommonPopPanel,  null, $"{Uri.UnescapeDataString(msg)}\nID:{DataClassHandler<CreditLocalData>.data.userId}");
                     break;
             }
         }
@@ -179,13 +179,13 @@ namespace Ixberex
                 if (IsResponeseCodeOk(data.code, data.msg) && data.data != null)
                 {
                     DataClassHandler<CreditLocalData>.data.UpdateNetData(data.data);
-                    TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditUserInfoFetched);
+                    EventSystem.S.Send(CreditEventID.OnCreditUserInfoFetched);
                     if (!string.IsNullOrEmpty((data.data.id)))
-                        TMonoSingleton<DataAnalysisMgr>.S.CustomEvent("user",data.data.id);
+                        DataAnalysisMgr.S.CustomEvent("user",data.data.id);
                 }
                 else
                 {
-                    TSingleton<FloatMessage>.S.ShowMsg("微信绑定失败");
+                    FloatMessage.S.ShowMsg("微信绑定失败");
                     RegisterGuest();
                 }
             });
@@ -238,9 +238,9 @@ namespace Ixberex
                 // Local data is updated before the event is sent, so listeners of
                 // OnCreditUserInfoFetched read the new values.
                 DataClassHandler<CreditLocalData>.data.UpdateNetData(data.data);
-                TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditUserInfoFetched);
+                EventSystem.S.Send(CreditEventID.OnCreditUserInfoFetched);
                 if (!string.IsNullOrEmpty((data.data.id)))
-                    TMonoSingleton<DataAnalysisMgr>.S.CustomEvent("user",data.data.id); 
+                    DataAnalysisMgr.S.CustomEvent("user",data.data.id); 
             }
         }
 
@@ -299,23 +299,23 @@ namespace Ixberex
                     // verified event. Every other mission uses the two-argument form.
                     if(missionId.Contains("level") || missionId.Contains("first_bonus"))
                     { 
-                        TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditMissionVerified, data.data, bonus, true);
+                        EventSystem.S.Send(CreditEventID.OnCreditMissionVerified, data.data, bonus, true);
                    
                     }
                     else
-                        TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditMissionVerified, data.data, bonus);
+                        EventSystem.S.Send(CreditEventID.OnCreditMissionVerified, data.data, bonus);
                 }
                 else
                 {
                     // HandleMissionFailed runs for every failure, including ones where the common
                     // error popup has already been shown.
-                    TSingleton<CreditTaskMgr>.S.HandleMissionFailed(data.code, missionId);
+                    CreditTaskMgr.S.HandleMissionFailed(data.code, missionId);
                     // When a level or first-bonus submit fails, OnLevelFinish is still sent so the
                     // level flow can carry on without the reward.
                     if(missionId.Contains("level") || missionId.Equals("first_bonus"))
                     {
                         Log.e("{0}提交失败的处理",missionId);
-                        TSingleton<EventSystem>.S.Send(SydaTia.Game.EventID.OnLevelFinish);
+                        EventSystem.S.Send(SydaTia.Game.EventID.OnLevelFinish);
                     }
                 }
             }, bonus, cost, multiple);  
@@ -342,7 +342,7 @@ namespace Ixberex
                 }
                 else
                 {
-                    TSingleton<CreditTaskMgr>.S.HandleMissionFailed(data.code, missionId);
+                    CreditTaskMgr.S.HandleMissionFailed(data.code, missionId);
                 }
             }, bonus, cost, multiple);
         }
@@ -409,7 +409,7 @@ namespace Ixberex
             if (IsResponeseCodeOk(data.code, data.msg) && data.data != null)
             {
                 //更新任务进度
-                TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditMissionInfoFetched, data);
+                EventSystem.S.Send(CreditEventID.OnCreditMissionInfoFetched, data);
             }
         }
 
@@ -423,7 +423,7 @@ namespace Ixberex
             {
                 //任务奖励圈币
                 DataClassHandler<CreditLocalData>.data.SetPtCount(data.data.current_coin);
-                TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditMissionDoubled, data.data);
+                EventSystem.S.Send(CreditEventID.OnCreditMissionDoubled, data.data);
             }
         }
         
@@ -436,7 +436,7 @@ namespace Ixberex
             if (IsResponeseCodeOk(data.code, data.msg) && data.data != null)
             {
                 //处理完成次数
-                TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditMissionCompletionQueried, data.data.total);
+                EventSystem.S.Send(CreditEventID.OnCreditMissionCompletionQueried, data.data.total);
             }
         }
 
@@ -475,15 +475,15 @@ namespace Ixberex
                         
                         //添加历史提现成功记录
                         DataClassHandler<CreditLocalData>.data.withdrawData.AddRecord(missionId);
-                        TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditWithdrawProgressed);
-                        TMonoSingleton<DataAnalysisMgr>.S.CustomEvent("WithdrawSucc",missionId);
+                        EventSystem.S.Send(CreditEventID.OnCreditWithdrawProgressed);
+                        DataAnalysisMgr.S.CustomEvent("WithdrawSucc",missionId);
                     }
                     else
                     {
                         // On failure the raw, still-encoded msg is passed with the error event.
                         // Decoding is left to the listener.
-                        TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditWithdrawError, data.msg);
-                        TMonoSingleton<DataAnalysisMgr>.S.CustomEvent("WithdrawFailed",data.code.ToString());
+                        EventSystem.S.Send(CreditEventID.OnCreditWithdrawError, data.msg);
+                        DataAnalysisMgr.S.CustomEvent("WithdrawFailed",data.code.ToString());
                     }
                 }, payRemark, comment);
         }
@@ -506,13 +506,13 @@ namespace Ixberex
                         
                         //添加历史提现成功记录
                         DataClassHandler<CreditLocalData>.data.withdrawData.AddRecord(missionId);
-                            TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditWithdrawProgressed);
-                        TMonoSingleton<DataAnalysisMgr>.S.CustomEvent("WithdrawSucc",missionId);
+                            EventSystem.S.Send(CreditEventID.OnCreditWithdrawProgressed);
+                        DataAnalysisMgr.S.CustomEvent("WithdrawSucc",missionId);
                     }
                     else
                     {
-                        TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditWithdrawError, data.msg);
-                        TMonoSingleton<DataAnalysisMgr>.S.CustomEvent("WithdrawFailed",data.code.ToString());
+                        EventSystem.S.Send(CreditEventID.OnCreditWithdrawError, data.msg);
+                        DataAnalysisMgr.S.CustomEvent("WithdrawFailed",data.code.ToString());
                     }
                 }, payRemark, comment);
         }
@@ -560,7 +560,7 @@ namespace Ixberex
                     if (IsResponeseCodeOk(data.code, data.msg) && data.data != null)
                     {
                         DataClassHandler<CreditLocalData>.data.SetPtCount((int)data.data.current_coin);
-                        TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditWithdrawProgressed);
+                        EventSystem.S.Send(CreditEventID.OnCreditWithdrawProgressed);
                     }
                 }, contact, comment);
             // The exchange outcome only arrives later through the coin update and
@@ -607,14 +607,14 @@ namespace Ixberex
                 // current_coin is used.
                 DataClassHandler<CreditLocalData>.data.SetPtCount(data.data.user == null ? data.data.current_coin : data.data.user.coin);
                 // With an award of 0 or less, the plain success text is shown with no coin amount.
-                TSingleton<FloatMessage>.S.ShowMsg(data.data.award > 0 ? string.Format("成功受邀,奖励{0}金币", data.data.award) : "成功受邀");
-                TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditInviteAward);
+                FloatMessage.S.ShowMsg(data.data.award > 0 ? string.Format("成功受邀,奖励{0}金币", data.data.award) : "成功受邀");
+                EventSystem.S.Send(CreditEventID.OnCreditInviteAward);
                 return;
             }
             // A failed code has already shown its message through HandleCommonError.
             if (data.code == 0)
             {
-                TMonoSingleton<UIMgr>.S.OpenTopPanel(CreditUI.CreditCommonPopPanel, null, $"{Uri.UnescapeDataString(data.msg)}");
+                UIMgr.S.OpenTopPanel(CreditUI.CreditCommonPopPanel, null, $"{Uri.UnescapeDataString(data.msg)}");
             }
         }
 
@@ -626,7 +626,7 @@ namespace Ixberex
         {
             if (IsResponeseCodeOk(data.code, data.msg) && data.data != null)
             {
-                TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditInviteInfoFetched, data.data);
+                EventSystem.S.Send(CreditEventID.OnCreditInviteInfoFetched, data.data);
                 // The event is sent before the jackpot data is updated, so listeners that read
                 // CreditJackpotData during the event still see the old invite data.
                 DataClassHandler<SydaTia.Game.CreditJackpotData>.data.UpdateInviteData(data);

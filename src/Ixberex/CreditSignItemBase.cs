@@ -50,7 +50,7 @@ namespace Ixberex
             }
 
             CreditHttpPortData.Get_Mission_Info.SubDataItem server =
-                TSingleton<CreditTaskMgr>.S.GetServerMissionInfo(m_Conf.serverID);
+                CreditTaskMgr.S.GetServerMissionInfo(m_Conf.serverID);
             // A server bonus takes priority over the configured coin count when the server has an
             // entry for this day.
             double signCoins = server != null ? server.bonus : m_Conf.coinsCount;
@@ -71,7 +71,7 @@ namespace Ixberex
                 bool signAble = !DataClassHandler<CreditLocalData>.data.signData.isGetDaily();
                 // Only today's row raises this event, and it passes whether signing is possible
                 // now.
-                TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditSignChecked, signAble, index);
+                EventSystem.S.Send(CreditEventID.OnCreditSignChecked, signAble, index);
                 SetSignState(false, signAble);
             }
             else
@@ -83,9 +83,9 @@ namespace Ixberex
         private void OnBtnSignClick()
         {
             // The mission id is built from signId + 1. For today's row that equals m_Day.
-            TSingleton<CreditServerMgr>.S.MissionSubmit(
+            CreditServerMgr.S.MissionSubmit(
                 $"sign_{DataClassHandler<CreditLocalData>.data.signData.signId + 1}", 0, 0, 1);
-            TMonoSingleton<DataAnalysisMgr>.S.SatoriEvt_CheckIn(m_Day.ToString());
+            DataAnalysisMgr.S.SatoriEvt_CheckIn(m_Day.ToString());
         }
 
         private void SetSignState(bool isSigned, bool isSignAble)

@@ -34,7 +34,7 @@ namespace Ixberex
             m_SignId = -1;
             m_BtnSign.gameObject.SetActive(false);
             m_BtnSigned.gameObject.SetActive(false);
-            TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditTaskRedPoint, false);
+            EventSystem.S.Send(CreditEventID.OnCreditTaskRedPoint, false);
             RegisterEvent<CreditEventID>(CreditEventID.OnCreditSignChecked, UpdateButton);
             m_SignContainer.InitItems(this);
         }
@@ -61,8 +61,8 @@ namespace Ixberex
                 {
                     // The mission id uses the saved signId plus one, while the analytics event
                     // uses m_SignId plus one.
-                    TSingleton<CreditServerMgr>.S.MissionSubmit(string.Format("{0}{1}", "sign_", (DataClassHandler<CreditLocalData>.data.signData.signId + 1)), 0, 0, 1);
-                    TMonoSingleton<DataAnalysisMgr>.S.SatoriEvt_CheckIn((m_SignId + 1).ToString());
+                    CreditServerMgr.S.MissionSubmit(string.Format("{0}{1}", "sign_", (DataClassHandler<CreditLocalData>.data.signData.signId + 1)), 0, 0, 1);
+                    DataAnalysisMgr.S.SatoriEvt_CheckIn((m_SignId + 1).ToString());
                     m_SignId = -1;
                 }
             }, "Reward0", "MainReward");

@@ -34,18 +34,18 @@ namespace Ixberex
 
         public void Init()
         {
-            TSingleton<EventSystem>.S.Register(CreditEventID.OnCreditMissionInfoFetched, OnCreditMissionInfoFetched);
-            TSingleton<EventSystem>.S.Register(CreditEventID.OnCreditRemoteConfFetched_CoinDamp, OnCreditRemoteConfFetched_CoinDamp);
-            TSingleton<EventSystem>.S.Register(CreditEventID.OnCreditMissionVerified, OnCreditMissionVerified);
-            TSingleton<EventSystem>.S.Register(CreditEventID.OnCreditRequestTimeout, OnCreditTimeout);
-            TSingleton<EventSystem>.S.Register(CreditEventID.OnCreditTaskTrigger, OnCreditTaskTrigger);
+            EventSystem.S.Register(CreditEventID.OnCreditMissionInfoFetched, OnCreditMissionInfoFetched);
+            EventSystem.S.Register(CreditEventID.OnCreditRemoteConfFetched_CoinDamp, OnCreditRemoteConfFetched_CoinDamp);
+            EventSystem.S.Register(CreditEventID.OnCreditMissionVerified, OnCreditMissionVerified);
+            EventSystem.S.Register(CreditEventID.OnCreditRequestTimeout, OnCreditTimeout);
+            EventSystem.S.Register(CreditEventID.OnCreditTaskTrigger, OnCreditTaskTrigger);
 
             (DataClassHandler<CreditLocalData>.data as CreditLocalData).taskData.StartTasks();
 
             // Every ad shown through the common callback raises a CheckAdShow task trigger.
             CustomExtensions.SetAdCommonCallback(() =>
             {
-                TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditTaskTrigger, CreditTaskType.CheckAdShow);
+                EventSystem.S.Send(CreditEventID.OnCreditTaskTrigger, CreditTaskType.CheckAdShow);
             });
         }
 
@@ -110,7 +110,7 @@ namespace Ixberex
             // The popup is shown only when the timeout event carries at least one argument.
             if (args != null && args.Length > 0)
             {
-                TMonoSingleton<UIMgr>.S.OpenTopPanel<CreditUI>(CreditUI.CreditCommonPopPanel, null, "网络请求超时，请重试");
+                UIMgr.S.OpenTopPanel<CreditUI>(CreditUI.CreditCommonPopPanel, null, "网络请求超时，请重试");
             }
         }
 
@@ -233,7 +233,7 @@ namespace Ixberex
                 if (addPt > 0)
                 {
                     // 获得额外红包显示
-                    TMonoSingleton<UIMgr>.S.OpenTopPanel<CreditUI>(CreditUI.CreditGetRedPackPanel, null, addPt, isHiddenChest);
+                    UIMgr.S.OpenTopPanel<CreditUI>(CreditUI.CreditGetRedPackPanel, null, addPt, isHiddenChest);
                 }
             }
         }
@@ -259,7 +259,7 @@ namespace Ixberex
                 (DataClassHandler<CreditLocalData>.data as CreditLocalData)
                     .taskData.GetDailyMap()[conf.id].GetReward();
 
-                TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditTaskTrigger, CreditTaskType.CheckTaskCount);
+                EventSystem.S.Send(CreditEventID.OnCreditTaskTrigger, CreditTaskType.CheckTaskCount);
 
                 // 打开奖励界面
                 int multipleRate;
@@ -273,9 +273,9 @@ namespace Ixberex
                 {
                     multipleRate = conf.canDouble > 0 ? 2 : 1;
                 }
-                TMonoSingleton<UIMgr>.S.OpenTopPanel<CreditUI>(CreditUI.GetPropertyPanel, null, PropertyType.Coin, data.record.bonus, multipleRate, data.record.mission_id, data.record.id);
+                UIMgr.S.OpenTopPanel<CreditUI>(CreditUI.GetPropertyPanel, null, PropertyType.Coin, data.record.bonus, multipleRate, data.record.mission_id, data.record.id);
 
-                TMonoSingleton<DataAnalysisMgr>.S.CustomEvent("OrderReward", data.record.mission_id + "_" + data.record.bonus);
+                DataAnalysisMgr.S.CustomEvent("OrderReward", data.record.mission_id + "_" + data.record.bonus);
             }
             else
             {
@@ -285,7 +285,7 @@ namespace Ixberex
                     (DataClassHandler<CreditLocalData>.data as CreditLocalData)
                         .achievementData.GetAchieveRecorder(achieveConf.id).GetReward();
                     
-                    TMonoSingleton<UIMgr>.S.OpenTopPanel<CreditUI>(CreditUI.GetPropertyPanel, null, PropertyType.Coin, data.record.bonus);
+                    UIMgr.S.OpenTopPanel<CreditUI>(CreditUI.GetPropertyPanel, null, PropertyType.Coin, data.record.bonus);
                 }
             }
         }
@@ -300,7 +300,7 @@ namespace Ixberex
             if (e == CreditResponseDataCode.CODE_MISSION_BONUS_MAX)
             {
                 // 任务超出限额
-                TMonoSingleton<UIMgr>.S.OpenTopPanel<CreditUI>(CreditUI.CreditCommonPopPanel, null, "超出限额");
+                UIMgr.S.OpenTopPanel<CreditUI>(CreditUI.CreditCommonPopPanel, null, "超出限额");
                 return;
             }
 
@@ -330,10 +330,10 @@ namespace Ixberex
             {
                 CreditLocalData data = DataClassHandler<CreditLocalData>.data as CreditLocalData;
                 data.withdrawSignData.DoSign();
-                TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditDoWithdrawSign);
+                EventSystem.S.Send(CreditEventID.OnCreditDoWithdrawSign);
                 string errorTip = "今天已经签过到啦,请勿重复签到";
 
-                TMonoSingleton<UIMgr>.S.OpenTopPanel<CreditUI>(CreditUI.CreditCommonPopPanel, null, errorTip);
+                UIMgr.S.OpenTopPanel<CreditUI>(CreditUI.CreditCommonPopPanel, null, errorTip);
                 return;
             }
 
@@ -342,10 +342,10 @@ namespace Ixberex
                 // 签到任务
                 CreditLocalData data = DataClassHandler<CreditLocalData>.data as CreditLocalData;
                 data.signData.DoSign();
-                TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditDoSign);
+                EventSystem.S.Send(CreditEventID.OnCreditDoSign);
                 string errorTip = "今天已经签过到啦,请勿重复签到";
 
-                TMonoSingleton<UIMgr>.S.OpenTopPanel<CreditUI>(CreditUI.CreditCommonPopPanel, null, errorTip);
+                UIMgr.S.OpenTopPanel<CreditUI>(CreditUI.CreditCommonPopPanel, null, errorTip);
                 return;
             }
 
@@ -355,7 +355,7 @@ namespace Ixberex
                 (DataClassHandler<CreditLocalData>.data as CreditLocalData)
                     .achievementData.GetAchieveRecorder(conf.id).GetReward();
                 string errorTip = "这个任务奖励已经领取过啦";
-                TMonoSingleton<UIMgr>.S.OpenTopPanel<CreditUI>(CreditUI.CreditCommonPopPanel, null, errorTip);
+                UIMgr.S.OpenTopPanel<CreditUI>(CreditUI.CreditCommonPopPanel, null, errorTip);
             }
         }
 
@@ -416,7 +416,7 @@ namespace Ixberex
             if (isShowTip)
             {
                 string errorTip = "当前奖励超出每日领取次数上限";
-                TMonoSingleton<UIMgr>.S.OpenTopPanel<CreditUI>(CreditUI.CreditCommonPopPanel, null, errorTip);
+                UIMgr.S.OpenTopPanel<CreditUI>(CreditUI.CreditCommonPopPanel, null, errorTip);
             }
         }
     }

@@ -32,7 +32,7 @@ namespace Ixberex
 
             RegisterEvent<CreditEventID>(CreditEventID.OnCreditTaskDailyClear, SetTotalRewardState);
             RegisterEvent<CreditEventID>(CreditEventID.OnCreditTaskRewardVerified, SetTotalRewardState);
-            TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditTaskRedPoint, false);
+            EventSystem.S.Send(CreditEventID.OnCreditTaskRedPoint, false);
             m_GroupDaily.InitItems(this);
 
             // Called once directly because both events may already have fired before this panel
@@ -56,7 +56,7 @@ namespace Ixberex
         {
             // The total reward is claimed through a staged mission id; the state refreshes when
             // OnCreditTaskRewardVerified arrives.
-            TSingleton<CreditServerMgr>.S.MissionSubmit(CreditUtils.GetStagedMissionId("daily_clear"), 0, 0, 1);
+            CreditServerMgr.S.MissionSubmit(CreditUtils.GetStagedMissionId("daily_clear"), 0, 0, 1);
         }
 
         private void SetTotalRewardState(int key, params object[] args)

@@ -81,7 +81,7 @@ namespace Ixberex
         {
             if (completed && !rewarded)
             {
-                TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditTaskRewardGet, serverId);
+                EventSystem.S.Send(CreditEventID.OnCreditTaskRewardGet, serverId);
             }
         }
 
@@ -90,7 +90,7 @@ namespace Ixberex
         {
             completed = true;
             rewarded = true;
-            TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditTaskRewardVerified);
+            EventSystem.S.Send(CreditEventID.OnCreditTaskRewardVerified);
         }
     }
 }

@@ -15,14 +15,14 @@ namespace Ixberex
         {
             m_PassMin = 0;
             // 先获取游戏的开始时间记录(服务器经过时间)
-            TSingleton<CreditServerMgr>.S.GetServerTime(() =>
+            CreditServerMgr.S.GetServerTime(() =>
             {
                 // Throws if the server timestamp is not a whole number.
-                m_StartGameTs = long.Parse(TSingleton<CreditServerMgr>.S.ServerTimestamp);
+                m_StartGameTs = long.Parse(CreditServerMgr.S.ServerTimestamp);
                 StartTimeRecord();
             },() =>
             {
-                TSingleton<FloatMessage>.S.ShowMsg("网络连接失败,请检查网络");
+                FloatMessage.S.ShowMsg("网络连接失败,请检查网络");
             });
         }
 
@@ -30,23 +30,23 @@ namespace Ixberex
         {
             OnGameTimeRecord(0);
             // First sample runs at once; then every 60 seconds with no repeat limit.
-            m_Timer = TMonoSingleton<Timer>.S.Post2Really(OnGameTimeRecord, 60, -1);
+            m_Timer = Timer.S.Post2Really(OnGameTimeRecord, 60, -1);
         }
 
         void OnGameTimeRecord(int count)
         {
             // 通过一个60s的timer 进行检测当前服务器的时间，以获取当前游戏时长
-            TSingleton<CreditServerMgr>.S.GetServerTime(() =>
+            CreditServerMgr.S.GetServerTime(() =>
             {
-                long currentStamp = long.Parse(TSingleton<CreditServerMgr>.S.ServerTimestamp);
+                long currentStamp = long.Parse(CreditServerMgr.S.ServerTimestamp);
                 // Adding 5 seconds rounds up near minute edges, e.g. a 115 second gap gives
                 // (115+5)/60 = 2.
                 m_PassMin = (int)((currentStamp - m_StartGameTs + 5) / 60);  
                 // Sent once the minute count is updated, so listeners read this tick's count.
-                TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditTimeTick);
+                EventSystem.S.Send(CreditEventID.OnCreditTimeTick);
             },() =>
             {
-                TSingleton<FloatMessage>.S.ShowMsg("网络连接失败,请检查网络");
+                FloatMessage.S.ShowMsg("网络连接失败,请检查网络");
                 Log.e("gaming network error");
             });    
         }

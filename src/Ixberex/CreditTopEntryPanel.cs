@@ -23,7 +23,7 @@ namespace Ixberex
 
         private void OnClickEnter()
         {
-            TMonoSingleton<UIMgr>.S.OpenTopPanel<CreditUI>(CreditUI.CreditMainPanel);
+            UIMgr.S.OpenTopPanel<CreditUI>(CreditUI.CreditMainPanel);
         }
     }
 }

@@ -13,7 +13,7 @@ namespace Ixberex
         /// </summary>
         public static string GetStagedMissionId(string id)
         {
-            int lvl = TSingleton<CreditRemoteConfMgr>.S.coinDampingHandler.coinDampingLvl;
+            int lvl = CreditRemoteConfMgr.S.coinDampingHandler.coinDampingLvl;
             if (lvl <= 0)
             {
                 return id;
@@ -38,8 +38,8 @@ namespace Ixberex
         /// </summary>
         public static int GetStagedRewardAmount(int amount)
         {
-            int lvl = TSingleton<CreditRemoteConfMgr>.S.coinDampingHandler.coinDampingLvl;
-            float[] ratios = TSingleton<CreditRemoteConfMgr>.S.commonHandler.ratioDampings;
+            int lvl = CreditRemoteConfMgr.S.coinDampingHandler.coinDampingLvl;
+            float[] ratios = CreditRemoteConfMgr.S.commonHandler.ratioDampings;
             if (lvl >= ratios.Length)
             {
                 return (int)(amount * ratios[ratios.Length - 1]);

@@ -53,27 +53,27 @@ namespace Ixberex
             // The checks run in order; each one shows a message and stops at the first that fails.
             if (string.IsNullOrEmpty(DataClassHandler<CreditLocalData>.data.wechatId))
             {
-                TSingleton<FloatMessage>.S.ShowMsg("请先绑定微信！");
+                FloatMessage.S.ShowMsg("请先绑定微信！");
                 return;
             }
             
             if (string.IsNullOrEmpty(m_InputName.text) ||
                 string.IsNullOrEmpty(m_InputID.text))
             {
-                TSingleton<FloatMessage>.S.ShowMsg("姓名或身份证号不能为空");
+                FloatMessage.S.ShowMsg("姓名或身份证号不能为空");
                 return;
             }
 
             if (!m_TogCloud.isOn)
             {
-                TSingleton<FloatMessage>.S.ShowMsg("请阅读并同意《云账户结算协议》！");
+                FloatMessage.S.ShowMsg("请阅读并同意《云账户结算协议》！");
                 return;
             }
 
             // The waiting panel opens before the request so its events and timeout are ready for
             // the reply.
-            TMonoSingleton<UIMgr>.S.OpenTopPanel<CreditUI>(CreditUI.CreditServerConnectPanel);
-            TSingleton<CreditServerMgr>.S.WithdrawRequest(m_MissionId, m_InputName.text, m_InputID.text, Application.productName, "提现活动_" + DataClassHandler<CreditLocalData>.data.userId);
+            UIMgr.S.OpenTopPanel<CreditUI>(CreditUI.CreditServerConnectPanel);
+            CreditServerMgr.S.WithdrawRequest(m_MissionId, m_InputName.text, m_InputID.text, Application.productName, "提现活动_" + DataClassHandler<CreditLocalData>.data.userId);
         }
 
         private void UpdateWechatUI(int key, params object[] param)
@@ -89,7 +89,7 @@ namespace Ixberex
             if (string.IsNullOrEmpty(DataClassHandler<CreditLocalData>.data.wechatId))
             {
                 Debug.Log("--- wechat click ");
-                TSingleton<WeShareMgr>.S.Login(LoginType.Wechat);
+                WeShareMgr.S.Login(LoginType.Wechat);
             }
         }
 

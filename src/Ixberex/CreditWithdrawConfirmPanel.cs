@@ -30,11 +30,11 @@ namespace Ixberex
         {
             OpenDependPanel<EngineUI>(EngineUI.MaskPanel);
             RegisterEvent<CreditEventID>(CreditEventID.OnCreditInviteInfoFetched, OnCreditInviteInfoFetched);
-            TSingleton<CreditServerMgr>.S.GetInviteRecord();
+            CreditServerMgr.S.GetInviteRecord();
             // Starts locked with the invite label and unlocks only when the fetched record meets
             // both counts.
             m_CanWithdraw = false;
-            m_TxtRule.text = $"最后一步：邀请{TSingleton<CreditRemoteConfMgr>.S.invitationHandler.inviteCountNeed}位好友且每位好友在游戏中获得{TSingleton<CreditRemoteConfMgr>.S.invitationHandler.inviteCoinNeed}金币即可提现";
+            m_TxtRule.text = $"最后一步：邀请{CreditRemoteConfMgr.S.invitationHandler.inviteCountNeed}位好友且每位好友在游戏中获得{CreditRemoteConfMgr.S.invitationHandler.inviteCoinNeed}金币即可提现";
             m_TxtButton.text = "去邀请";
 
             if (args != null && args.Length > 0)
@@ -59,7 +59,7 @@ namespace Ixberex
                 return;
             }
             CloseSelfPanel();
-            TMonoSingleton<UIMgr>.S.ClosePanelAsUIID<CreditUI>(CreditUI.CreditWithdrawPanel);
+            UIMgr.S.ClosePanelAsUIID<CreditUI>(CreditUI.CreditWithdrawPanel);
         }
 
         private void OnCreditInviteInfoFetched(int key, params object[] args)
@@ -70,7 +70,7 @@ namespace Ixberex
                 m_TxtInvited.text = string.Format("已邀请好友：{0}人", data.total);
                 m_TxtOK.text = string.Format("达标人数：{0}人", data.valid);
                 // Both the total count and the valid count must reach inviteCountNeed.
-                if (data.total >= TSingleton<CreditRemoteConfMgr>.S.invitationHandler.inviteCountNeed && data.valid >= TSingleton<CreditRemoteConfMgr>.S.invitationHandler.inviteCountNeed)
+                if (data.total >= CreditRemoteConfMgr.S.invitationHandler.inviteCountNeed && data.valid >= CreditRemoteConfMgr.S.invitationHandler.inviteCountNeed)
                 {
                     m_TxtButton.text = "立即提现";
                     m_CanWithdraw = true;

@@ -22,7 +22,7 @@ namespace Ixberex
             {
                 lstItems.Add(new CreditWithdrawItemData() { missionId = item.mission_id, cash = item.cash, needPt = item.points, limit = item.limit, close = item.close });
             }
-            TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditWithdrawInfoFetched);
+            EventSystem.S.Send(CreditEventID.OnCreditWithdrawInfoFetched);
         }
 
         // A withdrawal went through: the option has one use fewer.

@@ -59,7 +59,7 @@ namespace Ixberex
         /// </summary>
         public void EnableItem(bool enable)
         {
-            m_ImgBottom.sprite = TSingleton<SpriteControl>.S.GetWithdrawItemTogSprite(enable);
+            m_ImgBottom.sprite = SpriteControl.S.GetWithdrawItemTogSprite(enable);
             m_ImgBottom.transform.GetComponent<Toggle>().interactable = enable;
             if (!enable)
             {

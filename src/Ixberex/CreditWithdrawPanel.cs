@@ -85,7 +85,7 @@ namespace Ixberex
             RegisterEvent<CreditEventID>(CreditEventID.OnCreditWithdrawInfoFetched, UpdateItems);
             RegisterEvent<CreditEventID>(CreditEventID.OnCreditUserInfoFetched, UpdateUI);
             RegisterEvent<CreditEventID>(CreditEventID.OnCreditInviteInfoFetched, OnCreditInviteInfoFetched);
-            TSingleton<CreditServerMgr>.S.GetInviteRecord();
+            CreditServerMgr.S.GetInviteRecord();
             // Cleared so that UpdateItems picks the first open option again instead of keeping the
             // one from the last opening.
             m_CurItem = null;
@@ -124,7 +124,7 @@ namespace Ixberex
         protected override void OnClose()
         {
             base.OnClose();
-            TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditSettingBack);
+            EventSystem.S.Send(CreditEventID.OnCreditSettingBack);
         }
 
         /// <summary>
@@ -196,8 +196,8 @@ namespace Ixberex
             if (args != null && args.Length > 0)
             {
                 var _data = (CreditHttpPortData.Get_Invitation_Record.SubData)args[0];
-                if (_data.total >= TSingleton<CreditRemoteConfMgr>.S.invitationHandler.inviteCountNeed
-                    && _data.valid >= TSingleton<CreditRemoteConfMgr>.S.invitationHandler.inviteCountNeed)
+                if (_data.total >= CreditRemoteConfMgr.S.invitationHandler.inviteCountNeed
+                    && _data.valid >= CreditRemoteConfMgr.S.invitationHandler.inviteCountNeed)
                 {
                     m_IsInviteOk = true;
                 }
@@ -254,13 +254,13 @@ namespace Ixberex
         {
             if (!m_TogAgreement.isOn)
             {
-                TSingleton<FloatMessage>.S.ShowMsg("请先阅读并同意结算协议！");
+                FloatMessage.S.ShowMsg("请先阅读并同意结算协议！");
                 return;
             }
 
             if (m_IsFetchingInvite)
             {
-                TSingleton<FloatMessage>.S.ShowMsg("服务器验证中数据中,请稍等");
+                FloatMessage.S.ShowMsg("服务器验证中数据中,请稍等");
                 return;
             }
 
@@ -268,19 +268,19 @@ namespace Ixberex
             {
                 if (string.IsNullOrEmpty(DataClassHandler<CreditLocalData>.data.wechatId))
                 {
-                    TSingleton<FloatMessage>.S.ShowMsg("请先绑定微信账号！");
+                    FloatMessage.S.ShowMsg("请先绑定微信账号！");
                     return;
                 }
 
                 if (!m_ConditionItem.CanWithdraw(m_CurItem))
                 {
-                    TSingleton<FloatMessage>.S.ShowMsg("提现条件未完成！");
+                    FloatMessage.S.ShowMsg("提现条件未完成！");
                     return;
                 }
 
                 if (DataClassHandler<CreditLocalData>.data.GetPts() < m_CurItem.needPt)
                 {
-                    TSingleton<FloatMessage>.S.ShowMsg("金币不足");
+                    FloatMessage.S.ShowMsg("金币不足");
                     return;
                 }
 
@@ -290,18 +290,18 @@ namespace Ixberex
                 if (m_CurItem.cash <= m_LittleCash) //5元以内的提现单，直接提现，不需二次确定。
                 {
 
-                    TMonoSingleton<UIMgr>.S.OpenTopPanel<CreditUI>(CreditUI.LittleCashCommitPanel, null, m_CurItem.missionId);
+                    UIMgr.S.OpenTopPanel<CreditUI>(CreditUI.LittleCashCommitPanel, null, m_CurItem.missionId);
                 }
                 else
                 {
                     if (m_IsInviteOk)
                     {
-                        TMonoSingleton<UIMgr>.S.OpenTopPanel<CreditUI>(CreditUI.CreditWithdrawCommitPanel, null, m_CurItem.missionId);
+                        UIMgr.S.OpenTopPanel<CreditUI>(CreditUI.CreditWithdrawCommitPanel, null, m_CurItem.missionId);
                     }
 
                     else
                     {
-                        TMonoSingleton<UIMgr>.S.OpenTopPanel<CreditUI>(CreditUI.CreditWithdrawConfirmPanel, null, m_CurItem.index);
+                        UIMgr.S.OpenTopPanel<CreditUI>(CreditUI.CreditWithdrawConfirmPanel, null, m_CurItem.index);
                     }
                 }
             }
@@ -309,7 +309,7 @@ namespace Ixberex
 
         private void OnClickReport()
         {
-            TMonoSingleton<UIMgr>.S.OpenTopPanel<CreditUI>(CreditUI.CreditPopRecordPanel);
+            UIMgr.S.OpenTopPanel<CreditUI>(CreditUI.CreditPopRecordPanel);
         }
 
         /// <summary>
@@ -319,7 +319,7 @@ namespace Ixberex
         {
             if (string.IsNullOrEmpty(DataClassHandler<CreditLocalData>.data.wechatId))
             {
-                TSingleton<WeShareMgr>.S.Login(LoginType.Wechat);
+                WeShareMgr.S.Login(LoginType.Wechat);
             }
         }
 

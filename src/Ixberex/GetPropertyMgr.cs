@@ -59,9 +59,9 @@ namespace Ixberex {
 				bool isShow = false;
                 // Shows an interstitial on counts where counter mod duration equals start, e.g.
                 // duration 3 and start 1 give counts 1, 4, 7; a duration of 0 disables it.
-                if (TSingleton<CreditRemoteConfMgr>.S.interHandler.ctrUpDuration > 0 &&
-                    m_InterAdCounter % TSingleton<CreditRemoteConfMgr>.S.interHandler.ctrUpDuration == TSingleton<CreditRemoteConfMgr>.S.interHandler.ctrUpStart &&
-                    TSingleton<AdsMgr>.S.GetAdInterface("Inter0").isAdReady)
+                if (CreditRemoteConfMgr.S.interHandler.ctrUpDuration > 0 &&
+                    m_InterAdCounter % CreditRemoteConfMgr.S.interHandler.ctrUpDuration == CreditRemoteConfMgr.S.interHandler.ctrUpStart &&
+                    AdsMgr.S.GetAdInterface("Inter0").isAdReady)
                 {
                     AdDisplayer.Builder()
                         .SetForceShow(true)
@@ -76,7 +76,7 @@ namespace Ixberex {
 				{
 					// 成功后重新计时
 					CleanShowFullTimer();
-					m_ShowFullTimer = TMonoSingleton<Timer>.S.Post2Scale(OnShowFullTimerTick, TSingleton<CreditRemoteConfMgr>.S.fullAdHandler.adCD);
+					m_ShowFullTimer = Timer.S.Post2Scale(OnShowFullTimerTick, CreditRemoteConfMgr.S.fullAdHandler.adCD);
 					m_CanShowFull = false;
 				}
 			}
@@ -93,7 +93,7 @@ namespace Ixberex {
 			// Timer ids at or below zero are treated as no timer.
 			if (m_ShowFullTimer > 0)
 			{
-				TMonoSingleton<Timer>.S.Cancel(m_ShowFullTimer);
+				Timer.S.Cancel(m_ShowFullTimer);
 			}
 		}
 	}

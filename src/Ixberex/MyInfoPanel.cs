@@ -58,7 +58,7 @@ namespace Ixberex
             CloseSelfPanel();
             if (m_NeedLoadLevel)
             {
-                TSingleton<EventSystem>.S.Send(EventID.OnLevelFinish);
+                EventSystem.S.Send(EventID.OnLevelFinish);
             }
         }
     }

@@ -15,13 +15,13 @@ namespace Ixberex
 
         public void ShowPropertyPanel()
         {
-            TMonoSingleton<UIMgr>.S.OpenTopPanel<CreditUI>(CreditUI.GetPropertyPanel, null, PropertyType.Coin, reward * multipleRate,
+            UIMgr.S.OpenTopPanel<CreditUI>(CreditUI.GetPropertyPanel, null, PropertyType.Coin, reward * multipleRate,
                 1, missionId, recordId);
 
             if (multipleRate > 1)
             {
                 // The server is told of the multiplier only when it is above 1.
-                TSingleton<CreditServerMgr>.S.MissionSubmitMultple(missionId, recordId, multipleRate);
+                CreditServerMgr.S.MissionSubmitMultple(missionId, recordId, multipleRate);
             }
         }
     }
@@ -39,12 +39,12 @@ namespace Ixberex
 
         public void ShowPropertyPanel()
         {
-            TMonoSingleton<UIMgr>.S.OpenTopPanel<CreditUI>(CreditUI.GetPropertyPanel, null, PropertyType.Item, reward * multipleRate,
+            UIMgr.S.OpenTopPanel<CreditUI>(CreditUI.GetPropertyPanel, null, PropertyType.Item, reward * multipleRate,
                 1, missionId, recordId, icon);
 
             if (multipleRate > 1)
             {
-                TSingleton<CreditServerMgr>.S.MissionSubmitMultple(missionId, recordId, multipleRate);
+                CreditServerMgr.S.MissionSubmitMultple(missionId, recordId, multipleRate);
             }
         }
     }
@@ -57,9 +57,9 @@ namespace Ixberex
         public void ShowPropertyPanel()
         {
             // Shows the token prize without any multiplier, even though one can be set.
-            TMonoSingleton<UIMgr>.S.OpenTopPanel<CreditUI>(CreditUI.GetPropertyPanel, null, PropertyType.GameToken, reward);
+            UIMgr.S.OpenTopPanel<CreditUI>(CreditUI.GetPropertyPanel, null, PropertyType.GameToken, reward);
 
-            TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditAddGameToken, reward.ToString());
+            EventSystem.S.Send(CreditEventID.OnCreditAddGameToken, reward.ToString());
             (DataClassHandler<CreditLocalData>.data as CreditLocalData).DoAdBonus();
         }
     }
@@ -70,11 +70,11 @@ namespace Ixberex
 
         public void ShowPropertyPanel()
         {
-            TMonoSingleton<UIMgr>.S.OpenTopPanel<CreditUI>(CreditUI.GetPropertyPanel, null, PropertyType.IphonePiece, reward);
+            UIMgr.S.OpenTopPanel<CreditUI>(CreditUI.GetPropertyPanel, null, PropertyType.IphonePiece, reward);
 
             DataClassHandler<CreditJackpotData>.data.AddPhoneChips(reward);
             
-            TSingleton<FloatMessage>.S.ShowMsg($"iphone碎片*{reward.ToString()}");
+            FloatMessage.S.ShowMsg($"iphone碎片*{reward.ToString()}");
         }
     }
     
@@ -84,11 +84,11 @@ namespace Ixberex
 
         public void ShowPropertyPanel()
         {
-            TMonoSingleton<UIMgr>.S.OpenTopPanel<CreditUI>(CreditUI.GetPropertyPanel, null, PropertyType.IphoneSuperPiece, reward);
+            UIMgr.S.OpenTopPanel<CreditUI>(CreditUI.GetPropertyPanel, null, PropertyType.IphoneSuperPiece, reward);
 
             DataClassHandler<CreditJackpotData>.data.AddSuperPhoneChips(reward);
             
-            TSingleton<FloatMessage>.S.ShowMsg($"iphone碎片*{reward.ToString()}");
+            FloatMessage.S.ShowMsg($"iphone碎片*{reward.ToString()}");
         }
     }
 
@@ -98,11 +98,11 @@ namespace Ixberex
 
         public void ShowPropertyPanel()
         {
-            TMonoSingleton<UIMgr>.S.OpenTopPanel<CreditUI>(CreditUI.GetPropertyPanel, null, PropertyType.CoinBagPiece, reward);
+            UIMgr.S.OpenTopPanel<CreditUI>(CreditUI.GetPropertyPanel, null, PropertyType.CoinBagPiece, reward);
 
             DataClassHandler<CreditJackpotData>.data.AddCoinBagPiece(reward);
             
-            TSingleton<FloatMessage>.S.ShowMsg($"金币礼包碎片*{reward.ToString()}");
+            FloatMessage.S.ShowMsg($"金币礼包碎片*{reward.ToString()}");
         }
     }
 
@@ -112,12 +112,12 @@ namespace Ixberex
 
         public void ShowPropertyPanel()
         {
-            TMonoSingleton<UIMgr>.S.OpenTopPanel<CreditUI>(CreditUI.GetPropertyPanel, null, PropertyType.TvPiece, reward);
+            UIMgr.S.OpenTopPanel<CreditUI>(CreditUI.GetPropertyPanel, null, PropertyType.TvPiece, reward);
 
             // TV pieces are added to the phone piece count.
             DataClassHandler<CreditJackpotData>.data.AddPhoneChips(reward);
             
-            TSingleton<FloatMessage>.S.ShowMsg($"电视碎片*{reward.ToString()}");
+            FloatMessage.S.ShowMsg($"电视碎片*{reward.ToString()}");
         }
     }
     
@@ -127,11 +127,11 @@ namespace Ixberex
 
         public void ShowPropertyPanel()
         {
-            TMonoSingleton<UIMgr>.S.OpenTopPanel<CreditUI>(CreditUI.GetPropertyPanel, null, PropertyType.TvSuperPiece, reward);
+            UIMgr.S.OpenTopPanel<CreditUI>(CreditUI.GetPropertyPanel, null, PropertyType.TvSuperPiece, reward);
 
             // TV super pieces are added to the super phone piece count.
             DataClassHandler<CreditJackpotData>.data.AddSuperPhoneChips(reward);
-            TSingleton<FloatMessage>.S.ShowMsg($"电视碎片*{reward.ToString()}");
+            FloatMessage.S.ShowMsg($"电视碎片*{reward.ToString()}");
         }
     }
 }

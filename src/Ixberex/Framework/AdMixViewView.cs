@@ -45,7 +45,7 @@ namespace Ixberex
 
         private void OnClickAd()
         {
-            TSingleton<EventSystem>.S.Send(SDKEventID.OnMixViewViewClicked);
+            EventSystem.S.Send(SDKEventID.OnMixViewViewClicked);
         }
     }
 }

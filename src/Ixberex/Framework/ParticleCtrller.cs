@@ -43,7 +43,7 @@ namespace Ixberex
             {
                 var cb = overCallback;
                 overCallback = null;
-                TMonoSingleton<GameObjectPoolMgr>.S.Recycle(gameObject);
+                GameObjectPoolMgr.S.Recycle(gameObject);
                 cb?.Invoke();
             }
         }
