@@ -13,7 +13,7 @@ namespace SydaTia.Game
         /// </summary>
         void Awake ()
         {
-            Log.i("Init[{0}]",TMonoSingleton<ApplicationMgr>.S.GetType().Name);
+            Log.i("Init[{0}]",ApplicationMgr.S.GetType().Name);
         }
 
         void Start () {

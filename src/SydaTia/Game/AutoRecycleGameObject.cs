@@ -37,13 +37,13 @@ namespace SydaTia.Game
                 CancelTimer();
             }
 
-            m_Timer = TMonoSingleton<Timer>.S.Post2Scale(OnTimerTick, m_DelayTime);
+            m_Timer = Timer.S.Post2Scale(OnTimerTick, m_DelayTime);
         }
 
         private void OnTimerTick(int tick)
         {
             CancelTimer();
-            TMonoSingleton<GameObjectPoolMgr>.S.Recycle(this.gameObject);
+            GameObjectPoolMgr.S.Recycle(this.gameObject);
         }
 
         private void OnDisable()
@@ -60,7 +60,7 @@ namespace SydaTia.Game
 
             if (m_Timer > 0)
             {
-                TMonoSingleton<Timer>.S.Cancel(m_Timer);
+                Timer.S.Cancel(m_Timer);
                 m_Timer = -1;
             }
         }

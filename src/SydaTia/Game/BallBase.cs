@@ -118,28 +118,28 @@ namespace SydaTia.Game
                 // Only types above 100 get their own clear sound here.
                 if ((int) ballType > 100)
                 {
-                    TMonoSingleton<AudioMgr>.S.PlaySoundShoot(GetAudioByType(m_BallType));
+                    AudioMgr.S.PlaySoundShoot(GetAudioByType(m_BallType));
                 }
                 // The clear is saved before the goal checks below, so the count they read already
                 // includes this ball.
                 DataClassHandler<GameData>.data.levelData.SaveBallClearInfo(m_BallType, 1);
                 
                 bool isBallLockingLevel;
-                List<LevelTargetInfo> curList = TMonoSingleton<BallGameMgr>.S.GetCurFloorTar(out isBallLockingLevel);
+                List<LevelTargetInfo> curList = BallGameMgr.S.GetCurFloorTar(out isBallLockingLevel);
                 // Only the first goal of the current floor is checked for the fly animation to the
                 // lock.
                 if (isBallLockingLevel && curList != null && curList.Count > 0)
                 {
                     if (curList[0].type == (int) ballType &&
-                        TMonoSingleton<BallGameMgr>.S.GetCurLockInScene() != null)
+                        BallGameMgr.S.GetCurLockInScene() != null)
                     {
-                        TSingleton<EventSystem>.S.Send(EventID.OnShowBallFlyAnim, ballType, transform.position,
-                            TMonoSingleton<BallGameMgr>.S.GetCurLockInScene().goLock.transform.position);
+                        EventSystem.S.Send(EventID.OnShowBallFlyAnim, ballType, transform.position,
+                            BallGameMgr.S.GetCurLockInScene().goLock.transform.position);
                     }
                 }
 
                 bool isLevel;
-                List<LevelTargetInfo> curLevelTargetLists = TMonoSingleton<BallGameMgr>.S.GetCurLevelTar(out isLevel);
+                List<LevelTargetInfo> curLevelTargetLists = BallGameMgr.S.GetCurLevelTar(out isLevel);
                 if (isLevel && curLevelTargetLists!= null && curLevelTargetLists.Count > 0)
                 {
                     for (int i = 0; i < curLevelTargetLists.Count; i++)
@@ -149,7 +149,7 @@ namespace SydaTia.Game
                         // animation still plays.
                         if ((int)(curLevelTargetLists[i].type)  == (int)ballType && ( curLevelTargetLists[i].count   - DataClassHandler<GameData>.data.levelData.GetLevelBallCount(ballType) ) > -1)
                         {
-                            TSingleton<EventSystem>.S.Send(EventID.OnShowTargetBallAnim, ballType, transform.position, i );
+                            EventSystem.S.Send(EventID.OnShowTargetBallAnim, ballType, transform.position, i );
                         }
                     }
                 }
@@ -162,18 +162,18 @@ namespace SydaTia.Game
             // pick an effect.
             if ((int) ballType > 4)
             {
-                TMonoSingleton<EffectControl>.S.PlayClearEff(transform.position, 1);
+                EffectControl.S.PlayClearEff(transform.position, 1);
             }
             else
             {
 
-                TMonoSingleton<EffectControl>.S.PlayClearEff((int)ballType,transform.position);
+                EffectControl.S.PlayClearEff((int)ballType,transform.position);
 
             }
 
             // The ball goes back to the pool right after its effect starts, so nothing here should
             // touch it after this call.
-            TMonoSingleton<BallGameMgr>.S.RecycleBall(this);
+            BallGameMgr.S.RecycleBall(this);
         }
       
       

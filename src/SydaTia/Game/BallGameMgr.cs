@@ -216,13 +216,13 @@ namespace SydaTia.Game
             // equals the current floor.
             m_CurFloor = 0;
             InitFloorLock();
-            TSingleton<EventSystem>.S.Send(EventID.OnLevelTarUpdate);
+            EventSystem.S.Send(EventID.OnLevelTarUpdate);
             InitBallInScene();
             Action action = () =>
             {
-                TMonoSingleton<UIMgr>.S.OpenPanel(UIID.LevelTargetPanel, level, m_LevelLoadModule.GetLevelTarget());
+                UIMgr.S.OpenPanel(UIID.LevelTargetPanel, level, m_LevelLoadModule.GetLevelTarget());
             };
-            TMonoSingleton<UIMgr>.S.OpenPanel(UIID.CrossStagePanel, action);
+            UIMgr.S.OpenPanel(UIID.CrossStagePanel, action);
         }
 
         /// <summary>
@@ -308,8 +308,8 @@ namespace SydaTia.Game
 
         private void RegisterEvents()
         {
-            TSingleton<EventSystem>.S.Register(EventID.OnLevelFinish, OnLevelFinish);
-            TSingleton<EventSystem>.S.Register(EventID.OnBallFlyAnimFinish, OnLockTarAnimFinish);
+            EventSystem.S.Register(EventID.OnLevelFinish, OnLevelFinish);
+            EventSystem.S.Register(EventID.OnBallFlyAnimFinish, OnLockTarAnimFinish);
         }
 
         private void InitBallInScene()
@@ -327,7 +327,7 @@ namespace SydaTia.Game
                 // of the same clip.
                 if (i % 2 == 0)
                 {
-                    TMonoSingleton<AudioMgr>.S.PlaySoundShoot("audio_bubble");
+                    AudioMgr.S.PlaySoundShoot("audio_bubble");
                 }
 
                 // StartGame is triggered from the tick whose index equals m_InitCount, before that
@@ -403,7 +403,7 @@ namespace SydaTia.Game
                         // group of three; any count above 1 is a clearable group.
                         if (m_QueCanClickBallBase.Count > 1)
                         {
-                            TSingleton<EventSystem>.S.Send(EventID.OnShowGuideHand, true,
+                            EventSystem.S.Send(EventID.OnShowGuideHand, true,
                                 kv.Value.transform.position);
                             showGuideHand = true;
                             break;
@@ -430,7 +430,7 @@ namespace SydaTia.Game
         /// </summary>
         private void OnLevelFinish(int key, params object[] param)
         {
-            TMonoSingleton<GameCamMgr>.S.ResetCamY();
+            GameCamMgr.S.ResetCamY();
             m_BallSpawnY = 0f;
             DataClassHandler<GameData>.data.levelData.AddLevel(1);
             LoadLevel(curLevel);
@@ -469,7 +469,7 @@ namespace SydaTia.Game
                     // returns at once while a merge from the first is still animating.
                     FindCanMergeBall();
                     FindCanMergeBall(BallType.CrossBall);
-                    TSingleton<EventSystem>.S.Send(EventID.OnShowGuideHand, false, Vector3.zero);
+                    EventSystem.S.Send(EventID.OnShowGuideHand, false, Vector3.zero);
                 }
             }
         }
@@ -554,7 +554,7 @@ namespace SydaTia.Game
                 var count = que.Count;
                 this.CallWithDelay(() =>
                 {
-                    TMonoSingleton<AudioMgr>.S.PlaySoundShoot("audio_clear");
+                    AudioMgr.S.PlaySoundShoot("audio_clear");
                     //这里有可能会有点击的球还没入队但是结算已经开始了
                     for (int i = 0; i < count; i++)
                     {
@@ -599,7 +599,7 @@ namespace SydaTia.Game
                     if(!PlayerPrefs.HasKey("first_clear_ball_autumn"))
                     {
                         PlayerPrefs.SetInt("first_clear_ball_autumn", 1);
-                        TMonoSingleton<DataAnalysisMgr>.S.CustomEvent("first_clear");
+                        DataAnalysisMgr.S.CustomEvent("first_clear");
                         
                     }
                     
@@ -710,7 +710,7 @@ namespace SydaTia.Game
             CreateFunctionBall(BallType.CircleBall, ball.transform.localPosition, MatchStrategy.Circle);
             ball.Kill(true);
             //红包弹窗
-            TMonoSingleton<UIMgr>.S.OpenPanel(CreditUI.CreditRedPackPopPanel);
+            UIMgr.S.OpenPanel(CreditUI.CreditRedPackPopPanel);
         }
 
         #endregion
@@ -803,7 +803,7 @@ namespace SydaTia.Game
                         // ball appears where the lower ball was.
                         if (item.Value.transform.localPosition.y > ball.transform.localPosition.y)
                         {
-                            TMonoSingleton<AudioMgr>.S.PlaySoundShoot(ball.ballType == BallType.HorizentalBall
+                            AudioMgr.S.PlaySoundShoot(ball.ballType == BallType.HorizentalBall
                                 ? "audio_merge1"
                                 : "audio_merge2");
                             // Physics is turned off on both balls so the tween is not fought by
@@ -828,7 +828,7 @@ namespace SydaTia.Game
                             ball.transform.DOLocalMove(item.Value.transform.localPosition, 0.4f)
                                 .OnComplete(() =>
                                 {
-                                    TMonoSingleton<AudioMgr>.S.PlaySoundShoot(ball.ballType == BallType.HorizentalBall
+                                    AudioMgr.S.PlaySoundShoot(ball.ballType == BallType.HorizentalBall
                                         ? "audio_merge1"
                                         : "audio_merge2");
                                     CreateFunctionBall((BallType)((int)ball.ballType + 1),
@@ -912,7 +912,7 @@ namespace SydaTia.Game
 
                 if (m_LevelLoadModule.GetFloorCamMoveY(m_CurFloor) != 0f)
                 {
-                    TMonoSingleton<GameCamMgr>.S.DoMoveLocalY(m_LevelLoadModule.GetFloorCamMoveY(m_CurFloor), 2f,
+                    GameCamMgr.S.DoMoveLocalY(m_LevelLoadModule.GetFloorCamMoveY(m_CurFloor), 2f,
                         () =>
                         {
                             // New balls drop from the new floor's height only once the camera has
@@ -948,17 +948,17 @@ namespace SydaTia.Game
             {
                 case HORIZEN_COUNT:
                     type = BallType.HorizentalBall;
-                    TMonoSingleton<AudioMgr>.S.PlaySoundShoot("audio_wow");
+                    AudioMgr.S.PlaySoundShoot("audio_wow");
                     break;
                 case CROSS_COUNT:
                     type = BallType.CrossBall;
-                    TMonoSingleton<AudioMgr>.S.PlaySoundShoot("audio_good");
+                    AudioMgr.S.PlaySoundShoot("audio_good");
                     break;
                 case CIRCLE_COUNT:
                 default:
-                    TMonoSingleton<AudioMgr>.S.PlaySoundShoot("audio_great");
+                    AudioMgr.S.PlaySoundShoot("audio_great");
                     if (GetCoinHelper.AllowPop() &&
-                        TSingleton<CreditRemoteConfMgr>.S.withdrawHandler.hasWithdraw)
+                        CreditRemoteConfMgr.S.withdrawHandler.hasWithdraw)
                     {
                         type = BallType.RedBagBall;
                         Ixberex.DataClassHandler<GameData>.data.levelData.AddDailyPopCount();
@@ -1007,7 +1007,7 @@ namespace SydaTia.Game
         {
             // Input is locked for the whole finish sequence; OnLevelFinish unlocks it.
             m_CanClick = false;
-            TMonoSingleton<AudioMgr>.S.PlaySound("audio_stage_clear");
+            AudioMgr.S.PlaySound("audio_stage_clear");
             yield return new WaitForSeconds(1f);
             // Stops any pending refill, so no new balls fall into the cleared scene.
             if (m_ReAddBallTimer > 0)
@@ -1021,7 +1021,7 @@ namespace SydaTia.Game
                 queue.Enqueue(kv.Value);
             }
 
-            TMonoSingleton<AudioMgr>.S.PlaySound("audio_clear_scene");
+            AudioMgr.S.PlaySound("audio_clear_scene");
             //通关的时候所有小球一起消失
             var size = queue.Count;
             for (int i = 0; i < size; i++)
@@ -1045,7 +1045,7 @@ namespace SydaTia.Game
             // opens.
             yield return new WaitForSeconds(0.01f * size + 1);
 
-            TMonoSingleton<UIMgr>.S.OpenPanel(UIID.LevelFinishPanel, curLevel);
+            UIMgr.S.OpenPanel(UIID.LevelFinishPanel, curLevel);
         }
 
         #endregion

@@ -91,13 +91,13 @@ namespace SydaTia.Game
             // BallType needs a prefab of that exact name.
             string[] names = Enum.GetNames(typeof(BallType));
             m_DicPool.Clear();
-            m_PoolGroup = TMonoSingleton<GameObjectPoolMgr>.S.CreatePoolGroup();
+            m_PoolGroup = GameObjectPoolMgr.S.CreatePoolGroup();
 
 
             for (int i = 0; i < names.Length; i++)
             {
                 GameObject prefab =  m_Loader.LoadSync(names[i]) as GameObject; 
-                GameObjectPool pool = TMonoSingleton<GameObjectPoolMgr>.S.CreatePool(names[i],prefab,100,30);
+                GameObjectPool pool = GameObjectPoolMgr.S.CreatePool(names[i],prefab,100,30);
     
                 m_PoolGroup.AddPool(pool);
 

@@ -36,13 +36,13 @@ namespace SydaTia.Game
 
             // Top panels stay uninteractive while the step runs. OnFinish sets the mask back to
             // None, not to its earlier value.
-            TMonoSingleton<UIMgr>.S.topPanelHideMask = PanelHideMask.UnInteractive;
-            TMonoSingleton<AppLoopMgr>.S.onUpdate += this.Update;
+            UIMgr.S.topPanelHideMask = PanelHideMask.UnInteractive;
+            AppLoopMgr.S.onUpdate += this.Update;
         }
         
         protected override void OnFinish(bool forceClean) {
-            TMonoSingleton<UIMgr>.S.topPanelHideMask = PanelHideMask.None;
-            TMonoSingleton<AppLoopMgr>.S.onUpdate -= this.Update;
+            UIMgr.S.topPanelHideMask = PanelHideMask.None;
+            AppLoopMgr.S.onUpdate -= this.Update;
         }
 
         private void OnClickUpOnTarget()
@@ -68,7 +68,7 @@ namespace SydaTia.Game
             // If the target is destroyed mid-step, the update unhooks itself.
             if (m_TargetButton == null)
             {
-                TMonoSingleton<AppLoopMgr>.S.onUpdate -= Update;
+                AppLoopMgr.S.onUpdate -= Update;
                 return;
             }
 

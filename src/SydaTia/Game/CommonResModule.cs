@@ -13,7 +13,7 @@ namespace SydaTia.Game
         protected override void OnComAwake()
         {
             HolderCommondAudio();
-            TSingleton<ResHolder>.S.loader.LoadSync();
+            ResHolder.S.loader.LoadSync();
         }
 
         void HolderCommondAudio()

@@ -61,8 +61,8 @@ namespace SydaTia.Game
 
             // Registered on the global event system each time InitItem runs, so calling it twice
             // registers the handlers twice.
-            TSingleton<EventSystem>.S.Register(CreditEventID.OnJackPotActDone, OnJackpotActDone);
-            TSingleton<EventSystem>.S.Register(CreditEventID.OnActValueChanged, OnActValueChanged);
+            EventSystem.S.Register(CreditEventID.OnJackPotActDone, OnJackpotActDone);
+            EventSystem.S.Register(CreditEventID.OnActValueChanged, OnActValueChanged);
 
             UpdateUI();
         }

@@ -73,7 +73,7 @@ namespace SydaTia.Game
 
 			m_ImgStar.transform.DOScale(Vector3.one, 0.2f).SetEase(Ease.OutBack).OnComplete(() =>
 			{
-				TSingleton<CreditServerMgr>.S.MissionSubmit("egg", TSingleton<CreditDrawMgr>.S.GetBreakReward());
+				CreditServerMgr.S.MissionSubmit("egg", CreditDrawMgr.S.GetBreakReward());
 			});
 		}
 	}

@@ -81,34 +81,34 @@ namespace SydaTia.Game
 
 		if (m_DrawTimer > 0)
 		{
-			TMonoSingleton<Timer>.S.Cancel(m_DrawTimer);
+			Timer.S.Cancel(m_DrawTimer);
 		}
 		
-		m_DrawTimer = TMonoSingleton<Timer>.S.Post2Scale((count) =>
+		m_DrawTimer = Timer.S.Post2Scale((count) =>
 		{
 			m_ImgEgg.sprite = FindSprite(m_DictEggColors[RandomHelper.Range(0, m_DictEggColors.Count)], false);
 			m_ImgEgg.gameObject.SetActive(true);
-			m_DrawId = TSingleton<CreditDrawMgr>.S.GetRandomTarId();
-			TMonoSingleton<Timer>.S.Cancel(m_DrawTimer);
+			m_DrawId = CreditDrawMgr.S.GetRandomTarId();
+			Timer.S.Cancel(m_DrawTimer);
 			m_DrawTimer = -1;
 		}, catchAnimation.Duration / 2);
 
 		if (m_DrawRewardTimer > 0)
 		{
-			TMonoSingleton<Timer>.S.Cancel(m_DrawRewardTimer);
+			Timer.S.Cancel(m_DrawRewardTimer);
 		}
 		
-		m_DrawRewardTimer = TMonoSingleton<Timer>.S.Post2Scale(OnDrawOver, catchAnimation.Duration);
+		m_DrawRewardTimer = Timer.S.Post2Scale(OnDrawOver, catchAnimation.Duration);
 	}
 
 	private void OnDrawOver(int count)
 	{
 		if (m_Drawing)
 		{
-			TSingleton<CreditDrawMgr>.S.GetDrawReward(m_DrawId);
+			CreditDrawMgr.S.GetDrawReward(m_DrawId);
 			ResetDraw();
 			
-			TMonoSingleton<Timer>.S.Cancel(m_DrawRewardTimer);
+			Timer.S.Cancel(m_DrawRewardTimer);
 			m_DrawRewardTimer = -1;
 		}
 	}

@@ -32,7 +32,7 @@ namespace SydaTia.Game
 		RegisterEvent(SDKEventID.OnMixViewViewClicked, OnClick);
 		
 		m_BtnClose.gameObject.SetActive(false);
-		TMonoSingleton<Timer>.S.Post2Scale((i) =>
+		Timer.S.Post2Scale((i) =>
 		{
 			m_BtnClose.gameObject.SetActive(true);
 		}, 1);
@@ -66,14 +66,14 @@ namespace SydaTia.Game
 		CloseSelfPanel();
 		if (needLoadLevel)
 		{
-			TSingleton<EventSystem>.S.Send(EventID.OnLevelFinish);
+			EventSystem.S.Send(EventID.OnLevelFinish);
 			needLoadLevel = false;
 		}
 	}
 
 	private void OnClickWithdraw()
 	{
-		TMonoSingleton<UIMgr>.S.OpenPanel<CreditUI>(CreditUI.MyInfoPanel, needLoadLevel);
+		UIMgr.S.OpenPanel<CreditUI>(CreditUI.MyInfoPanel, needLoadLevel);
 		CloseSelfPanel();
 	}
 

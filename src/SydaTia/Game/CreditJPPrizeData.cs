@@ -27,10 +27,10 @@ namespace SydaTia.Game
         {
             if (chipTotal < CHIPS_NEED)
             {
-                TSingleton<FloatMessage>.S.ShowMsg("碎片不足");
+                FloatMessage.S.ShowMsg("碎片不足");
                 return false;
             }
-            TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditTaskRewardGet, portId);
+            EventSystem.S.Send(CreditEventID.OnCreditTaskRewardGet, portId);
             return true;
         }
 
@@ -43,7 +43,7 @@ namespace SydaTia.Game
                 data.m_TotalCoinsChip -= CHIPS_NEED;
             }
             data.SetDataDirty();
-            TSingleton<EventSystem>.S.Send(CreditEventID.OnActValueChanged);
+            EventSystem.S.Send(CreditEventID.OnActValueChanged);
         }
     }
 }

@@ -52,7 +52,7 @@ namespace SydaTia.Game
         // CreditMgr submits "act_" ids unchanged; the reward comes with OnJackPotActDone.
         public void RequestReward()
         {
-            TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditTaskRewardGet, portId);
+            EventSystem.S.Send(CreditEventID.OnCreditTaskRewardGet, portId);
         }
 
         // One more draw chance.

@@ -51,7 +51,7 @@ namespace SydaTia.Game
         void OnValueChanged()
         {
             SetDataDirty();
-            TSingleton<EventSystem>.S.Send(CreditEventID.OnActValueChanged);
+            EventSystem.S.Send(CreditEventID.OnActValueChanged);
         }
 
         public void AddDrawnCount(int count)

@@ -53,24 +53,24 @@ namespace SydaTia.Game
 	{
 		if (!m_Agree)
 		{
-			TSingleton<FloatMessage>.S.ShowMsg("请您确认阅读协议,或者点击取消退出");
+			FloatMessage.S.ShowMsg("请您确认阅读协议,或者点击取消退出");
 			return;
 		}
 		CloseSelfPanel();
-		TSingleton<CreditServerMgr>.S.RequestUserCancel(() =>
+		CreditServerMgr.S.RequestUserCancel(() =>
 		{
 			CreditUtils.ClearUserInfo();
 		}, () =>
 		{
-			TSingleton<FloatMessage>.S.ShowMsg("用户注销失败了，请重试");
+			FloatMessage.S.ShowMsg("用户注销失败了，请重试");
 		});
-		TMonoSingleton<DataAnalysisMgr>.S.CustomEvent("CreditLogout", DataClassHandler<CreditLocalData>.data.userId);
+		DataAnalysisMgr.S.CustomEvent("CreditLogout", DataClassHandler<CreditLocalData>.data.userId);
 	}
 
 	private void OnClickDisAgree()
 	{
 		CloseSelfPanel();
-		TMonoSingleton<DataAnalysisMgr>.S.CustomEvent("CreditLogout", "cancel");
+		DataAnalysisMgr.S.CustomEvent("CreditLogout", "cancel");
 	}
 
 	private void OnToggleOn(bool isOn)

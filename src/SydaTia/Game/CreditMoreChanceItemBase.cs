@@ -42,14 +42,14 @@ namespace SydaTia.Game
                     // happen only after playback returns, whatever bResult says.
                     CustomExtensions.PlayAd("ActDaily", (bResult) =>
                     {
-                        TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditTaskTrigger, CreditTaskType.CheckActAdShow);
+                        EventSystem.S.Send(CreditEventID.OnCreditTaskTrigger, CreditTaskType.CheckActAdShow);
                         M_JPdata.RequestReward();
                     }, "Reward0", "MainReward");
                     //完成观看后调用日常任务通知任务已完成
                 }
                 else
                 {
-                    TSingleton<FloatMessage>.S.ShowMsg("视频还未准备好");
+                    FloatMessage.S.ShowMsg("视频还未准备好");
                 }
             }
             else
@@ -95,7 +95,7 @@ namespace SydaTia.Game
                 {
                     M_JPdata.GetReward();
                     
-                    TSingleton<FloatMessage>.S.ShowMsg("获得" + M_JPdata.m_title);
+                    FloatMessage.S.ShowMsg("获得" + M_JPdata.m_title);
                 }
             }
         }
@@ -117,7 +117,7 @@ namespace SydaTia.Game
 
                 M_JPdata.GetReward();
 
-                TSingleton<FloatMessage>.S.ShowMsg("获得" + M_JPdata.m_title);
+                FloatMessage.S.ShowMsg("获得" + M_JPdata.m_title);
 
                 // Rows move on to the next task after a claim until m_Taskid reaches 36.
                 if (M_JPdata.m_Taskid < 36)

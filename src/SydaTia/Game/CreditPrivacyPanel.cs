@@ -25,7 +25,7 @@ namespace SydaTia.Game
 	{
 		base.OnOpen();
 		this.OpenDependPanel<EngineUI>(EngineUI.MaskPanel);
-		TMonoSingleton<DataAnalysisMgr>.S.CustomEvent("show_privacy");
+		DataAnalysisMgr.S.CustomEvent("show_privacy");
 	}
 
 	protected override void OnClose()
@@ -46,15 +46,15 @@ namespace SydaTia.Game
 	private void OnClickAgree()
 	{
 		CloseSelfPanel();
-		TMonoSingleton<DataAnalysisMgr>.S.CustomEvent("CreditPrivacy", "true");
-		TMonoSingleton<DataAnalysisMgr>.S.CustomEvent("privacy_yes");
+		DataAnalysisMgr.S.CustomEvent("CreditPrivacy", "true");
+		DataAnalysisMgr.S.CustomEvent("privacy_yes");
 	}
 
 	private void OnClickDisAgree()
 	{
-		TSingleton<FloatMessage>.S.ShowMsg("请您同意授权，否则无法使用本APP");
-		TMonoSingleton<DataAnalysisMgr>.S.CustomEvent("CreditPrivacy", "false");
-		TMonoSingleton<DataAnalysisMgr>.S.CustomEvent("privacy_no");
+		FloatMessage.S.ShowMsg("请您同意授权，否则无法使用本APP");
+		DataAnalysisMgr.S.CustomEvent("CreditPrivacy", "false");
+		DataAnalysisMgr.S.CustomEvent("privacy_no");
 	}
     }
 }

@@ -42,9 +42,9 @@ namespace SydaTia.Game
 		{
 			if (buttonTimer > 0)
 			{
-				TMonoSingleton<Timer>.S.Cancel(buttonTimer);
+				Timer.S.Cancel(buttonTimer);
 			}
-			buttonTimer = TMonoSingleton<Timer>.S.Post2Scale((i) =>
+			buttonTimer = Timer.S.Post2Scale((i) =>
 			{
 				m_BtnClose.gameObject.SetActive(true);
 			}, 2);
@@ -57,7 +57,7 @@ namespace SydaTia.Game
 		if (DataClassHandler<GameData>.data.GetCurLevel() == 1 &&
 		    float.Parse(DataClassHandler<CreditLocalData>.data.strPt) == 0)
 		{
-			TMonoSingleton<DataAnalysisMgr>.S.CustomEvent("first_redpack_show");
+			DataAnalysisMgr.S.CustomEvent("first_redpack_show");
 			m_GuideHand.SetActive(true);
 		}
 		else
@@ -80,13 +80,13 @@ namespace SydaTia.Game
 	private void OnClickClose()
 	{
 		CloseSelfPanel();
-		if (TSingleton<AdsMgr>.S.GetAdInterface("Inter0").isAdReady)
+		if (AdsMgr.S.GetAdInterface("Inter0").isAdReady)
 		{
 			AdDisplayer.Builder().SetPlacementID("MainInter")
 				.Show("LevelInter");
 		}
 
-		TSingleton<EventSystem>.S.Send(EventID.OnLevelFinish);
+		EventSystem.S.Send(EventID.OnLevelFinish);
 	}
 
 	private void OnClickOpen()
@@ -95,35 +95,35 @@ namespace SydaTia.Game
         
         if (buttonTimer > 0)
         {
-        	TMonoSingleton<Timer>.S.Cancel(buttonTimer);
+        	Timer.S.Cancel(buttonTimer);
         }
        
 		// Past level 1 the level red pack is opened with an ad, whatever the coins; the one-time
 		// first bonus belongs to level 1, which shows no ad.
 		if (DataClassHandler<GameData>.data.GetCurLevel() != 1)
 		{
-			if (TSingleton<AdsMgr>.S.GetAdInterface("Reward0").isAdReady)
+			if (AdsMgr.S.GetAdInterface("Reward0").isAdReady)
 			{
 				CustomExtensions.PlayAd("OpenRedPack", ((click) =>
 				{
 					var reward = GetCoinHelper.GetLevelCoin();
 					var missionId = GetCoinHelper.GetMissionID(RedPackMissionType.LevelMission);
-					TSingleton<CreditServerMgr>.S.MissionSubmit(missionId, reward);
+					CreditServerMgr.S.MissionSubmit(missionId, reward);
 					DataClassHandler<GameData>.data.levelData.AddDailyLevelRed();
 				}), "Reward0", "MainReward");
 			}
 			else
 			{
-				TSingleton<FloatMessage>.S.ShowMsg("广告未准备好!");
-				TSingleton<EventSystem>.S.Send(EventID.OnLevelFinish);
+				FloatMessage.S.ShowMsg("广告未准备好!");
+				EventSystem.S.Send(EventID.OnLevelFinish);
 			}
 		}
 		else
 		{
 			var reward = 88000;
 			var missionId = "first_bonus";
-			TSingleton<CreditServerMgr>.S.MissionSubmit(missionId, reward);
-			TMonoSingleton<DataAnalysisMgr>.S.CustomEvent("first_redpack");
+			CreditServerMgr.S.MissionSubmit(missionId, reward);
+			DataAnalysisMgr.S.CustomEvent("first_redpack");
 			DataClassHandler<GameData>.data.levelData.AddDailyLevelRed();
 		}
 	}

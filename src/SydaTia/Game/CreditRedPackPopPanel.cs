@@ -34,11 +34,11 @@ namespace SydaTia.Game
 		m_AdView.ShowAd(0, bannerPos, TaurusXAdSdk.Api.AdPosition.Top);
 		
 		m_BtnClose.gameObject.SetActive(false);
-		TMonoSingleton<Timer>.S.Post2Scale((i) =>
+		Timer.S.Post2Scale((i) =>
 		{
 			m_BtnClose.gameObject.SetActive(true);
 		}, 1);
-		TMonoSingleton<DataAnalysisMgr>.S.CustomEvent("pop_redpack","open");
+		DataAnalysisMgr.S.CustomEvent("pop_redpack","open");
 	}
 
 	protected override void OnClose()
@@ -50,7 +50,7 @@ namespace SydaTia.Game
 
 	private void OnClickClose()
 	{
-		TMonoSingleton<DataAnalysisMgr>.S.CustomEvent("pop_redpack","close");
+		DataAnalysisMgr.S.CustomEvent("pop_redpack","close");
 		CloseSelfPanel();
 	}
 
@@ -60,8 +60,8 @@ namespace SydaTia.Game
 		CloseSelfPanel();
 		var reward = GetCoinHelper.GetPopCoin();
 		var missionId = GetCoinHelper.GetMissionID(RedPackMissionType.PopMissionNormal);
-		TSingleton<CreditServerMgr>.S.MissionSubmit(missionId, reward);
-		TMonoSingleton<DataAnalysisMgr>.S.CustomEvent("pop_redpack", "1");
+		CreditServerMgr.S.MissionSubmit(missionId, reward);
+		DataAnalysisMgr.S.CustomEvent("pop_redpack", "1");
 	}
 
 	private void OnClickOpenAD()
@@ -72,9 +72,9 @@ namespace SydaTia.Game
 		{
 			var reward = GetCoinHelper.GetPopCoin() * 3;
 			var missionId = GetCoinHelper.GetMissionID(RedPackMissionType.PopMissionAD);
-			TSingleton<CreditServerMgr>.S.MissionSubmit(missionId, reward);
+			CreditServerMgr.S.MissionSubmit(missionId, reward);
 			
-			TMonoSingleton<DataAnalysisMgr>.S.CustomEvent("pop_redpack","3");
+			DataAnalysisMgr.S.CustomEvent("pop_redpack","3");
 		}), "Reward0", "MainReward");
 	}
 	

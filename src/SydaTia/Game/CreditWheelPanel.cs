@@ -71,22 +71,22 @@ namespace SydaTia.Game
             var wheelData = DataClassHandler<GameData>.data.wheelActData;
             if (wheelData.wheelDailyChance <= 0)
             {
-                TSingleton<FloatMessage>.S.ShowMsg("抽奖次数不足，完成任务可获得次数");
+                FloatMessage.S.ShowMsg("抽奖次数不足，完成任务可获得次数");
                 return;
             }
             wheelData.AddDailyWheelChance(-1);
             wheelData.AddDailyWheelDrawTimes();
             m_LampMgr.Shine(true);
-            GetReward(TSingleton<WheelMgr>.S.GetTarRewards());
+            GetReward(WheelMgr.S.GetTarRewards());
         }
 
         private void GetReward(int id)
         {
-            var cash = id == CASH_ID ? TSingleton<CashMgr>.S.GetTarCashInfo() : null;
+            var cash = id == CASH_ID ? CashMgr.S.GetTarCashInfo() : null;
             if (cash != null)
             {
                 DataClassHandler<GameData>.data.cashData.SaveCashTimes(cash.id);
-                TMonoSingleton<UIMgr>.S.OpenTopPanel(CreditUI.LittleCashPanel, null, cash.missionId, cash.cashValue);
+                UIMgr.S.OpenTopPanel(CreditUI.LittleCashPanel, null, cash.missionId, cash.cashValue);
             }
             else
             {

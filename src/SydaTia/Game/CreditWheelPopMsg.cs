@@ -19,8 +19,8 @@ namespace SydaTia.Game
         {
             this.gameObject.SetActive(true);
             // The last message's timer is cancelled, so each message shows for its full second.
-            TMonoSingleton<Ixberex.Timer>.S.Cancel(m_CancleID);
-            m_CancleID = TMonoSingleton<Ixberex.Timer>.S.Post2Scale((v) =>
+            Timer.S.Cancel(m_CancleID);
+            m_CancleID = Timer.S.Post2Scale((v) =>
             {
                 this.gameObject.SetActive(false);
             }, 1.0f,1);

@@ -40,13 +40,13 @@ namespace SydaTia.Game
         {
             // Registered in Awake and removed in OnDestroy, so the invite count keeps updating
             // while the object is inactive.
-            TSingleton<EventSystem>.S.Register(CreditEventID.OnCreditInviteInfoFetched, OnCreditInviteInfoFetched);
+            EventSystem.S.Register(CreditEventID.OnCreditInviteInfoFetched, OnCreditInviteInfoFetched);
             m_GoConditionItem.SetActive(true);
         }
 
         private void OnDestroy()
         {
-            TSingleton<EventSystem>.S.UnRegister(CreditEventID.OnCreditInviteInfoFetched, OnCreditInviteInfoFetched);
+            EventSystem.S.UnRegister(CreditEventID.OnCreditInviteInfoFetched, OnCreditInviteInfoFetched);
         }
 
         public void ShowCondition(bool show)
@@ -93,7 +93,7 @@ namespace SydaTia.Game
             m_ImgProgress.fillAmount = (float)count / data.target;
             bool enable = false;
             enable = count >= data.target;
-            m_ImgIcon.sprite = TSingleton<SpriteControl>.S.GetWithdrawConditionIconSprite(enable);
+            m_ImgIcon.sprite = SpriteControl.S.GetWithdrawConditionIconSprite(enable);
             m_ImgEnable.enabled = !enable;
             m_TxtComplete.text = enable ? "<color=#ff5a00>已完成</color>" : "未完成";
         }
@@ -152,7 +152,7 @@ namespace SydaTia.Game
         {
             // Both values are second timestamps; "000" is appended to turn them into milliseconds
             // before they are converted.
-            System.TimeSpan ts = CustomExtensions.GetTimeFromTimestamp(TSingleton<CreditServerMgr>.S.ServerTimestamp + "000") - CustomExtensions.GetTimeFromTimestamp(DataClassHandler<GameData>.data.GetGameStartTime() + "000");
+            System.TimeSpan ts = CustomExtensions.GetTimeFromTimestamp(CreditServerMgr.S.ServerTimestamp + "000") - CustomExtensions.GetTimeFromTimestamp(DataClassHandler<GameData>.data.GetGameStartTime() + "000");
             return ts.Duration().TotalHours > 72;
         }
     }

@@ -54,7 +54,7 @@ namespace SydaTia.Game
             }
             var localTime = DateTime.Now;
             // Appending "000" turns the seconds timestamp into milliseconds before parsing.
-            var serverTime = Ixberex.CustomExtensions.GetTimeFromTimestamp(TSingleton<CreditServerMgr>.S.ServerTimestamp + "000");
+            var serverTime = Ixberex.CustomExtensions.GetTimeFromTimestamp(CreditServerMgr.S.ServerTimestamp + "000");
             // The server time is shifted by +8 hours before being compared with DateTime.Now;
             // Duration makes the gap positive whichever clock is ahead.
             var deltaTime = localTime - serverTime.AddHours(8);
@@ -63,7 +63,7 @@ namespace SydaTia.Game
             if (deltaTime.TotalSeconds > 5 * 60)
             {
                 enviromentError = true;
-                TSingleton<FloatMessage>.S.ShowMsg("游戏环境异常，请检查网络以及本机时间");
+                FloatMessage.S.ShowMsg("游戏环境异常，请检查网络以及本机时间");
             }
         }
         
@@ -74,7 +74,7 @@ namespace SydaTia.Game
         public bool LocaltimeNormal()
         {
             var localTime = DateTime.Now;
-            var serverTime = Ixberex.CustomExtensions.GetTimeFromTimestamp(TSingleton<CreditServerMgr>.S.ServerTimestamp + "000");
+            var serverTime = Ixberex.CustomExtensions.GetTimeFromTimestamp(CreditServerMgr.S.ServerTimestamp + "000");
             var deltaTime = localTime - serverTime.AddHours(8);
             deltaTime = deltaTime.Duration();
             return deltaTime.TotalSeconds <= 5 * 60;

@@ -30,8 +30,8 @@ namespace SydaTia.Game
             {
                 return;
             }
-            var goCoin = GameObject.Instantiate(TMonoSingleton<GameplayMgr>.S.ResLoader.LoadSync("WorldUI_PopCoin") as GameObject);
-            goCoin.transform.SetParent(TMonoSingleton<UIMgr>.S.uiRoot.panelRoot);
+            var goCoin = GameObject.Instantiate(GameplayMgr.S.ResLoader.LoadSync("WorldUI_PopCoin") as GameObject);
+            goCoin.transform.SetParent(UIMgr.S.uiRoot.panelRoot);
             m_Coins.Add(goCoin.GetComponent<WorldUI_PopCoin>());
         }
 
@@ -48,7 +48,7 @@ namespace SydaTia.Game
             {
                 OnDropMax(0);
             }
-            TMonoSingleton<DataAnalysisMgr>.S.CustomEvent("GetDropCoin", null);
+            DataAnalysisMgr.S.CustomEvent("GetDropCoin", null);
         }
 
         /// <summary>

@@ -43,22 +43,22 @@ namespace SydaTia.Game
         void InitPool()
         {
             var prfEff = m_Loader.LoadSync("cleareff") as GameObject;
-            TMonoSingleton<GameObjectPoolMgr>.S.AddPool("cleareff", prfEff, -1, 50);
+            GameObjectPoolMgr.S.AddPool("cleareff", prfEff, -1, 50);
             // Five indexed variants, so PlayClearEff(type, ...) expects type in 0 to 4.
             for(int i=0;i< 5; i++)
             {
                 var prfEff1 = m_Loader.LoadSync(string.Format("cleareff_{0}",i)) as GameObject;
-                TMonoSingleton<GameObjectPoolMgr>.S.AddPool(string.Format("cleareff_{0}", i), prfEff1, -1, 50);
+                GameObjectPoolMgr.S.AddPool(string.Format("cleareff_{0}", i), prfEff1, -1, 50);
             }
             
             var prfEff2 = m_Loader.LoadSync("circle_eff") as GameObject;
-            TMonoSingleton<GameObjectPoolMgr>.S.AddPool("circle_eff", prfEff2, -1, 50);
+            GameObjectPoolMgr.S.AddPool("circle_eff", prfEff2, -1, 50);
             var prfEff3 = m_Loader.LoadSync("cross_eff") as GameObject;
-            TMonoSingleton<GameObjectPoolMgr>.S.AddPool("cross_eff", prfEff3, -1, 50);
+            GameObjectPoolMgr.S.AddPool("cross_eff", prfEff3, -1, 50);
             var prfEff4 = m_Loader.LoadSync("horizental_eff") as GameObject;
-            TMonoSingleton<GameObjectPoolMgr>.S.AddPool("horizental_eff", prfEff4, -1, 50);
+            GameObjectPoolMgr.S.AddPool("horizental_eff", prfEff4, -1, 50);
             var prfEff5 = m_Loader.LoadSync("sparkle_eff") as GameObject;
-            TMonoSingleton<GameObjectPoolMgr>.S.AddPool("sparkle_eff", prfEff5, -1, 50);
+            GameObjectPoolMgr.S.AddPool("sparkle_eff", prfEff5, -1, 50);
         }
 
         void PlayParticleSystem(GameObject p, Vector3 position)
@@ -106,7 +106,7 @@ namespace SydaTia.Game
         /// </summary>
         public void PlayEff(Vector3 pos,string name)
         {
-            var g = TMonoSingleton<GameObjectPoolMgr>.S.Allocate(name);
+            var g = GameObjectPoolMgr.S.Allocate(name);
             if (g == null)
             {
                 return;
@@ -119,7 +119,7 @@ namespace SydaTia.Game
         
         public void PlayClearEff(Vector3 pos, float scale = 1)
         {
-            var g = TMonoSingleton<GameObjectPoolMgr>.S.Allocate("cleareff");
+            var g = GameObjectPoolMgr.S.Allocate("cleareff");
             if (g == null)
             {
                 return;
@@ -132,7 +132,7 @@ namespace SydaTia.Game
 
         public void PlayClearEff(int type, Vector3 pos, float scale=1)
         {
-            var g = TMonoSingleton<GameObjectPoolMgr>.S.Allocate(string.Format("cleareff_{0}", type));
+            var g = GameObjectPoolMgr.S.Allocate(string.Format("cleareff_{0}", type));
             if (g == null)
             {
                 return;
@@ -150,7 +150,7 @@ namespace SydaTia.Game
         public void PlayFunctionEff(int type,Vector3 pos,float scale=1)
         {
             string tname = type == 107 ? "circle_eff" : type == 106 ? "cross_eff" : "horizental_eff";
-            var g = TMonoSingleton<GameObjectPoolMgr>.S.Allocate(tname);
+            var g = GameObjectPoolMgr.S.Allocate(tname);
             if (g == null)
             {
                 return;
@@ -168,7 +168,7 @@ namespace SydaTia.Game
         public void PlayLockTarEff(int type,Vector3 pos, Vector3 to,float scale=1)
         {
             string tname = string.Format("level_tar_trail_{0}", type);
-            var g = TMonoSingleton<GameObjectPoolMgr>.S.Allocate(tname);
+            var g = GameObjectPoolMgr.S.Allocate(tname);
             if (g == null)
             {
                 return;
@@ -186,7 +186,7 @@ namespace SydaTia.Game
         /// </summary>
         public void PlayGetBigCoinsEffect(Transform trs,Vector3 src,Vector3 des,Action callback=null, float duration=0.5f)
         {
-            GameObject effect = TMonoSingleton<GameObjectPoolMgr>.S.Allocate("Eff_DiamondBigGet");
+            GameObject effect = GameObjectPoolMgr.S.Allocate("Eff_DiamondBigGet");
             if (effect == null)
             {
                 if (callback != null)
@@ -209,7 +209,7 @@ namespace SydaTia.Game
 
         public void PlayTargetEffect(Vector3 pos,bool ui = false)
         {
-            var g = TMonoSingleton<GameObjectPoolMgr>.S.Allocate("sparkle_eff");
+            var g = GameObjectPoolMgr.S.Allocate("sparkle_eff");
             if (g == null)
             {
                 return;
@@ -224,7 +224,7 @@ namespace SydaTia.Game
 
         public void PlayWordEffect(string word,Vector3 pos)
         {
-            var g = TMonoSingleton<GameObjectPoolMgr>.S.Allocate("p_eff_" + word);
+            var g = GameObjectPoolMgr.S.Allocate("p_eff_" + word);
             if (g == null)
             {
                 return;
@@ -242,7 +242,7 @@ namespace SydaTia.Game
         /// </summary>
         public ParticleCtrller PlayBingoEffect(Vector3 pos, string name= "p_boom",Action callback = null)
         {
-            var g = TMonoSingleton<GameObjectPoolMgr>.S.Allocate(name);
+            var g = GameObjectPoolMgr.S.Allocate(name);
             if (g == null)
             {
                 return null;
@@ -256,7 +256,7 @@ namespace SydaTia.Game
 
         public void PlaySplashEffect(Vector3 pos,string name)
         {
-            var g = TMonoSingleton<GameObjectPoolMgr>.S.Allocate(name);
+            var g = GameObjectPoolMgr.S.Allocate(name);
             if (g == null)
             {
                 return;
@@ -269,7 +269,7 @@ namespace SydaTia.Game
 
         public void PlayUiEffect(string name,Transform parent,UIElement element,float scale=50)
         {
-            var g = TMonoSingleton<GameObjectPoolMgr>.S.Allocate(name);
+            var g = GameObjectPoolMgr.S.Allocate(name);
             if (g == null)
             {
                 return;

@@ -24,7 +24,7 @@ namespace SydaTia.Game
         }
         
         protected override void OnStart() {
-            TSingleton<FloatMessage>.S.ShowMsg(TDLanguageTable.Get(m_Word));
+            FloatMessage.S.ShowMsg(TDLanguageTable.Get(m_Word));
             
             // Finishes in the same call that shows the message, so the guide does not wait for it.
             FinishStep();

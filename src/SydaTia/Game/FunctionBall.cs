@@ -36,11 +36,11 @@ namespace SydaTia.Game
             }
 
             m_Anim.skeleton.SetToSetupPose();
-            TMonoSingleton<EffectControl>.S.PlayFunctionEff((int) ballType, transform.position);
+            EffectControl.S.PlayFunctionEff((int) ballType, transform.position);
             // Recycling waits for the bomb animation to end, so the ball stays visible until then.
             m_Anim.PlayAnim("bomb", false, () =>
             {
-                TMonoSingleton<BallGameMgr>.S.RecycleBall(this);
+                BallGameMgr.S.RecycleBall(this);
             });
             
         }

@@ -129,7 +129,7 @@ namespace SydaTia.Game
 			// starts from that first request.
 			if (string.IsNullOrEmpty(firstPlayGameTimeforAct))
 			{
-				firstPlayGameTimeforAct = TSingleton<CreditServerMgr>.S.ServerTimestamp;
+				firstPlayGameTimeforAct = CreditServerMgr.S.ServerTimestamp;
 				SetDataDirty();
 			}
 			return firstPlayGameTimeforAct;

@@ -45,8 +45,8 @@ namespace SydaTia.Game
             }
 
             //如果超过了最大值了, 这时候要去取红包对应的id进行取值.
-            if (TSingleton<CreditRemoteConfMgr>.S.coinDampingHandler.coinDampingLvl <= TDCoinsRewardTable.count - 1) {
-                return TSingleton<CreditRemoteConfMgr>.S.coinDampingHandler.coinDampingLvl;
+            if (CreditRemoteConfMgr.S.coinDampingHandler.coinDampingLvl <= TDCoinsRewardTable.count - 1) {
+                return CreditRemoteConfMgr.S.coinDampingHandler.coinDampingLvl;
             } else {
                 return TDCoinsRewardTable.count - 1;
             }

@@ -87,7 +87,7 @@ namespace SydaTia.Game
 
             OpenDependPanel<EngineUI>(EngineUI.MaskPanel);
             // The pop-prize coins show with every reward pop-up; that panel closes on OnCreditGetPropClosed.
-            TMonoSingleton<UIMgr>.S.OpenTopPanel<CreditUI>(CreditUI.CreditPopPrizePanel);
+            UIMgr.S.OpenTopPanel<CreditUI>(CreditUI.CreditPopPrizePanel);
 
             RegisterEvent(CreditEventID.OnOfflineBack, OnOfflineBack);
             RegisterEvent(CreditEventID.OnCreditPtUpdate, UpdateFormula);
@@ -107,10 +107,10 @@ namespace SydaTia.Game
             DealWithArgs(args);
             // Marks a pending un-doubled reward whenever the double button is offered; closing or
             // doubling resets the mark.
-            TSingleton<GetPropertyMgr>.S.SetUnDoubleState(m_DoubleRate > 1);
+            GetPropertyMgr.S.SetUnDoubleState(m_DoubleRate > 1);
             if(m_Type == PropertyType.Coin)
             {
-                TMonoSingleton<AudioMgr>.S.PlaySound("money");
+                AudioMgr.S.PlaySound("money");
             }
         }
 
@@ -124,7 +124,7 @@ namespace SydaTia.Game
             if (args?.Length > 1)
             {
                 m_Type = args[0].ToString().GetStringEnum<PropertyType>();
-                TMonoSingleton<DataAnalysisMgr>.S.CustomEvent("GetProperty", m_Type.ToString());
+                DataAnalysisMgr.S.CustomEvent("GetProperty", m_Type.ToString());
                 int index = (int)m_Type;
 
                 // The icon array is indexed by the PropertyType value, so its order must follow
@@ -199,13 +199,13 @@ namespace SydaTia.Game
             {
                 if (m_CloseTimer > 0)
                 {
-                    TMonoSingleton<Timer>.S.Cancel(m_CloseTimer);
+                    Timer.S.Cancel(m_CloseTimer);
                     m_CloseTimer = -1;
                 }
 
                 // Ticks once a second for m_CloseDuration ticks, e.g. duration 3 shows 3, 2, 1 and
                 // then X.
-                m_CloseTimer = TMonoSingleton<Timer>.S.Post2Really(OnCloseTick, 1, m_CloseDuration);
+                m_CloseTimer = Timer.S.Post2Really(OnCloseTick, 1, m_CloseDuration);
                 m_TxtClose.text = m_CloseDuration.ToString();
             }
             else
@@ -220,11 +220,11 @@ namespace SydaTia.Game
 
             if (m_CloseTimer > 0)
             {
-                TMonoSingleton<Timer>.S.Cancel(m_CloseTimer);
+                Timer.S.Cancel(m_CloseTimer);
                 m_CloseTimer = -1;
             }
-            TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditGetPropClosed);
-            TSingleton<GetPropertyMgr>.S.SetUnDoubleState(false);
+            EventSystem.S.Send(CreditEventID.OnCreditGetPropClosed);
+            GetPropertyMgr.S.SetUnDoubleState(false);
         }
 
         protected override void OnPanelHideComplete()
@@ -238,7 +238,7 @@ namespace SydaTia.Game
             HideSelfWithAnim();
             HideMixAds();
             // 弹出插屏
-            TSingleton<GetPropertyMgr>.S.ShowFullscreenViewAd();
+            GetPropertyMgr.S.ShowFullscreenViewAd();
         }
 
         private void OnClickDouble()
@@ -252,17 +252,17 @@ namespace SydaTia.Game
                 || m_Type == PropertyType.TvSuperPiece
             )
             {
-                TSingleton<GetPropertyMgr>.S.SetHolderDouble(SetPropertyHolderOfDouble());
-                CustomExtensions.PlayAd("DoubleProperty_" + m_Type.ToString(), TSingleton<GetPropertyMgr>.S.OnDoublePropertyAdFinishSuccess, "Reward0", "MainReward");
+                GetPropertyMgr.S.SetHolderDouble(SetPropertyHolderOfDouble());
+                CustomExtensions.PlayAd("DoubleProperty_" + m_Type.ToString(), GetPropertyMgr.S.OnDoublePropertyAdFinishSuccess, "Reward0", "MainReward");
             }
             else
             {
-                TSingleton<GetPropertyMgr>.S.SetHolder(SetPropertyHolder());
-                CustomExtensions.PlayAd("DoubleProperty_" + m_Type.ToString(), TSingleton<GetPropertyMgr>.S.OnPropertyAdFinishSuccess, "Reward0", "MainReward");
+                GetPropertyMgr.S.SetHolder(SetPropertyHolder());
+                CustomExtensions.PlayAd("DoubleProperty_" + m_Type.ToString(), GetPropertyMgr.S.OnPropertyAdFinishSuccess, "Reward0", "MainReward");
             }
             // The pending-double mark is cleared before the ad result arrives; the holder stored
             // on the manager carries the reward from here on.
-            TSingleton<GetPropertyMgr>.S.SetUnDoubleState(false);
+            GetPropertyMgr.S.SetUnDoubleState(false);
             // Closes without the hide animation or OnClickClose, so no interstitial is shown on
             // this path.
             CloseSelfPanel();
@@ -348,7 +348,7 @@ namespace SydaTia.Game
             {
                 m_TxtClose.text = "X";
                 m_BtnClose.interactable = true;
-                TMonoSingleton<Timer>.S.Cancel(m_CloseTimer);
+                Timer.S.Cancel(m_CloseTimer);
                 m_CloseTimer = -1;
             }
             else
@@ -361,7 +361,7 @@ namespace SydaTia.Game
         {
             if (m_TxtFormula.gameObject.activeSelf)
             {
-                if (TSingleton<CreditRemoteConfMgr>.S.withdrawHandler.hasWithdraw)
+                if (CreditRemoteConfMgr.S.withdrawHandler.hasWithdraw)
                 {
                     // Only after a withdrawal are points also shown as money, using the day's
                     // ratio, e.g. 5000 points at ratio 1000 gives ≈5.00.

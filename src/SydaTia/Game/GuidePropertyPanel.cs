@@ -51,7 +51,7 @@ namespace SydaTia.Game
         {
             base.OnClose();
             // Sent from OnClose, so the guide continues however the panel is closed.
-            TSingleton<EventSystem>.S.Send(EventID.OnGuidePropertyComplete);
+            EventSystem.S.Send(EventID.OnGuidePropertyComplete);
         }
 
         protected override void OnPanelHideComplete()

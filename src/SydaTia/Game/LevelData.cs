@@ -139,18 +139,18 @@ namespace SydaTia.Game
 			ResetLevelParams();
 			ResetFloorParams();
 			SetDataDirty();
-			TSingleton<EventSystem>.S.Send(EventID.OnAddLevel);
+			EventSystem.S.Send(EventID.OnAddLevel);
 			//轮盘任务
-			TSingleton<EventSystem>.S.Send(CreditEventID.OnRCWheelFetch);
-			TSingleton<EventSystem>.S.Send(CreditEventID.OnWheelTaskUpdate);
+			EventSystem.S.Send(CreditEventID.OnRCWheelFetch);
+			EventSystem.S.Send(CreditEventID.OnWheelTaskUpdate);
 			// Every level up to 50 reports level_pass; beyond that only multiples of 10 do, e.g.
 			// 60 and 70 but not 55.
 			if (level <= Define.MAX_LEVEL_CONF_COUNT || level % 10 == 0)
 			{
 				if (level == 5) {		//特殊stage 五出现开关
-					TMonoSingleton<DataAnalysisMgr>.S.CustomEvent("level_five", null);
+					DataAnalysisMgr.S.CustomEvent("level_five", null);
 				}
-				TMonoSingleton<DataAnalysisMgr>.S.CustomEvent("level_pass", level.ToString());
+				DataAnalysisMgr.S.CustomEvent("level_pass", level.ToString());
 			}
 		}
 

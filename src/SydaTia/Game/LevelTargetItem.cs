@@ -24,7 +24,7 @@ namespace SydaTia.Game
 			ballType = type;
 			m_ImgTar.gameObject.SetActive(true);
 			m_TxtTar.gameObject.SetActive(true);
-			m_ImgTar.sprite = TSingleton<SpriteControl>.S.GetBallSprite(ballType);
+			m_ImgTar.sprite = SpriteControl.S.GetBallSprite(ballType);
 			m_ImgTar.SetNativeSize();
 			// A count of zero or below counts as done: the number is hidden, the finish marker is
 			// shown, and finish becomes true.

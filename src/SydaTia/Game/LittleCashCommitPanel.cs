@@ -87,13 +87,13 @@ namespace SydaTia.Game
 			// open.
 			if (string.IsNullOrEmpty(DataClassHandler<CreditLocalData>.data.wechatId))
 			{
-				TSingleton<FloatMessage>.S.ShowMsg("请先绑定微信！");
+				FloatMessage.S.ShowMsg("请先绑定微信！");
 				return;
 			}
 			// The connecting panel opens before the request is sent. This panel then closes
 			// without waiting for the result.
 			UIMgr.S.OpenTopPanel(CreditUI.CreditServerConnectPanel, null);
-			TSingleton<CreditServerMgr>.S.WithdrawRequest_WXPay(m_MissionID, Application.productName, "小额提现_" + DataClassHandler<CreditLocalData>.data.userId);
+			CreditServerMgr.S.WithdrawRequest_WXPay(m_MissionID, Application.productName, "小额提现_" + DataClassHandler<CreditLocalData>.data.userId);
 			CloseSelfPanel();
 		}
 
@@ -102,7 +102,7 @@ namespace SydaTia.Game
 			if (string.IsNullOrEmpty(DataClassHandler<CreditLocalData>.data.wechatId))
 			{
 				Debug.Log("--- wechat click ");
-				TSingleton<WeShareMgr>.S.Login(LoginType.Wechat);
+				WeShareMgr.S.Login(LoginType.Wechat);
 			}
 		}
 

@@ -21,7 +21,7 @@ namespace SydaTia.Game
             base.OnUIInit();
             m_ClaimBtn.onClick.AddListener(() =>
             {
-                TMonoSingleton<UIMgr>.S.OpenTopPanel(CreditUI.LittleCashCommitPanel,null,m_MissionId);
+                UIMgr.S.OpenTopPanel(CreditUI.LittleCashCommitPanel,null,m_MissionId);
                 OnClickCloseBtn();
             });
             m_AdView.BindAdInterface(nameof(SDKMixViewID.InfoMixView));

@@ -51,7 +51,7 @@ namespace SydaTia.Game
             // registered either way, once, and UnLockRing or OnDestroy removes it.
             if (m_GoLock.GetComponent<SpriteRenderer>())
             {
-                m_GoLock.GetComponent<SpriteRenderer>().sprite = TSingleton<SpriteControl>.S.GetLockSprite(targetType);
+                m_GoLock.GetComponent<SpriteRenderer>().sprite = SpriteControl.S.GetLockSprite(targetType);
                 m_TarType = targetType;
                 m_TarNum = num;
                 if (!isUnLock)
@@ -60,13 +60,13 @@ namespace SydaTia.Game
                 }              
             }
 
-            TSingleton<EventSystem>.S.UnRegister<EventID>(EventID.OnBallFlyAnimFinish, OnNumChange);
-            TSingleton<EventSystem>.S.Register<EventID>(EventID.OnBallFlyAnimFinish, OnNumChange);
+            EventSystem.S.UnRegister<EventID>(EventID.OnBallFlyAnimFinish, OnNumChange);
+            EventSystem.S.Register<EventID>(EventID.OnBallFlyAnimFinish, OnNumChange);
         }
 
         void OnDestroy()
         {
-            TSingleton<EventSystem>.S.UnRegister<EventID>(EventID.OnBallFlyAnimFinish, OnNumChange);
+            EventSystem.S.UnRegister<EventID>(EventID.OnBallFlyAnimFinish, OnNumChange);
         }
 
         /// <summary>
@@ -74,7 +74,7 @@ namespace SydaTia.Game
         /// </summary>
         public void UnLockRing()
         {
-            TSingleton<EventSystem>.S.UnRegister<EventID>(EventID.OnBallFlyAnimFinish, OnNumChange);
+            EventSystem.S.UnRegister<EventID>(EventID.OnBallFlyAnimFinish, OnNumChange);
             isUnLock = true;
 
             // Freeing the lock hinge and making the last link dynamic lets the chain fall.

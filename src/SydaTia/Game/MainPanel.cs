@@ -127,7 +127,7 @@ namespace SydaTia.Game
         {
             // One pool keyed "BallAnimItem" serves both kinds of ball flight, and each ball goes
             // back to it when its flight completes.
-            m_ObjPoolBalls = TMonoSingleton<GameObjectPoolMgr>.S.CreatePool("BallAnimItem", m_GoBallPre);
+            m_ObjPoolBalls = GameObjectPoolMgr.S.CreatePool("BallAnimItem", m_GoBallPre);
         }
         #endregion
 
@@ -147,13 +147,13 @@ namespace SydaTia.Game
 
             if (args != null && args.Length > 0)
             {
-                if (TSingleton<CreditRemoteConfMgr>.S.withdrawHandler == null)
+                if (CreditRemoteConfMgr.S.withdrawHandler == null)
                     return;
                 if (args[0].ToString().GetStringEnum<CreditRemoteConfType>() != CreditRemoteConfType.Withdraw)
                     return;
-                m_BtnPlayerInfo.interactable = TSingleton<CreditRemoteConfMgr>.S.withdrawHandler.hasWithdraw;
+                m_BtnPlayerInfo.interactable = CreditRemoteConfMgr.S.withdrawHandler.hasWithdraw;
                 if (m_ObjWithdraw != null)
-                    m_ObjWithdraw.gameObject.SetActive(TSingleton<CreditRemoteConfMgr>.S.withdrawHandler.hasWithdraw);
+                    m_ObjWithdraw.gameObject.SetActive(CreditRemoteConfMgr.S.withdrawHandler.hasWithdraw);
 
             }
         }
@@ -182,7 +182,7 @@ namespace SydaTia.Game
                 level = DataClassHandler<GameData>.data.GetCurLevel() - group * 1000;
                 m_TxtLevel.text = level.ToString();
                 m_ImgLevel.gameObject.SetActive(true);
-                m_ImgLevel.sprite = TSingleton<SpriteControl>.S.GetLevelSprite(level);
+                m_ImgLevel.sprite = SpriteControl.S.GetLevelSprite(level);
                 m_ImgLevel.SetNativeSize();
             }
             else
@@ -195,7 +195,7 @@ namespace SydaTia.Game
         {
             // Shows the wheel button once the current level reaches the remote value and the
             // remote event is on; this handler never hides it.
-            if (TSingleton<CreditRemoteConfMgr>.S.wheelHandler.value <= DataClassHandler<GameData>.data.levelData.level && TSingleton<CreditRemoteConfMgr>.S.wheelVersionHandler.hasAct)
+            if (CreditRemoteConfMgr.S.wheelHandler.value <= DataClassHandler<GameData>.data.levelData.level && CreditRemoteConfMgr.S.wheelVersionHandler.hasAct)
             {
                 m_BtnAct.gameObject.SetActive(true);
             }
@@ -230,7 +230,7 @@ namespace SydaTia.Game
                 m_GoTips.SetActive(show);
                 if (show)
                 {
-                    m_GoHand.transform.position = GetScenePosition2WorldPosition(TMonoSingleton<GameCamMgr>.S.gameplayCamera, TMonoSingleton<UIMgr>.S.uiRoot.uiCamera, position);
+                    m_GoHand.transform.position = GetScenePosition2WorldPosition(GameCamMgr.S.gameplayCamera, UIMgr.S.uiRoot.uiCamera, position);
                 }
             }
 
@@ -292,7 +292,7 @@ namespace SydaTia.Game
             bool isCurLevelClear;
             // The list is stored on every call, but the target items redraw only when
             // isCurLevelClear is true.
-            m_LstCurLevelTar = TMonoSingleton<BallGameMgr>.S.GetCurLevelTar(out isCurLevelClear);
+            m_LstCurLevelTar = BallGameMgr.S.GetCurLevelTar(out isCurLevelClear);
             if (isCurLevelClear)
                 ShowLevelTar(m_LstCurLevelTar); //关卡指标改变
         }
@@ -323,12 +323,12 @@ namespace SydaTia.Game
             Vector3 tarPos = (Vector3)args[2];
             ShowBallAnim(type, startPos, tarPos, () =>
             {
-                TSingleton<EventSystem>.S.Send<EventID>(EventID.OnBallFlyAnimFinish);
+                EventSystem.S.Send<EventID>(EventID.OnBallFlyAnimFinish);
                 // The target effect plays at most once per 2 seconds of fixedTime, while
                 // OnBallFlyAnimFinish is still sent for every ball.
                 if (Time.fixedTime - lastEffTime > 2f)
                 {
-                    TMonoSingleton<EffectControl>.S.PlayTargetEffect(tarPos);
+                    EffectControl.S.PlayTargetEffect(tarPos);
                     lastEffTime = Time.fixedTime;
                 }
             });
@@ -348,19 +348,19 @@ namespace SydaTia.Game
         private void OnClickAct()
         {
             m_GoActHand.SetActive(false);
-            TMonoSingleton<UIMgr>.S.OpenPanel(CreditUI.CreditWheelPanel);
+            UIMgr.S.OpenPanel(CreditUI.CreditWheelPanel);
         }
 
         private void OnClickRule()
         {
-            TMonoSingleton<UIMgr>.S.OpenPanel(UIID.RulePanel);
+            UIMgr.S.OpenPanel(UIID.RulePanel);
 
         }
 
         private void OnClickPlayerInfo()
         {
-            TMonoSingleton<AudioMgr>.S.PlaySound("audio_button");
-            TMonoSingleton<UIMgr>.S.OpenPanel(CreditUI.MyInfoPanel);
+            AudioMgr.S.PlaySound("audio_button");
+            UIMgr.S.OpenPanel(CreditUI.MyInfoPanel);
         }
         #endregion
 
@@ -377,12 +377,12 @@ namespace SydaTia.Game
             {
                 Vector2 localPosition;
                 RectTransformUtility.ScreenPointToLocalPointInRectangle(GetComponent<RectTransform>(),
-                TMonoSingleton<UIMgr>.S.uiRoot.uiCamera.WorldToScreenPoint(startPos), TMonoSingleton<UIMgr>.S.uiRoot.uiCamera, out localPosition);
+                UIMgr.S.uiRoot.uiCamera.WorldToScreenPoint(startPos), UIMgr.S.uiRoot.uiCamera, out localPosition);
                 tar.SetLocalPos(localPosition);
             }
             else
             {
-                ScenePosition2UIPosition(TMonoSingleton<GameCamMgr>.S.gameplayCamera, TMonoSingleton<UIMgr>.S.uiRoot.uiCamera, startPos, tar.transform);
+                ScenePosition2UIPosition(GameCamMgr.S.gameplayCamera, UIMgr.S.uiRoot.uiCamera, startPos, tar.transform);
 
             }
 
@@ -406,18 +406,18 @@ namespace SydaTia.Game
         Vector3 startPos, Vector3 tarPos)
         {
             GameObject tar = CreateGo(type);
-            ScenePosition2UIPosition(TMonoSingleton<GameCamMgr>.S.gameplayCamera, TMonoSingleton<UIMgr>.S.uiRoot.uiCamera, startPos, tar.transform);
+            ScenePosition2UIPosition(GameCamMgr.S.gameplayCamera, UIMgr.S.uiRoot.uiCamera, startPos, tar.transform);
 
             PlaySingleTargetBallAnim(tar.transform, tarPos, -30, RandomHelper.Range(30, 80), 0.1f)
             .OnComplete(() =>
             {
-                TMonoSingleton<EffectControl>.S.PlayTargetEffect(tarPos, true);
+                EffectControl.S.PlayTargetEffect(tarPos, true);
                 m_ObjPoolBalls.Recycle(tar);
                 //与目标球成功融合
                 if (m_SeqTargetIcon != null)
                     m_SeqTargetIcon.Kill();
                 m_SeqTargetIcon = PlayTargetIconAnim(index);
-                TSingleton<EventSystem>.S.Send<EventID>(EventID.OnLevelTarUpdate);
+                EventSystem.S.Send<EventID>(EventID.OnLevelTarUpdate);
             });
         }
         #region 单个小球飞行
@@ -431,7 +431,7 @@ namespace SydaTia.Game
             item.transform.SetParent(transform);
             item.ResetTrs();
 
-            item.GetComponent<Image>().sprite = Ixberex.TSingleton<SpriteControl>.S.GetBallSprite(type);
+            item.GetComponent<Image>().sprite = SpriteControl.S.GetBallSprite(type);
             item.GetComponent<Image>().SetNativeSize();
             return item;
         }
@@ -464,7 +464,7 @@ namespace SydaTia.Game
         /// </summary>
         private Sequence PlaySingleBallAnim(Transform tar, Vector3 tarPos, float angle, float r, float idleTime)
         {
-            tarPos = GetScenePosition2WorldPosition(TMonoSingleton<GameCamMgr>.S.gameplayCamera, TMonoSingleton<UIMgr>.S.uiRoot.uiCamera, tarPos);
+            tarPos = GetScenePosition2WorldPosition(GameCamMgr.S.gameplayCamera, UIMgr.S.uiRoot.uiCamera, tarPos);
             return DOTween.Sequence()
                 .Append(tar.DOLocalMove(GetCirlePosByRadius(tar.localPosition, angle, r), 0.1f))
                 .Insert(0.15f, tar.DOMove(tarPos, 0.5f));

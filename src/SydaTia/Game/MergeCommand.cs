@@ -13,7 +13,7 @@ namespace SydaTia.Game
         /// Locks every Button present now and saves its state. The step ends on OnNewMaxLvl.
         /// </summary>
         protected override void OnStart() {
-            TSingleton<EventSystem>.S.Register(EventID.OnNewMaxLvl, OnNewMaxLvl);
+            EventSystem.S.Register(EventID.OnNewMaxLvl, OnNewMaxLvl);
             var allButtons = Object.FindObjectsOfType<Button>();
             for (int i = 0; i < allButtons.Length; i++) {
                 m_DicButtonState.Add(allButtons[i], allButtons[i].interactable);
@@ -26,7 +26,7 @@ namespace SydaTia.Game
         }
 
         protected override void OnFinish(bool forceClean) {
-            TSingleton<EventSystem>.S.UnRegister(EventID.OnNewMaxLvl, OnNewMaxLvl);
+            EventSystem.S.UnRegister(EventID.OnNewMaxLvl, OnNewMaxLvl);
             var allButtons = Object.FindObjectsOfType<Button>();
             for (int i = 0; i < allButtons.Length; i++) {
                 // Only buttons saved at start are restored. Ones created during the step keep

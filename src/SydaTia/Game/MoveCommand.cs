@@ -14,7 +14,7 @@ namespace SydaTia.Game
         /// LoadShootTowerGuide.
         /// </summary>
         protected override void OnStart() {
-            TSingleton<EventSystem>.S.Register(EventID.LoadShootTowerGuide, LoadShootTowerGuide);
+            EventSystem.S.Register(EventID.LoadShootTowerGuide, LoadShootTowerGuide);
             var allButtons = Object.FindObjectsOfType<Button>();
             for (int i = 0; i < allButtons.Length; i++) {
                 m_DicButtonState.Add(allButtons[i], allButtons[i].interactable);
@@ -27,7 +27,7 @@ namespace SydaTia.Game
         }
 
         protected override void OnFinish(bool forceClean) {
-            TSingleton<EventSystem>.S.UnRegister(EventID.LoadShootTowerGuide, LoadShootTowerGuide);
+            EventSystem.S.UnRegister(EventID.LoadShootTowerGuide, LoadShootTowerGuide);
             var allButtons = Object.FindObjectsOfType<Button>();
             for (int i = 0; i < allButtons.Length; i++) {
                 // Puts back the interactable state saved at start; buttons created during the

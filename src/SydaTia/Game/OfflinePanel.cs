@@ -39,7 +39,7 @@ namespace SydaTia.Game
             OpenDependPanel<EngineUI>(EngineUI.MaskPanel);
 
 
-            TSingleton<EventSystem>.S.Send<CreditEventID>(CreditEventID.OnOfflineBack);
+            EventSystem.S.Send<CreditEventID>(CreditEventID.OnOfflineBack);
             if (args != null && args.Length > 0)
             {
                 m_Reward = long.Parse(args[0].ToString());

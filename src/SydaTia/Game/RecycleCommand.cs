@@ -13,7 +13,7 @@ namespace SydaTia.Game
         /// Locks every Button present now and saves its state. The step ends on OnItemRecycle.
         /// </summary>
         protected override void OnStart() {
-            TSingleton<EventSystem>.S.Register(EventID.OnItemRecycle, OnItemRecycle);
+            EventSystem.S.Register(EventID.OnItemRecycle, OnItemRecycle);
             var allButtons = Object.FindObjectsOfType<Button>();
             for (int i = 0; i < allButtons.Length; i++) {
                 m_DicButtonState.Add(allButtons[i], allButtons[i].interactable);
@@ -26,7 +26,7 @@ namespace SydaTia.Game
         }
 
         protected override void OnFinish(bool forceClean) {
-            TSingleton<EventSystem>.S.UnRegister(EventID.OnItemRecycle, OnItemRecycle);
+            EventSystem.S.UnRegister(EventID.OnItemRecycle, OnItemRecycle);
             var allButtons = Object.FindObjectsOfType<Button>();
             for (int i = 0; i < allButtons.Length; i++) {
                 // Puts back the interactable state saved at start; buttons created during the

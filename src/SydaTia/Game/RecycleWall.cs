@@ -13,7 +13,7 @@ namespace SydaTia.Game
         {
             if (other.GetComponent<BallBase>() != null)
             {
-                TMonoSingleton<BallGameMgr>.S.RecycleBall(other.GetComponent<BallBase>());
+                BallGameMgr.S.RecycleBall(other.GetComponent<BallBase>());
             }
         }
     }

@@ -28,12 +28,12 @@ namespace SydaTia.Game
         
         protected override void OnStart() {
             // Shows the guide line tagged with m_Params, then waits for a matching AddWord.
-            TSingleton<EventSystem>.S.Send(EventID.ShowGuideLine, true, m_Params);
-            TSingleton<EventSystem>.S.Register(EventID.AddWord,OnFinishStep);
+            EventSystem.S.Send(EventID.ShowGuideLine, true, m_Params);
+            EventSystem.S.Register(EventID.AddWord,OnFinishStep);
         }
 
         protected override void OnFinish(bool forceClean) {
-            TSingleton<EventSystem>.S.UnRegister(EventID.AddWord,OnFinishStep);
+            EventSystem.S.UnRegister(EventID.AddWord,OnFinishStep);
         }
 
         private void OnFinishStep(int key, params object[] para)
@@ -42,8 +42,8 @@ namespace SydaTia.Game
             // finishes. Others are ignored.
             if (para != null && para.Length > 0 && para[0].ToString() == m_Params)
             {
-                TSingleton<EventSystem>.S.Send(EventID.ShowGuideLine, false);
-                TSingleton<EventSystem>.S.UnRegister(EventID.AddWord,OnFinishStep);
+                EventSystem.S.Send(EventID.ShowGuideLine, false);
+                EventSystem.S.UnRegister(EventID.AddWord,OnFinishStep);
                 FinishStep();
             }
         }

@@ -65,7 +65,7 @@ namespace SydaTia.Game
             {
                 wheelDailyChance = 0;
             }
-            TSingleton<EventSystem>.S.Send(EventID.OnAddDrawTimes);
+            EventSystem.S.Send(EventID.OnAddDrawTimes);
             SetDataDirty();
         }
 
@@ -93,7 +93,7 @@ namespace SydaTia.Game
         public void AddGameTime()
         {
             dailyPlayTimeRecord++;
-            TSingleton<EventSystem>.S.Send(CreditEventID.OnWheelTaskUpdate);
+            EventSystem.S.Send(CreditEventID.OnWheelTaskUpdate);
             SetDataDirty();
         }
 

@@ -19,7 +19,7 @@ namespace SydaTia.Game
         {
             if (show)
             {
-                m_Timer = TMonoSingleton<Timer>.S.Post2Scale(i =>
+                m_Timer = Timer.S.Post2Scale(i =>
                 {
                     if (m_Go.activeSelf)
                     {
@@ -36,7 +36,7 @@ namespace SydaTia.Game
                 // Only the timer from the most recent Shine(true) is cancelled.
                 if (m_Timer>0)
                 {
-                    TMonoSingleton<Timer>.S.Cancel(m_Timer);
+                    Timer.S.Cancel(m_Timer);
                 }
             }
             

@@ -64,7 +64,7 @@ namespace SydaTia.Game
                     {
                         DataClassHandler<GameData>.data.wheelActData.AddDailyCashTimes();
                         
-                        if (DataClassHandler<GameData>.data.wheelActData.dailyCashTimes > 1 || TSingleton<CashMgr>.S.GetTarCashInfo() == null)
+                        if (DataClassHandler<GameData>.data.wheelActData.dailyCashTimes > 1 || CashMgr.S.GetTarCashInfo() == null)
                         {
                             return 5;
                         }

@@ -36,7 +36,7 @@ namespace SydaTia.Game
             m_Button.onClick.RemoveAllListeners();
             m_Button.onClick.AddListener(() =>
             {
-                TSingleton<EventSystem>.S.Send(CreditEventID.OnWheelTaskUpdate);
+                EventSystem.S.Send(CreditEventID.OnWheelTaskUpdate);
                 // Task id 1 grants a spin only inside the rewarded-video callback. Other ids grant
                 // the spin at once.
                 if (m_Conf.id == 1)//如果是首个广告显示，只能看广告获取抽奖次数
@@ -44,7 +44,7 @@ namespace SydaTia.Game
                     #region 每日通关令领取上限
                     if (m_Conf.DailyChanceUseOut())
                     {
-                        TSingleton<FloatMessage>.S.ShowMsg("今日观看视频机会已用完，请明日再来！");
+                        FloatMessage.S.ShowMsg("今日观看视频机会已用完，请明日再来！");
                         return;
                     }
                     #endregion
@@ -60,7 +60,7 @@ namespace SydaTia.Game
                         #endregion
                         //点击后显示倒计时，重新获取一些显示和状态
                         InitTask();
-                        TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditPtUpdate);
+                        EventSystem.S.Send(CreditEventID.OnCreditPtUpdate);
                     }, "Reward0", "MainReward");
                 }
                 else
@@ -69,10 +69,10 @@ namespace SydaTia.Game
                     DataClassHandler<GameData>.data.wheelActData.SaveWheelTaskProgress(conf.id);
                     //重新获取一些显示和状态
                     InitTask();
-                    TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditPtUpdate);
+                    EventSystem.S.Send(CreditEventID.OnCreditPtUpdate);
                 }
                 // Logs the id and the progress read at this point, for example "2_3".
-                TMonoSingleton<DataAnalysisMgr>.S.CustomEvent( "wheel_act",$"{m_Conf.id}_{DataClassHandler<GameData>.data.wheelActData.GetWheelTaskProgress(m_Conf.id)}");
+                DataAnalysisMgr.S.CustomEvent( "wheel_act",$"{m_Conf.id}_{DataClassHandler<GameData>.data.wheelActData.GetWheelTaskProgress(m_Conf.id)}");
             });
             InitTask();
         }
@@ -131,7 +131,7 @@ namespace SydaTia.Game
             if (!m_Panel.canClickAD && refreshTimer==0)
             {
                 //开始倒计时
-                refreshTimer = TMonoSingleton<Timer>.S.Post2Scale(i =>
+                refreshTimer = Timer.S.Post2Scale(i =>
                 {
                     var time = (int)(DataClassHandler<GameData>.data.wheelActData.GetStampWheel()-long.Parse(CustomExtensions.GetTimeStampUniSec()));
                     // The null checks let a tick run after this item's UI objects are destroyed.
@@ -157,7 +157,7 @@ namespace SydaTia.Game
                 //关闭倒计时
                 if (refreshTimer>0)
                 {
-                    TMonoSingleton<Timer>.S.Cancel(refreshTimer);
+                    Timer.S.Cancel(refreshTimer);
                 }
                 refreshTimer = 0;
             }
@@ -167,7 +167,7 @@ namespace SydaTia.Game
                 //关闭倒计时
                 if (refreshTimer>0)
                 {
-                    TMonoSingleton<Timer>.S.Cancel(refreshTimer);
+                    Timer.S.Cancel(refreshTimer);
                 }
                 refreshTimer = 0;
                 // A used-up day overrides the countdown text set above.
@@ -181,7 +181,7 @@ namespace SydaTia.Game
             // The countdown repeats without end, so it goes with the item.
             if (refreshTimer > 0)
             {
-                TMonoSingleton<Timer>.S.Cancel(refreshTimer);
+                Timer.S.Cancel(refreshTimer);
             }
         }
 

@@ -19,8 +19,8 @@ namespace SydaTia.Game
         void OnClickCoin()
         {
             Hide();
-            TSingleton<CreditServerMgr>.S.MissionSubmit(CreditDefine.MISSION_DAILY_DROPCOIN);
-            TSingleton<DropCoinMgr>.S.AddDropGetCount(this);
+            CreditServerMgr.S.MissionSubmit(CreditDefine.MISSION_DAILY_DROPCOIN);
+            DropCoinMgr.S.AddDropGetCount(this);
         }
 
         public void Hide()
