@@ -65,7 +65,7 @@ namespace Ixberex
             if (data == null) return;
 
             DataClassHandler<CreditLocalData>.data.drawData.AddDailyCount();
-            CreditServerMgr.S.MissionSubmit(CreditUtils.GetStagedMissionId("egg"), data.amount);
+            CreditServerMgr.S.MissionSubmit(CreditUtils.GetStagedMissionId(CreditDefine.MISSION_EGG), data.amount);
             EventSystem.S.Send(CreditEventID.OnDrawComplete);
             EventSystem.S.Send(CreditEventID.OnCreditTaskTrigger, CreditTaskType.CheckDrawCount);
         }
@@ -77,7 +77,7 @@ namespace Ixberex
         /// </summary>
         public int GetBreakReward()
         {
-            int productionIndex = (int)CreditRemoteConfMgr.S.coinDampingHandler.coinDampingLvl;
+            int productionIndex = CreditRemoteConfMgr.S.coinDampingHandler.coinDampingLvl;
             int fund = 0;
             int[] productions = CreditDefine.CREDIT_BREAK_EGG_REWARD;
             if (productionIndex > productions.Length - 1)

@@ -39,7 +39,7 @@ namespace Ixberex
         /// </summary>
         public void Init(string wechatId = null)
         {
-			if(CustomExtensions.CheckIsNewDay("Creditest_StartDate") > 0)
+			if(CustomExtensions.CheckIsNewDay(CreditDefine.SIGN_DAY_KEY) > 0)
 			{
 				DataClassHandler<CreditLocalData>.data.ResetDailyParams();
 			}
@@ -187,7 +187,7 @@ namespace Ixberex
 			if (args != null && args.Length > 0)
 			{
 				string id = args[0].ToString();
-				if(!id.Contains("act_"))
+				if(!id.Contains(CreditDefine.MISSION_JACKPOT))
 				{
 					id = CreditUtils.GetStagedMissionId(id);
 				}

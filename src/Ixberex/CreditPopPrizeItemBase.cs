@@ -74,7 +74,7 @@ namespace Ixberex
                 return;
             m_Clicked = true;
 
-            CreditServerMgr.S.MissionSubmit("daily_popcoin", m_Reward, 0, 1);
+            CreditServerMgr.S.MissionSubmit(CreditDefine.MISSION_DAILY_POPCOIN, m_Reward, 0, 1);
 
             Hide();
 

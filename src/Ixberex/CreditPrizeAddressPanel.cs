@@ -30,10 +30,10 @@ namespace Ixberex
             OpenDependPanel<EngineUI>(EngineUI.MaskPanel);
 
             //------- 参数注入
-            m_InputName.text = PlayerPrefs.GetString("act_prize_info_realname", "");
-            m_InputPhoneNum.text = PlayerPrefs.GetString("act_prize_info_phonenum", "");
-            m_InputAddr.text = PlayerPrefs.GetString("act_prize_info_addr", "");
-            m_InputComment.text = PlayerPrefs.GetString("act_prize_info_comment", "");
+            m_InputName.text = PlayerPrefs.GetString(CreditDefine.ACT_PRIZEINFO_NAME, "");
+            m_InputPhoneNum.text = PlayerPrefs.GetString(CreditDefine.ACT_PRIZEINFO_PHONE, "");
+            m_InputAddr.text = PlayerPrefs.GetString(CreditDefine.ACT_PRIZEINFO_ADDR, "");
+            m_InputComment.text = PlayerPrefs.GetString(CreditDefine.ACT_PRIZEINFO_COMMENT, "");
         }
 
         protected override void OnClose()
@@ -46,10 +46,10 @@ namespace Ixberex
         private void OnClickConfirm()
         {
             // All four fields are saved as typed, with no checks, including empty values.
-            PlayerPrefs.SetString("act_prize_info_realname", m_InputName.text);
-            PlayerPrefs.SetString("act_prize_info_phonenum", m_InputPhoneNum.text);
-            PlayerPrefs.SetString("act_prize_info_addr", m_InputAddr.text);
-            PlayerPrefs.SetString("act_prize_info_comment", m_InputComment.text);
+            PlayerPrefs.SetString(CreditDefine.ACT_PRIZEINFO_NAME, m_InputName.text);
+            PlayerPrefs.SetString(CreditDefine.ACT_PRIZEINFO_PHONE, m_InputPhoneNum.text);
+            PlayerPrefs.SetString(CreditDefine.ACT_PRIZEINFO_ADDR, m_InputAddr.text);
+            PlayerPrefs.SetString(CreditDefine.ACT_PRIZEINFO_COMMENT, m_InputComment.text);
             CloseSelfPanel();
         }
 
