@@ -182,9 +182,9 @@ namespace Ixberex
         }
 
         // Plays anim on track 0; onComplete runs once, at the first Complete (also when looping).
-        public static void PlayAnim(this SkeletonAnimation a, string anim, bool loop, Action onComplete = null)
+        public static void PlayAnim(this SkeletonAnimation skeleton, string anim, bool loop, Action onComplete = null)
         {
-            var entry = a.AnimationState.SetAnimation(0, anim, loop);
+            var entry = skeleton.AnimationState.SetAnimation(0, anim, loop);
             if (onComplete == null)
             {
                 return;
