@@ -151,7 +151,7 @@ namespace SydaTia.Game
         /// </summary>
         void OnGamePauseChange(int key, params System.Object[] args)
         {
-            bool paused = (bool)args[0]; ;
+            bool paused = (bool)args[0];
             if (!paused)
             {
                 Log.i("Game Unpause.");
@@ -161,10 +161,7 @@ namespace SydaTia.Game
         void OnGameFocusChange(int key, params System.Object[] args)
         {
             bool focus = (bool)args[0];
-            if (focus)
-            {
-            }
-            else
+            if (!focus)
             {
                 GameData.Save();
             }
@@ -234,7 +231,7 @@ namespace SydaTia.Game
             // cancels itself.
             playTimer = Timer.S.Post2Scale(delegate(int i) {
                 GameData.data.wheelActData.AddGameTime();
-                Ixberex.EventSystem.S.Send(EventID.OnWheelTaskTimeChange);
+                EventSystem.S.Send(EventID.OnWheelTaskTimeChange);
                 if (GameData.data.wheelActData.dailyPlayTimeRecord > 66 && playTimer> 0)
                 {
                     Timer.S.Cancel(playTimer);

@@ -16,7 +16,7 @@ namespace SydaTia.Game
             return DataClassHandler<GameData>.data.levelData.dailyShowPopCount < dailyMaxCount
                 && DataClassHandler<GameData>.data.levelData.popTimestamp.GetSecFromTimestamps()
                         > TDCoinsRewardTable.GetData(GetRangeId()).popCoinsCD
-                && !(DataClassHandler<GameData>.data.GetCurLevel() == 1);
+                && DataClassHandler<GameData>.data.GetCurLevel() != 1;
         }
 
         //----获得通关掉落金币算法

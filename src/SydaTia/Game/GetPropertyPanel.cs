@@ -148,7 +148,7 @@ namespace SydaTia.Game
                     // always shown in coins with the currency word replaced.
                     int withdraw = 0;
                     var fNumber = withdraw != 0 ? $"{double.Parse(m_Reward.ToString()) / DataClassHandler<CreditLocalData>.data.withdrawData.todayRatio:N2}" : $"{m_Reward}";
-                    m_TxtMainValue.text = m_MainWords.ContainsKey(index) ? string.Format(m_MainWords[index], fNumber) : fNumber.ToString();
+                    m_TxtMainValue.text = m_MainWords.ContainsKey(index) ? string.Format(m_MainWords[index], fNumber) : fNumber;
                     if (withdraw == 0)
                     {
                         m_TxtMainValue.text = m_TxtMainValue.text.Replace("元", "金币");
@@ -195,7 +195,7 @@ namespace SydaTia.Game
             // below is never reached from here.
             m_BtnClose.interactable = false;
 
-            if (m_BtnClose.interactable == false)
+            if (!m_BtnClose.interactable)
             {
                 if (m_CloseTimer > 0)
                 {
@@ -252,12 +252,12 @@ namespace SydaTia.Game
                 || m_Type == PropertyType.TvSuperPiece
             )
             {
-                GetPropertyMgr.S.SetHolderDouble(SetPropertyHolderOfDouble());
+                GetPropertyMgr.S.SetHolderDouble(CreatePropertyHolderOfDouble());
                 CustomExtensions.PlayAd("DoubleProperty_" + m_Type.ToString(), GetPropertyMgr.S.OnDoublePropertyAdFinishSuccess, "Reward0", "MainReward");
             }
             else
             {
-                GetPropertyMgr.S.SetHolder(SetPropertyHolder());
+                GetPropertyMgr.S.SetHolder(CreatePropertyHolder());
                 CustomExtensions.PlayAd("DoubleProperty_" + m_Type.ToString(), GetPropertyMgr.S.OnPropertyAdFinishSuccess, "Reward0", "MainReward");
             }
             // The pending-double mark is cleared before the ad result arrives; the holder stored
@@ -268,7 +268,7 @@ namespace SydaTia.Game
             CloseSelfPanel();
         }
 
-        private IGetPropertyHolder SetPropertyHolder()
+        private IGetPropertyHolder CreatePropertyHolder()
         {
             switch (m_Type)
             {
@@ -303,7 +303,7 @@ namespace SydaTia.Game
             return null;
         }
 
-        private IGetPropertyHolderOfDouble SetPropertyHolderOfDouble()
+        private IGetPropertyHolderOfDouble CreatePropertyHolderOfDouble()
         {
             switch (m_Type)
             {

@@ -34,7 +34,7 @@ namespace SydaTia.Game
         {
             // Both parts are hidden first, and the hand's loop killed, so a reopen does not keep
             // the previous text or hand.
-            m_ObjGuide.gameObject.SetActive(false);
+            m_ObjGuide.SetActive(false);
             m_ImgGuideHand.gameObject.SetActive(false);
             m_ImgGuideHand.transform.DOKill();
             if (args == null || args.Length == 0)
@@ -47,7 +47,7 @@ namespace SydaTia.Game
 
             if (args.Length > 1)
             {
-                m_ObjGuide.gameObject.SetActive(true);
+                m_ObjGuide.SetActive(true);
                 m_ObjGuide.GetComponentInChildren<Text>().text = TDLanguageTable.Get(args[1].ToString());
             }
 

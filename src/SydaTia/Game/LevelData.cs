@@ -240,7 +240,7 @@ namespace SydaTia.Game
         public void AddDailyPopCount()
         {
             dailyShowPopCount++;
-            popTimestamp = Ixberex.CustomExtensions.GetTimeStamp();
+            popTimestamp = CustomExtensions.GetTimeStamp();
             SetDataDirty();
         }
 

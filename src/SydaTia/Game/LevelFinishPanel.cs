@@ -69,8 +69,8 @@ namespace SydaTia.Game
 			RegisterEvent(SDKEventID.OnMixViewViewClicked, OnClick);
 			// Negating the anchored y turns a downward offset into a positive top margin. For
 			// example, y = -120 gives 120.
-			int num = (int)(m_AdView.GetComponent<RectTransform>().anchoredPosition.y * -1f);
-			m_AdView.ShowAd(0, num, AdPosition.Top);
+			int height = (int)(m_AdView.GetComponent<RectTransform>().anchoredPosition.y * -1f);
+			m_AdView.ShowAd(0, height, AdPosition.Top);
 			// Without args, the target list, stars and button state are not reset, so the previous
 			// content stays.
 			if (args.Length != 0)
@@ -81,10 +81,10 @@ namespace SydaTia.Game
 				// type.
 				for (int i = 0; i < 5; i++)
 				{
-					LevelTargetInfo val = new LevelTargetInfo();
-					val.type = i;
-					val.count = DataClassHandler<GameData>.data.levelData.GetLevelBallCount((BallType)i);
-					m_LstTarInfo.Add(val);
+					LevelTargetInfo info = new LevelTargetInfo();
+					info.type = i;
+					info.count = DataClassHandler<GameData>.data.levelData.GetLevelBallCount((BallType)i);
+					m_LstTarInfo.Add(info);
 				}
 				m_BtnOk.gameObject.SetActive(false);
 				m_GoLight.SetActive(false);
@@ -130,11 +130,11 @@ namespace SydaTia.Game
 			Timer.S.Post2Scale(delegate(int index)
 			{
 				AudioMgr.S.PlaySound("audio_reach_target", false, null, -1);
-				int num = index - 1;
-				if (num < m_LstTarInfo.Count)
+				int itemIndex = index - 1;
+				if (itemIndex < m_LstTarInfo.Count)
 				{
-					m_LstTarItem[num].Init(num, (BallType)m_LstTarInfo[num].type, m_LstTarInfo[num].count);
-					m_LstTarItem[num].Show(num);
+					m_LstTarItem[itemIndex].Init(itemIndex, (BallType)m_LstTarInfo[itemIndex].type, m_LstTarInfo[itemIndex].count);
+					m_LstTarItem[itemIndex].Show(itemIndex);
 				}
 			}, 0.2f, m_LstTarItem.Count);
 		}

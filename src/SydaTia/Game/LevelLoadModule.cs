@@ -55,7 +55,7 @@ namespace SydaTia.Game
         {
             // Never returns null. A missing asset or a JSON parse error gives an empty LevelInfo
             // with loadSuccess false, and that LevelInfo's lists are all null.
-            LevelInfo levelData = new LevelInfo();
+            LevelInfo levelInfo = new LevelInfo();
             TextAsset ta = m_Loader.LoadSync(string.Format(LEVEL_FILE, level)) as TextAsset;
             if( ta != null)
             {
@@ -63,7 +63,7 @@ namespace SydaTia.Game
                 string json = ta.text;
                 try
                 {
-                    levelData = LitJson.JsonMapper.ToObject<LevelInfo>( json );
+                    levelInfo = LitJson.JsonMapper.ToObject<LevelInfo>( json );
 
                 }
                 catch (Exception e)
@@ -77,7 +77,7 @@ namespace SydaTia.Game
                 loadSuccess = false;
             }
 
-            return levelData;
+            return levelInfo;
         }
 
         //加载关卡
@@ -86,7 +86,7 @@ namespace SydaTia.Game
             bool isSuccess = false;
             // Levels above 30 are replaced by a random level from 10 to 50. The file and the
             // object name then use the drawn number, not the requested one.
-            if (level > 30)
+            if (level > Define.MAX_LEVEL_BY_QUE)
             {
                 level = GetRandomLevel();
             }
@@ -117,12 +117,12 @@ namespace SydaTia.Game
                         {
                             switch (curLevelInfo.levelObjectInfos[i].type)
                             {
-                                case 101:
+                                case (int)BallType.IceBox:
                                     // pos and rot are stored as text such as "(1, 2, 0)", and the
                                     // parentheses are stripped before parsing.
                                     BallGameMgr.S.CreateIceBox(goCurLevel.transform, Helper.String2Vector3(curLevelInfo.levelObjectInfos[i].pos.Replace("(", "").Replace(")", "")), Helper.String2Vector3(curLevelInfo.levelObjectInfos[i].rot.Replace("(", "").Replace(")", "")));
                                     break;
-                                case 102:
+                                case (int)BallType.ShellBall:
                                     BallGameMgr.S.CreateShellBall(goCurLevel.transform, Helper.String2Vector3(curLevelInfo.levelObjectInfos[i].pos.Replace("(", "").Replace(")", "")), Helper.String2Vector3(curLevelInfo.levelObjectInfos[i].rot.Replace("(", "").Replace(")", "")));
                                     break;
 
@@ -232,7 +232,7 @@ namespace SydaTia.Game
         /// </summary>
         private void CreateRandomList()
         {
-            for (int i = m_RandomStartNum; i < 51; i++)
+            for (int i = m_RandomStartNum; i <= Define.MAX_LEVEL_CONF_COUNT; i++)
             {
                 m_LstRandom.Add(i);
             }
@@ -249,8 +249,8 @@ namespace SydaTia.Game
                 CreateRandomList();
                 return GetRandomLevel();
 	        }
-            int key = RandomHelper.Range(0, m_LstRandom.Count);
-            int levelNum = m_LstRandom[key];
+            int index = RandomHelper.Range(0, m_LstRandom.Count);
+            int levelNum = m_LstRandom[index];
             m_LstRandom.Remove(levelNum);
             return levelNum;
 

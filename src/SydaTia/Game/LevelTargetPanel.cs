@@ -59,8 +59,8 @@ namespace SydaTia.Game
 			// then.
 			if (curLevel != 1)
 			{
-				int num = (int)(m_AdView.GetComponent<RectTransform>().anchoredPosition.y * -1f);
-				m_AdView.ShowAd(0, num, AdPosition.Top);
+				int height = (int)(m_AdView.GetComponent<RectTransform>().anchoredPosition.y * -1f);
+				m_AdView.ShowAd(0, height, AdPosition.Top);
 			}
 			if (!PlayerPrefs.HasKey("first_open_level_1_autumn"))
 			{

@@ -108,7 +108,7 @@ namespace SydaTia.Game
 
 		private void UpdateWechatUI(int key, params object[] param)
 		{
-			m_TxtBind.text = (string.IsNullOrEmpty(DataClassHandler<CreditLocalData>.data.wechatId) ? "未绑定" : DataClassHandler<CreditLocalData>.data.nickname);
+			m_TxtBind.text = string.IsNullOrEmpty(DataClassHandler<CreditLocalData>.data.wechatId) ? "未绑定" : DataClassHandler<CreditLocalData>.data.nickname;
 			m_BtnBind.gameObject.SetActive(string.IsNullOrEmpty(DataClassHandler<CreditLocalData>.data.wechatId));
 		}
 	}

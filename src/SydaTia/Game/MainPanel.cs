@@ -153,7 +153,7 @@ namespace SydaTia.Game
                     return;
                 m_BtnPlayerInfo.interactable = CreditRemoteConfMgr.S.withdrawHandler.hasWithdraw;
                 if (m_ObjWithdraw != null)
-                    m_ObjWithdraw.gameObject.SetActive(CreditRemoteConfMgr.S.withdrawHandler.hasWithdraw);
+                    m_ObjWithdraw.SetActive(CreditRemoteConfMgr.S.withdrawHandler.hasWithdraw);
 
             }
         }

@@ -11,7 +11,7 @@ namespace SydaTia.Game
         public static EventSystem itemEventSystem = new EventSystem();
         public static DataDirtyRecorder dataDirtyRecorder = new DataDirtyRecorder();
 
-        public PlayerInfoMgr() : base()
+        public PlayerInfoMgr()
         {
             Load();
             EnableAutoSave();
