@@ -1,6 +1,7 @@
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
+using SydaTia.Game;
 
 namespace Ixberex
 {
@@ -65,7 +66,7 @@ namespace Ixberex
                     DataAnalysisMgr.S.SatoriEvt_CheckIn((m_SignId + 1).ToString());
                     m_SignId = -1;
                 }
-            }, "Reward0", "MainReward");
+            }, "Reward0", Define.AD_PLACEMENT_REWARD);
         }
 
         private void UpdateButton(int key, params object[] args)

@@ -69,7 +69,7 @@ namespace Ixberex
                 DataAnalysisMgr.S.SatoriEvt_CheckIn(m_Day.ToString());
                 DataAnalysisMgr.S.CustomEvent("DoWithdrawSign",
                     (DataClassHandler<CreditLocalData>.data.withdrawSignData.signId + 1).ToString());
-            },"Reward0","MainReward");           
+            },"Reward0",Define.AD_PLACEMENT_REWARD);           
         }
 
         private void SetSignState(bool isSigned, bool isSignAble)

@@ -18,7 +18,7 @@ namespace Ixberex {
 		private int m_InterAdCounter;
 
 		public void Init() {
-            m_MaxPopCount = TDCreditConstTable.GetKeyInt("DAILY_POP_COUNT");
+            m_MaxPopCount = TDCreditConstTable.GetKeyInt(CreditDefine.DAILY_POP_COUNT);
 
 			m_CanShowFull = true;
 		}
@@ -65,7 +65,7 @@ namespace Ixberex {
                 {
                     AdDisplayer.Builder()
                         .SetForceShow(true)
-                        .SetPlacementID("MainInter")
+                        .SetPlacementID(Define.AD_PLACEMENT_INTER)
                         .Show("GetPropInter");
                     isShow = true;
                 }

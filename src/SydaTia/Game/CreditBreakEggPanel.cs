@@ -54,7 +54,7 @@ namespace SydaTia.Game
 			return;
 
 		ResetDraw();
-		CustomExtensions.PlayAd("DoDraw", DoDraw, "Reward0", "MainReward");
+		CustomExtensions.PlayAd("DoDraw", DoDraw, "Reward0", Define.AD_PLACEMENT_REWARD);
 	}
 
 	private void DoDraw(bool click = false)
@@ -73,7 +73,7 @@ namespace SydaTia.Game
 
 			m_ImgStar.transform.DOScale(Vector3.one, 0.2f).SetEase(Ease.OutBack).OnComplete(() =>
 			{
-				CreditServerMgr.S.MissionSubmit("egg", CreditDrawMgr.S.GetBreakReward());
+				CreditServerMgr.S.MissionSubmit(CreditDefine.MISSION_EGG, CreditDrawMgr.S.GetBreakReward());
 			});
 		}
 	}

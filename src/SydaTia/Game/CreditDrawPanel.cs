@@ -63,13 +63,13 @@ namespace SydaTia.Game
 			return;
 
 		if (DataClassHandler<CreditLocalData>.data.drawData.dailyCount >
-		    TDCreditConstTable.GetKeyInt("DAILY_DRAW_LIMIT") - 4)
+		    TDCreditConstTable.GetKeyInt(CreditDefine.DAILY_DRAW_LIMIT) - 4)
 		{
 			DoDraw();
 		}
 		else
 		{
-			CustomExtensions.PlayAd("DoDraw", DoDraw, "Reward0", "MainReward");
+			CustomExtensions.PlayAd("DoDraw", DoDraw, "Reward0", Define.AD_PLACEMENT_REWARD);
 		}
 	}
 

@@ -44,7 +44,7 @@ namespace SydaTia.Game
                     {
                         EventSystem.S.Send(CreditEventID.OnCreditTaskTrigger, CreditTaskType.CheckActAdShow);
                         M_JPdata.RequestReward();
-                    }, "Reward0", "MainReward");
+                    }, "Reward0", Define.AD_PLACEMENT_REWARD);
                     //完成观看后调用日常任务通知任务已完成
                 }
                 else

@@ -82,7 +82,7 @@ namespace SydaTia.Game
 		CloseSelfPanel();
 		if (AdsMgr.S.GetAdInterface("Inter0").isAdReady)
 		{
-			AdDisplayer.Builder().SetPlacementID("MainInter")
+			AdDisplayer.Builder().SetPlacementID(Define.AD_PLACEMENT_INTER)
 				.Show("LevelInter");
 		}
 
@@ -110,7 +110,7 @@ namespace SydaTia.Game
 					var missionId = GetCoinHelper.GetMissionID(RedPackMissionType.LevelMission);
 					CreditServerMgr.S.MissionSubmit(missionId, reward);
 					DataClassHandler<GameData>.data.levelData.AddDailyLevelRed();
-				}), "Reward0", "MainReward");
+				}), "Reward0", Define.AD_PLACEMENT_REWARD);
 			}
 			else
 			{

@@ -75,7 +75,7 @@ namespace SydaTia.Game
 			CreditServerMgr.S.MissionSubmit(missionId, reward);
 			
 			DataAnalysisMgr.S.CustomEvent("pop_redpack","3");
-		}), "Reward0", "MainReward");
+		}), "Reward0", Define.AD_PLACEMENT_REWARD);
 	}
 	
 	private void OnClick(int key,params object[] param)

@@ -18,9 +18,9 @@ namespace SydaTia.Game
         public void Init()
         {
             // Repeats without end at the configured delay until OnDropMax cancels it.
-            m_DropTimer = Timer.S.Post2Scale(OnDropCoin, TDCreditConstTable.GetKeyInt("DAILY_DROP_DELAY"),-1);
+            m_DropTimer = Timer.S.Post2Scale(OnDropCoin, TDCreditConstTable.GetKeyInt(CreditDefine.DAILY_DROP_DELAY),-1);
             EventSystem.S.Register(EventID.OnDropMax, OnDropMax);
-            m_DropMaxCount = TDCreditConstTable.GetKeyInt("DAILY_DROP_COUNT");
+            m_DropMaxCount = TDCreditConstTable.GetKeyInt(CreditDefine.DAILY_DROP_COUNT);
         }
 
 

@@ -253,12 +253,12 @@ namespace SydaTia.Game
             )
             {
                 GetPropertyMgr.S.SetHolderDouble(CreatePropertyHolderOfDouble());
-                CustomExtensions.PlayAd("DoubleProperty_" + m_Type.ToString(), GetPropertyMgr.S.OnDoublePropertyAdFinishSuccess, "Reward0", "MainReward");
+                CustomExtensions.PlayAd("DoubleProperty_" + m_Type.ToString(), GetPropertyMgr.S.OnDoublePropertyAdFinishSuccess, "Reward0", Define.AD_PLACEMENT_REWARD);
             }
             else
             {
                 GetPropertyMgr.S.SetHolder(CreatePropertyHolder());
-                CustomExtensions.PlayAd("DoubleProperty_" + m_Type.ToString(), GetPropertyMgr.S.OnPropertyAdFinishSuccess, "Reward0", "MainReward");
+                CustomExtensions.PlayAd("DoubleProperty_" + m_Type.ToString(), GetPropertyMgr.S.OnPropertyAdFinishSuccess, "Reward0", Define.AD_PLACEMENT_REWARD);
             }
             // The pending-double mark is cleared before the ad result arrives; the holder stored
             // on the manager carries the reward from here on.

@@ -53,7 +53,7 @@ namespace SydaTia.Game
 				}
 				if (AdsMgr.S.GetAdInterface("Inter0").isAdReady)
 				{
-					AdDisplayer.Builder().SetPlacementID("MainInter").Show("LevelMaxInter");
+					AdDisplayer.Builder().SetPlacementID(Define.AD_PLACEMENT_INTER).Show("LevelMaxInter");
 				}
 				EventSystem.S.Send<EventID>(EventID.OnLevelFinish);
 			});
@@ -63,7 +63,7 @@ namespace SydaTia.Game
 		protected override void OnPanelOpen(params object[] args)
 		{
 			base.OnPanelOpen(args);
-			AudioMgr.S.PlaySoundShoot("audio_level_end");
+			AudioMgr.S.PlaySoundShoot(AudioID.LEVEL_FINISH);
 			OpenDependPanel(EngineUI.MaskPanel, -1);
 			RegisterEvent(CreditEventID.OnOfflineBack, OnOfflineBack);
 			RegisterEvent(SDKEventID.OnMixViewViewClicked, OnClick);
@@ -129,7 +129,7 @@ namespace SydaTia.Game
 			// sound plays on every tick, even when no info is left to show.
 			Timer.S.Post2Scale(delegate(int index)
 			{
-				AudioMgr.S.PlaySound("audio_reach_target", false, null, -1);
+				AudioMgr.S.PlaySound(AudioID.REACH, false, null, -1);
 				int itemIndex = index - 1;
 				if (itemIndex < m_LstTarInfo.Count)
 				{

@@ -76,7 +76,7 @@ namespace SydaTia.Game
             "OfflineReward".PlayAd((bool click) =>
             {
                 GetReward(2);
-            }, "Reward0", "MainReward");
+            }, "Reward0", Define.AD_PLACEMENT_REWARD);
         }
 
         /// <summary>

@@ -61,7 +61,7 @@ namespace SydaTia.Game
                         //点击后显示倒计时，重新获取一些显示和状态
                         InitTask();
                         EventSystem.S.Send(CreditEventID.OnCreditPtUpdate);
-                    }, "Reward0", "MainReward");
+                    }, "Reward0", Define.AD_PLACEMENT_REWARD);
                 }
                 else
                 {
@@ -93,7 +93,7 @@ namespace SydaTia.Game
                 m_TxtButton.text = m_Conf.DailyChanceUseOut() ? "已领取":GetcurProgressValueByID(m_Conf.id)>=m_Conf.GetTarGoal() ? "领取":"未完成";
                 m_TxtButton.color = m_Conf.DailyChanceUseOut() ? GameExtensions.HexToColor("afaaaa"):GameExtensions.HexToColor("ffffff"); 
                 m_ImgButton.color = m_Conf.DailyChanceUseOut() ? GameExtensions.HexToColor("ffffff00", true):GetcurProgressValueByID(m_Conf.id)>=m_Conf.GetTarGoal()?GameExtensions.HexToColor("ff865b"):GameExtensions.HexToColor("bdbdbd"); 
-                m_Button.interactable = !m_Conf.DailyChanceUseOut() && !(GetcurProgressValueByID(m_Conf.id) < m_Conf.GetTarGoal());
+                m_Button.interactable = !m_Conf.DailyChanceUseOut() && GetcurProgressValueByID(m_Conf.id) >= m_Conf.GetTarGoal();
             }
             else
             {
