@@ -24,8 +24,8 @@ namespace SydaTia.Game
             // 0.95 to 1.1 and back to 0.95. A loop of -1 repeats forever.
             transform.localScale = sScale;
 
-            return DOTween.Sequence().Append(transform.DOScale((Vector3)(fScale * 1.1f), duration).SetEase(Ease.InOutSine))
-                              .Append(transform.DOScale((Vector3)sScale, duration).SetEase(Ease.InOutSine))
+            return DOTween.Sequence().Append(transform.DOScale(fScale * 1.1f, duration).SetEase(Ease.InOutSine))
+                              .Append(transform.DOScale(sScale, duration).SetEase(Ease.InOutSine))
                               .SetLoops(loop).SetEase(Ease.Linear).SetDelay(delay);
         }
 
@@ -89,7 +89,7 @@ namespace SydaTia.Game
         {
             // DOTween restarts loops by default, so the transform jumps back to its starting X on
             // every loop.
-            return DOTween.Sequence().Append(transform.DOLocalMoveX(endPos, (float)duration, false)).SetLoops(-1).SetEase(Ease.Linear);
+            return DOTween.Sequence().Append(transform.DOLocalMoveX(endPos, duration, false)).SetLoops(-1).SetEase(Ease.Linear);
         }
 
         /// <summary>

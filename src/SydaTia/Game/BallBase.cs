@@ -147,7 +147,7 @@ namespace SydaTia.Game
                         // Remaining = goal count minus cleared count. It stays above -1 while the
                         // goal is not yet exceeded, e.g. goal 5 and 5 cleared gives 0, so the
                         // animation still plays.
-                        if ((int)(curLevelTargetLists[i].type)  == (int)ballType && ( curLevelTargetLists[i].count   - DataClassHandler<GameData>.data.levelData.GetLevelBallCount(ballType) ) > -1)
+                        if (curLevelTargetLists[i].type  == (int)ballType && ( curLevelTargetLists[i].count   - DataClassHandler<GameData>.data.levelData.GetLevelBallCount(ballType) ) > -1)
                         {
                             EventSystem.S.Send(EventID.OnShowTargetBallAnim, ballType, transform.position, i );
                         }
@@ -197,15 +197,15 @@ namespace SydaTia.Game
             switch (type)
             {
                 case BallType.HorizentalBall:
-                    return "audio_heng";
+                    return AudioID.HORIZEN;
                 case BallType.CrossBall:
-                    return "audio_cross";
+                    return AudioID.CROSS;
                 case BallType.CircleBall:
-                    return "audio_circle";
+                    return AudioID.CIRCLE;
                 case BallType.IceBox:
-                    return "audio_ice_break";
+                    return AudioID.ICE_BREAK;
                 default:
-                    return "audio_clear";
+                    return AudioID.CLEAR;
             }
         }
 

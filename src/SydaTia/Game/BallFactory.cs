@@ -12,19 +12,19 @@ namespace SydaTia.Game
         /// </summary>
         public BallBase CreateBall(GameObjectPool pool)
         {
-            BallBase _reval = null;
+            BallBase ball = null;
             
             GameObject _go = pool.Allocate();
 
             if (_go != null)
             {
-                _reval = _go.GetComponent<BallBase>();
+                ball = _go.GetComponent<BallBase>();
             }
             else
             {
                 Log.e("Couldnot found Component {0}", typeof(BallBase));
             }
-            return _reval;
+            return ball;
         }
     }
 }

@@ -81,7 +81,7 @@ namespace SydaTia.Game
 
         public int maxLv
         {
-            get => 50;
+            get => Define.MAX_LEVEL_CONF_COUNT;
         }
 
         public int curLevel
@@ -327,7 +327,7 @@ namespace SydaTia.Game
                 // of the same clip.
                 if (i % 2 == 0)
                 {
-                    AudioMgr.S.PlaySoundShoot("audio_bubble");
+                    AudioMgr.S.PlaySoundShoot(AudioID.BUBBLE);
                 }
 
                 // StartGame is triggered from the tick whose index equals m_InitCount, before that
@@ -510,8 +510,7 @@ namespace SydaTia.Game
                     // row ball.
                     m_QueCanClickBallBase.Enqueue(ball);
                     FindNormalMatchBallBase(ball);
-                    var count = m_QueCanClickBallBase.Count;
-                    JudgeCombo(ball, count);
+                    JudgeCombo(ball, m_QueCanClickBallBase.Count);
 
 
                     break;
@@ -554,7 +553,7 @@ namespace SydaTia.Game
                 var count = que.Count;
                 this.CallWithDelay(() =>
                 {
-                    AudioMgr.S.PlaySoundShoot("audio_clear");
+                    AudioMgr.S.PlaySoundShoot(AudioID.CLEAR);
                     //这里有可能会有点击的球还没入队但是结算已经开始了
                     for (int i = 0; i < count; i++)
                     {
@@ -573,20 +572,20 @@ namespace SydaTia.Game
                     }
                     else
                     {
-                        var tempCount = 0;
+                        var colourBallCount = 0;
                         foreach (var ballBase in m_DicBallInScene)
                         {
                             // Types below 10 are taken as ordinary colours; specials and obstacles
                             // are not counted toward the refill.
                             if ((int)ballBase.Value.ballType < 10)
                             {
-                                tempCount++;
+                                colourBallCount++;
                             }
                         }
 
                         // E.g. 40 ordinary balls left gives 55 - 40 = 15 refills; when more than
                         // 55 remain, nothing is spawned.
-                        var restCount = m_InitCount - tempCount;
+                        var restCount = m_InitCount - colourBallCount;
 
                         if (restCount > 0)
                         {
@@ -775,7 +774,7 @@ namespace SydaTia.Game
                 return;
             }
 
-            var flag = true;
+            var noPartner = true;
             m_DicMerge.Clear();
             if (m_LstMerge.Count > 0)
             {
@@ -804,8 +803,8 @@ namespace SydaTia.Game
                         if (item.Value.transform.localPosition.y > ball.transform.localPosition.y)
                         {
                             AudioMgr.S.PlaySoundShoot(ball.ballType == BallType.HorizentalBall
-                                ? "audio_merge1"
-                                : "audio_merge2");
+                                ? AudioID.MERGE_1
+                                : AudioID.MERGE_2);
                             // Physics is turned off on both balls so the tween is not fought by
                             // gravity or collisions.
                             item.Value.EnableRigibody(false);
@@ -829,8 +828,8 @@ namespace SydaTia.Game
                                 .OnComplete(() =>
                                 {
                                     AudioMgr.S.PlaySoundShoot(ball.ballType == BallType.HorizentalBall
-                                        ? "audio_merge1"
-                                        : "audio_merge2");
+                                        ? AudioID.MERGE_1
+                                        : AudioID.MERGE_2);
                                     CreateFunctionBall((BallType)((int)ball.ballType + 1),
                                         item.Value.transform.localPosition,
                                         (MatchStrategy)((int)ball.ballType + 1));
@@ -848,7 +847,7 @@ namespace SydaTia.Game
                         }
 
 
-                        flag = false;
+                        noPartner = false;
                         break;
                     }
                 }
@@ -856,7 +855,7 @@ namespace SydaTia.Game
 
             // No partner was found and no pair is still tweening, so the guard is released here;
             // otherwise it stays set until the last tween's OnComplete.
-            if (flag && m_MergingCount == 0)
+            if (noPartner && m_MergingCount == 0)
             {
                 isCheckingMerge = false;
             }
@@ -869,17 +868,17 @@ namespace SydaTia.Game
         private bool CheckFloorTarFinish()
         {
             bool finish = false;
-            var temp = GetCurFloorTar(out var suc);
+            var targets = GetCurFloorTar(out var suc);
             if (suc)
             {
                 // Finished only when every target is met; counting down reaches 0 only on the last
                 // satisfied item. An empty target list gives suc false and so never finishes.
-                var tempCount = temp.Count;
-                temp.ForEach(item =>
+                var unmetCount = targets.Count;
+                targets.ForEach(item =>
                 {
                     if (DataClassHandler<GameData>.data.levelData.GetFloorBallCount((BallType)item.type) >= item.count)
                     {
-                        if (--tempCount == 0)
+                        if (--unmetCount == 0)
                         {
                             finish = true;
                         }
@@ -948,15 +947,15 @@ namespace SydaTia.Game
             {
                 case HORIZEN_COUNT:
                     type = BallType.HorizentalBall;
-                    AudioMgr.S.PlaySoundShoot("audio_wow");
+                    AudioMgr.S.PlaySoundShoot(AudioID.WOW);
                     break;
                 case CROSS_COUNT:
                     type = BallType.CrossBall;
-                    AudioMgr.S.PlaySoundShoot("audio_good");
+                    AudioMgr.S.PlaySoundShoot(AudioID.GOOD);
                     break;
                 case CIRCLE_COUNT:
                 default:
-                    AudioMgr.S.PlaySoundShoot("audio_great");
+                    AudioMgr.S.PlaySoundShoot(AudioID.GREAT);
                     if (GetCoinHelper.AllowPop() &&
                         CreditRemoteConfMgr.S.withdrawHandler.hasWithdraw)
                     {
@@ -984,15 +983,15 @@ namespace SydaTia.Game
         private bool CheckLevelTarFinish()
         {
             bool finish = false;
-            var temp = GetCurLevelTar(out var suc);
+            var targets = GetCurLevelTar(out var suc);
             if (suc)
             {
-                var tempCount = temp.Count;
-                temp.ForEach(item =>
+                var unmetCount = targets.Count;
+                targets.ForEach(item =>
                 {
                     if (DataClassHandler<GameData>.data.levelData.GetLevelBallCount((BallType)item.type) >= item.count)
                     {
-                        if (--tempCount == 0)
+                        if (--unmetCount == 0)
                         {
                             finish = true;
                         }
@@ -1007,7 +1006,7 @@ namespace SydaTia.Game
         {
             // Input is locked for the whole finish sequence; OnLevelFinish unlocks it.
             m_CanClick = false;
-            AudioMgr.S.PlaySound("audio_stage_clear");
+            AudioMgr.S.PlaySound(AudioID.STAGE_CLEAR);
             yield return new WaitForSeconds(1f);
             // Stops any pending refill, so no new balls fall into the cleared scene.
             if (m_ReAddBallTimer > 0)
@@ -1021,7 +1020,7 @@ namespace SydaTia.Game
                 queue.Enqueue(kv.Value);
             }
 
-            AudioMgr.S.PlaySound("audio_clear_scene");
+            AudioMgr.S.PlaySound(AudioID.CLEAR_SCENE);
             //通关的时候所有小球一起消失
             var size = queue.Count;
             for (int i = 0; i < size; i++)

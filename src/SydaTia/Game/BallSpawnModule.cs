@@ -20,7 +20,7 @@ namespace SydaTia.Game
         /// <summary>
         /// Ids are pre-incremented, so the first ball registers as 10001.
         /// </summary>
-        int count = 10000;
+        int m_LastBallId = 10000;
 
         BallFactory m_BallFactory = new BallFactory();
 
@@ -35,8 +35,8 @@ namespace SydaTia.Game
         {
             var ball = m_BallFactory.CreateBall(GetPoolByType(type));
 
-            count++;
-            ball.RegisterBall(count,type);
+            m_LastBallId++;
+            ball.RegisterBall(m_LastBallId,type);
             ball.transform.SetParent(parent);
             // Reset and position come after SetParent, so the position is local to the new parent.
             ball.transform.ResetTrans(1, true);
@@ -49,8 +49,8 @@ namespace SydaTia.Game
         {
             var ball = m_BallFactory.CreateBall(GetPoolByType(type));
 
-            count++;
-            ball.RegisterBall(count,type);
+            m_LastBallId++;
+            ball.RegisterBall(m_LastBallId,type);
             ball.transform.SetParent(parent);
             ball.transform.ResetTrans(1, true);
             ball.transform.localPosition = pos;
@@ -64,8 +64,8 @@ namespace SydaTia.Game
         {
             var ball = m_BallFactory.CreateBall(GetPoolByType(type));
 
-            count++;
-            ball.RegisterBall(count,type);
+            m_LastBallId++;
+            ball.RegisterBall(m_LastBallId,type);
             ball.transform.SetParent(parent);
             ball.transform.ResetTrans(1, true);
             ball.transform.localPosition = pos;

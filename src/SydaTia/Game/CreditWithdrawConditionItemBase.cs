@@ -91,8 +91,7 @@ namespace SydaTia.Game
             // This is not clamped, so going over the target gives a fill above 1, which
             // Image.fillAmount limits to 1.
             m_ImgProgress.fillAmount = (float)count / data.target;
-            bool enable = false;
-            enable = count >= data.target;
+            bool enable = count >= data.target;
             m_ImgIcon.sprite = SpriteControl.S.GetWithdrawConditionIconSprite(enable);
             m_ImgEnable.enabled = !enable;
             m_TxtComplete.text = enable ? "<color=#ff5a00>已完成</color>" : "未完成";

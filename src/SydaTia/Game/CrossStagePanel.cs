@@ -70,7 +70,7 @@ namespace SydaTia.Game
 		{
 			// Alpha is restored because the previous run faded the image to 0.
 			tran.GetComponent<Image>().color = new Color(1f, 1f, 1f, 1f);
-			return DOTween.Sequence().Append(tran.DOLocalMoveY(top == true ? start - moveY : start + moveY, 0.3f * time)).Insert(0.7f * time,
+			return DOTween.Sequence().Append(tran.DOLocalMoveY(top ? start - moveY : start + moveY, 0.3f * time)).Insert(0.7f * time,
 				tran.DOLocalMoveY(start, 0.3f * time)).Append(tran.GetComponent<Image>().DOFade(0, 0.2f));
 		}
 	}

@@ -47,18 +47,18 @@ namespace SydaTia.Game
             // Five indexed variants, so PlayClearEff(type, ...) expects type in 0 to 4.
             for(int i=0;i< 5; i++)
             {
-                var prfEff1 = m_Loader.LoadSync(string.Format("cleareff_{0}",i)) as GameObject;
-                GameObjectPoolMgr.S.AddPool(string.Format("cleareff_{0}", i), prfEff1, -1, 50);
+                var prfClearEff = m_Loader.LoadSync(string.Format("cleareff_{0}",i)) as GameObject;
+                GameObjectPoolMgr.S.AddPool(string.Format("cleareff_{0}", i), prfClearEff, -1, 50);
             }
             
-            var prfEff2 = m_Loader.LoadSync("circle_eff") as GameObject;
-            GameObjectPoolMgr.S.AddPool("circle_eff", prfEff2, -1, 50);
-            var prfEff3 = m_Loader.LoadSync("cross_eff") as GameObject;
-            GameObjectPoolMgr.S.AddPool("cross_eff", prfEff3, -1, 50);
-            var prfEff4 = m_Loader.LoadSync("horizental_eff") as GameObject;
-            GameObjectPoolMgr.S.AddPool("horizental_eff", prfEff4, -1, 50);
-            var prfEff5 = m_Loader.LoadSync("sparkle_eff") as GameObject;
-            GameObjectPoolMgr.S.AddPool("sparkle_eff", prfEff5, -1, 50);
+            var prfCircleEff = m_Loader.LoadSync("circle_eff") as GameObject;
+            GameObjectPoolMgr.S.AddPool("circle_eff", prfCircleEff, -1, 50);
+            var prfCrossEff = m_Loader.LoadSync("cross_eff") as GameObject;
+            GameObjectPoolMgr.S.AddPool("cross_eff", prfCrossEff, -1, 50);
+            var prfHorizentalEff = m_Loader.LoadSync("horizental_eff") as GameObject;
+            GameObjectPoolMgr.S.AddPool("horizental_eff", prfHorizentalEff, -1, 50);
+            var prfSparkleEff = m_Loader.LoadSync("sparkle_eff") as GameObject;
+            GameObjectPoolMgr.S.AddPool("sparkle_eff", prfSparkleEff, -1, 50);
         }
 
         void PlayParticleSystem(GameObject p, Vector3 position)
@@ -76,7 +76,7 @@ namespace SydaTia.Game
         /// </summary>
         float ParticleSystemLength(ParticleSystem ps)
         {
-            float singleistime = 0;
+            float length = 0;
             if (ps.emission.enabled)
             {
                 if (ps.main.loop)
@@ -92,13 +92,13 @@ namespace SydaTia.Game
                     else
                         ptime = ps.main.startDelayMultiplier + Mathf.Max(ps.main.duration, ps.main.startLifetimeMultiplier);
 
-                    if (ptime > singleistime)
+                    if (ptime > length)
                     {
-                        singleistime = ptime;
+                        length = ptime;
                     }
                 }
             }
-            return singleistime;
+            return length;
         }
 
         /// <summary>
@@ -149,7 +149,7 @@ namespace SydaTia.Game
         /// </summary>
         public void PlayFunctionEff(int type,Vector3 pos,float scale=1)
         {
-            string tname = type == 107 ? "circle_eff" : type == 106 ? "cross_eff" : "horizental_eff";
+            string tname = type == (int)BallType.CircleBall ? "circle_eff" : type == (int)BallType.CrossBall ? "cross_eff" : "horizental_eff";
             var g = GameObjectPoolMgr.S.Allocate(tname);
             if (g == null)
             {

@@ -127,9 +127,9 @@ namespace SydaTia.Game
 
         void InitAudio()
         {
-            var fadeInBgmId = AudioMgr.S.PlayBg("audio_bg", true, null, -1);
+            var fadeInBgmId = AudioMgr.S.PlayBg(AudioID.BGM, true, null, -1);
             AudioMgr.S.SetVolume(fadeInBgmId, 0.7f);
-            SoundButton.defaultClickSound = "audio_button";
+            SoundButton.defaultClickSound = AudioID.BUTTON;
         }
         protected void InitGamePool()
         {

@@ -359,7 +359,7 @@ namespace SydaTia.Game
 
         private void OnClickPlayerInfo()
         {
-            AudioMgr.S.PlaySound("audio_button");
+            AudioMgr.S.PlaySound(AudioID.BUTTON);
             UIMgr.S.OpenPanel(CreditUI.MyInfoPanel);
         }
         #endregion

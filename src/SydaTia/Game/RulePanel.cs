@@ -30,7 +30,7 @@ namespace SydaTia.Game
         protected override void OnClose()
         {
             base.OnClose();
-            this.CloseDependPanel<EngineUI>(EngineUI.MaskPanel);
+            CloseDependPanel<EngineUI>(EngineUI.MaskPanel);
         }
 
         protected override void OnPanelHideComplete()

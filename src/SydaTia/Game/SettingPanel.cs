@@ -34,7 +34,7 @@ namespace SydaTia.Game
 
             m_CloseBtn.onClick.AddListener(() =>
             {
-                this.HideSelfWithAnim();
+                HideSelfWithAnim();
             });
 
             m_QuestionBtn.onClick.AddListener(() =>
@@ -51,7 +51,7 @@ namespace SydaTia.Game
             // from AudioMgr's flag, not from a local value.
             m_BGMOnBtn.onClick.AddListener(() =>
             {
-                AudioMgr.S.PlaySound("audio_toggle");
+                AudioMgr.S.PlaySound(AudioID.TOGGLE);
                 AudioMgr.S.isMusicEnable = false;
                 m_BGMOnBtn.gameObject.SetActive(AudioMgr.S.isMusicEnable);
                 m_BGMOffBtn.gameObject.SetActive(!AudioMgr.S.isMusicEnable);
@@ -59,7 +59,7 @@ namespace SydaTia.Game
 
             m_BGMOffBtn.onClick.AddListener(() =>
             {
-                AudioMgr.S.PlaySound("audio_toggle");
+                AudioMgr.S.PlaySound(AudioID.TOGGLE);
                 AudioMgr.S.isMusicEnable = true;
                 m_BGMOnBtn.gameObject.SetActive(AudioMgr.S.isMusicEnable);
                 m_BGMOffBtn.gameObject.SetActive(!AudioMgr.S.isMusicEnable);
@@ -67,7 +67,7 @@ namespace SydaTia.Game
 
             m_SoundOnBtn.onClick.AddListener(() =>
             {
-                AudioMgr.S.PlaySound("audio_toggle");
+                AudioMgr.S.PlaySound(AudioID.TOGGLE);
                 AudioMgr.S.isSoundEnable = false;
                 m_SoundOnBtn.gameObject.SetActive(AudioMgr.S.isSoundEnable);
                 m_SoundOffBtn.gameObject.SetActive(!AudioMgr.S.isSoundEnable);
@@ -75,7 +75,7 @@ namespace SydaTia.Game
 
             m_SoundOffBtn.onClick.AddListener(() =>
             {
-                AudioMgr.S.PlaySound("audio_toggle");
+                AudioMgr.S.PlaySound(AudioID.TOGGLE);
                 AudioMgr.S.isSoundEnable = true;
                 m_SoundOnBtn.gameObject.SetActive(AudioMgr.S.isSoundEnable);
                 m_SoundOffBtn.gameObject.SetActive(!AudioMgr.S.isSoundEnable);

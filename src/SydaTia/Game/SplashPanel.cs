@@ -36,11 +36,11 @@ namespace SydaTia.Game
 		{
 			if (args != null && args.Length > 0)
 			{
-				m_Listener = (args[0] as Action);
+				m_Listener = args[0] as Action;
 			}
 			// The absolute anchored y is used as the vertical offset for the centred ad.
-			int num = Mathf.Abs((int)m_AdView.GetComponent<RectTransform>().anchoredPosition.y);
-			m_AdView.ShowAd(0, num, AdPosition.Center);
+			int offsetY = Mathf.Abs((int)m_AdView.GetComponent<RectTransform>().anchoredPosition.y);
+			m_AdView.ShowAd(0, offsetY, AdPosition.Center);
 			// A countdown left from an earlier open is cancelled. An id of 0 or less means no
 			// timer.
 			if (m_CloseTimer > 0)
@@ -66,8 +66,8 @@ namespace SydaTia.Game
 		private void OnCloseTick(int count)
 		{
 			// With a duration of 3, tick 1 shows 2 and tick 3 reaches 0 and closes the panel.
-			int num = Mathf.Max(0, m_CloseDuration - count);
-			if (num <= 0)
+			int remaining = Mathf.Max(0, m_CloseDuration - count);
+			if (remaining <= 0)
 			{
 				m_TxtClose.text = "0";
 				Timer.S.Cancel(m_CloseTimer);
@@ -76,7 +76,7 @@ namespace SydaTia.Game
 			}
 			else
 			{
-				m_TxtClose.text = num.ToString();
+				m_TxtClose.text = remaining.ToString();
 			}
 		}
 

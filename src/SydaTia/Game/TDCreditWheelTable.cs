@@ -117,7 +117,7 @@ namespace SydaTia.Game
             m_DataList.Clear();
 
             DataStreamReader dataR = new DataStreamReader(fileData);
-            int rowCount = (int)dataR.GetRowCount();
+            int rowCount = dataR.GetRowCount();
             int[] filedIndex = dataR.GetFieldIndex(TDCreditWheel.GetFieldHeadIndex());
             for(int i = 0; i < rowCount; ++i)
             {
@@ -127,7 +127,7 @@ namespace SydaTia.Game
                 memberInstance.Reset();
                 CompleteRowAdd(memberInstance);
             }
-            Log.i(string.Format("Parse Success TDCreditWheel"));
+            Log.i("Parse Success TDCreditWheel");
         }
 
         /// <summary>
@@ -139,7 +139,7 @@ namespace SydaTia.Game
             int tempKey = memberInstance.id;
             if (m_DataCache.ContainsKey(tempKey))
             {
-                Log.e(string.Format("Invaild,  TDCreditWheelTable Id already exists {0}", tempKey));
+                Log.e("Invaild,  TDCreditWheelTable Id already exists {0}", tempKey);
                 return;
             }
             m_DataCache.Add(tempKey, memberInstance);
@@ -174,7 +174,7 @@ namespace SydaTia.Game
             {
                 return m_DataCache[key];
             }
-            Log.w(string.Format("Can't find key {0} in TDCreditWheel", key));
+            Log.w("Can't find key {0} in TDCreditWheel", key);
             return null;
         }
     }

@@ -76,7 +76,7 @@ namespace SydaTia.Game
             m_DataList.Clear();
 
             DataStreamReader dataR = new DataStreamReader(fileData);
-            int rowCount = (int)dataR.GetRowCount();
+            int rowCount = dataR.GetRowCount();
             int[] filedIndex = dataR.GetFieldIndex(TDCreditWithdraw.GetFieldHeadIndex());
             for(int i = 0; i < rowCount; ++i)
             {
@@ -86,7 +86,7 @@ namespace SydaTia.Game
                 memberInstance.Reset();
                 CompleteRowAdd(memberInstance);
             }
-            Log.i(string.Format("Parse Success TDCreditWithdraw"));
+            Log.i("Parse Success TDCreditWithdraw");
         }
 
         /// <summary>
@@ -97,7 +97,7 @@ namespace SydaTia.Game
             int tempKey = memberInstance.id;
             if (m_DataCache.ContainsKey(tempKey))
             {
-                Log.e(string.Format("Invaild,  TDCreditWithdrawTable Id already exists {0}", tempKey));
+                Log.e("Invaild,  TDCreditWithdrawTable Id already exists {0}", tempKey);
                 return;
             }
             m_DataCache.Add(tempKey, memberInstance);
@@ -128,7 +128,7 @@ namespace SydaTia.Game
             {
                 return m_DataCache[key];
             }
-            Log.w(string.Format("Can't find key {0} in TDCreditWithdraw", key));
+            Log.w("Can't find key {0} in TDCreditWithdraw", key);
             return null;
         }
     }

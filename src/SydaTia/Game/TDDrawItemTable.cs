@@ -105,7 +105,7 @@ namespace SydaTia.Game
             m_DataList.Clear();
 
             DataStreamReader dataR = new DataStreamReader(fileData);
-            int rowCount = (int)dataR.GetRowCount();
+            int rowCount = dataR.GetRowCount();
             int[] filedIndex = dataR.GetFieldIndex(TDDrawItem.GetFieldHeadIndex());
             for(int i = 0; i < rowCount; ++i)
             {
@@ -115,7 +115,7 @@ namespace SydaTia.Game
                 memberInstance.Reset();
                 CompleteRowAdd(memberInstance);
             }
-            Log.i(string.Format("Parse Success TDDrawItem"));
+            Log.i("Parse Success TDDrawItem");
         }
 
         /// <summary>
@@ -127,7 +127,7 @@ namespace SydaTia.Game
             int tempKey = memberInstance.id;
             if (m_DataCache.ContainsKey(tempKey))
             {
-                Log.e(string.Format("Invaild,  TDDrawItemTable Id already exists {0}", tempKey));
+                Log.e("Invaild,  TDDrawItemTable Id already exists {0}", tempKey);
                 return;
             }
             m_DataCache.Add(tempKey, memberInstance);
@@ -158,7 +158,7 @@ namespace SydaTia.Game
             {
                 return m_DataCache[key];
             }
-            Log.w(string.Format("Can't find key {0} in TDDrawItem", key));
+            Log.w("Can't find key {0} in TDDrawItem", key);
             return null;
         }
     }

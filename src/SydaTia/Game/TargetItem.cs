@@ -21,7 +21,7 @@ namespace SydaTia.Game
 		{
 			// Slots are 100 units apart and centred on index 2. Index 0 gives x = -200 and index 4
 			// gives x = 200.
-			m_InitPos = new Vector3((float)(index * 100 - 200), 0f, 0f);
+			m_InitPos = new Vector3(index * 100 - 200, 0f, 0f);
 			m_ImgTar.sprite = SpriteControl.S.GetBallSprite(type);
 			m_ImgTar.SetNativeSize();
 			m_Count = count;

@@ -75,10 +75,10 @@ namespace SydaTia.Game
             SetDataDirty();
         }
 
-	    public void SetStampWheel(long times)
+	    public void SetStampWheel(long stamp)
 	    {
-		    stampWheelActiveLong = times;
-		    stampWheelActiveStr = times.ToString();
+		    stampWheelActiveLong = stamp;
+		    stampWheelActiveStr = stamp.ToString();
 		    SetDataDirty();
 	    }
 

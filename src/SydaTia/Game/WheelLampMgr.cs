@@ -17,14 +17,14 @@ namespace SydaTia.Game
             m_LstLamp = new List<WheelLamp>();
             // The lamps are spaced 15 degrees apart on a 275 radius. Child 6 sits at 90 degrees,
             // at about (0, 275).
-            var angle = 3.14f/180;//每度的弧度
+            var degToRad = 3.14f/180;//每度的弧度
             var r = 275;//闪光点的圆半径
             var addAngle = 360f / 24;//每两个闪光点的角度
             // Every child is positioned, but only children with a WheelLamp blink. Children past
             // 24 wrap around beyond 360 degrees.
             for (int i = 0; i < transform.childCount; i++)
             {
-                transform.GetChild(i).localPosition = new Vector3(r * Mathf.Cos(addAngle * i * angle), r * Mathf.Sin(addAngle * i * angle),0);
+                transform.GetChild(i).localPosition = new Vector3(r * Mathf.Cos(addAngle * i * degToRad), r * Mathf.Sin(addAngle * i * degToRad),0);
                 if (transform.GetChild(i).GetComponent<WheelLamp>() != null)
                 {
                     m_LstLamp.Add(transform.GetChild(i).GetComponent<WheelLamp>());
@@ -41,9 +41,9 @@ namespace SydaTia.Game
             // Does nothing before Init has built the list.
             if (m_LstLamp!=null)
             {
-                m_LstLamp.ForEach(i =>
+                m_LstLamp.ForEach(lamp =>
                 {
-                    i.Shine(show);
+                    lamp.Shine(show);
                 });
             }
         }
