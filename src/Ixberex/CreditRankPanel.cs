@@ -50,7 +50,7 @@ namespace Ixberex
             m_LstView.SetCellRenderer(OnCellRenderer);
 
             //------- 排行数据
-            TSingleton <CreditServerMgr>.S.RequestUserRanking(50, data =>
+            CreditServerMgr.S.RequestUserRanking(CreditDefine.RANKING_DEFAULT_COUNT, data =>
             {
                 // Cleared as each reply arrives, so neither a reopen nor an earlier open's reply
                 // keeps old rows.
@@ -64,9 +64,9 @@ namespace Ixberex
                 }
 
                 //------- 逻辑值
-                if (TSingleton <CreditRemoteConfMgr>.S.rankingParamHandler != null && TSingleton <CreditRemoteConfMgr>.S.rankingParamHandler.GetRankDatas() != null)
+                if (CreditRemoteConfMgr.S.rankingParamHandler != null && CreditRemoteConfMgr.S.rankingParamHandler.GetRankDatas() != null)
                 {
-                    m_LstRankDatas.AddRange(TSingleton <CreditRemoteConfMgr>.S.rankingParamHandler.GetRankDatas());
+                    m_LstRankDatas.AddRange(CreditRemoteConfMgr.S.rankingParamHandler.GetRankDatas());
                 }
 
                 // Values are parsed as int, so any non-numeric or overflowing value from either
@@ -75,7 +75,7 @@ namespace Ixberex
 
                 // The count is fixed at 50 even with fewer entries; OnCellRenderer passes null for
                 // rows beyond the list.
-                m_LstView.SetDataCount(50);
+                m_LstView.SetDataCount(CreditDefine.RANKING_DEFAULT_COUNT);
 
                 int nSelf = FindSelfRank();
                 m_TxtSelf.text = string.Format("我的排名:{0}", nSelf < 0 ? "未上榜" : nSelf.ToString());

@@ -76,7 +76,7 @@ namespace Ixberex
                 m_Headers["Content-Encoding"] = "gzip";
             }
 
-            string confId = CustomExtensions.GetSDKChannel();
+            string channelId = CustomExtensions.GetSDKChannel();
 
              // The handlers in this group read the shared "all" channel. The handlers that follow
              // read the device's SDK channel.
@@ -90,21 +90,21 @@ namespace Ixberex
             wheelHandler = RegisterHandler("all", new CreditRCWheelHandler());
             wheelVersionHandler = RegisterHandler("all", new CreditRCWheelVersionHandler());
             //微信自定义文案
-            weChatShareHandler = RegisterHandler(confId, new CreditRCWeChatShareHandler());
+            weChatShareHandler = RegisterHandler(channelId, new CreditRCWeChatShareHandler());
             //rank排序参数
-            rankingParamHandler = RegisterHandler(confId, new CreditRCRankingParamHandler());
+            rankingParamHandler = RegisterHandler(channelId, new CreditRCRankingParamHandler());
 
-            withdrawHandler = RegisterHandler(confId, new CreditRCWithdrawHandler());
+            withdrawHandler = RegisterHandler(channelId, new CreditRCWithdrawHandler());
 
-             coinCtrHandler = RegisterHandler(confId, new CreditRCCtrUpHandler("ctrup_frequency"));
+             coinCtrHandler = RegisterHandler(channelId, new CreditRCCtrUpHandler("ctrup_frequency"));
 
-             fullCtrHandler = RegisterHandler(confId, new CreditRCCtrUpHandler("ctrup_frequency_full"));
+             fullCtrHandler = RegisterHandler(channelId, new CreditRCCtrUpHandler("ctrup_frequency_full"));
 
-             actHandler = RegisterHandler(confId, new CreditRCActivityHandler());
+             actHandler = RegisterHandler(channelId, new CreditRCActivityHandler());
 
-             interHandler = RegisterHandler(confId, new CreditRCCtrUpHandler("ctrlshow_inter"));
+             interHandler = RegisterHandler(channelId, new CreditRCCtrUpHandler("ctrlshow_inter"));
 
-             noticeHandler = RegisterHandler(confId, new CreditRCNoticeHandler());
+             noticeHandler = RegisterHandler(channelId, new CreditRCNoticeHandler());
 
 
 
@@ -116,17 +116,17 @@ namespace Ixberex
         /// </summary>
         public void EarlyInit()
         {
-            string confId = CustomExtensions.GetSDKChannel();
+            string channelId = CustomExtensions.GetSDKChannel();
             //微信开关
-            wechatHandler = RegisterHandler(confId, new CreditRCWechatLoginHandler());
-            privacyHandler = RegisterHandler(confId, new CreditRCPrivacyHandler());
+            wechatHandler = RegisterHandler(channelId, new CreditRCWechatLoginHandler());
+            privacyHandler = RegisterHandler(channelId, new CreditRCPrivacyHandler());
         }
 
-        T RegisterHandler<T>(string cId, T handler) where T : CreditRCHandler
+        T RegisterHandler<T>(string channelId, T handler) where T : CreditRCHandler
         {
             m_LstHandlers.Add(handler);
 
-            handler.Init(cId);
+            handler.Init(channelId);
 
             return handler;
         }

@@ -71,7 +71,7 @@ namespace Ixberex
             if (args != null && args.Length > 0)
             {
                 // The server message is URL-escaped, so it is unescaped before display.
-                UIMgr.S.OpenTopPanel<CreditUI>(CreditUI.CreditCommonPopPanel, null, string.Format("{0}", Uri.UnescapeDataString(args[0].ToString())));
+                UIMgr.S.OpenTopPanel<CreditUI>(CreditUI.CreditCommonPopPanel, null, Uri.UnescapeDataString(args[0].ToString()));
                 DOTween.Kill(m_ImgLoading.transform);
                 CleanTimer();
                 CloseSelfPanel();

@@ -85,7 +85,7 @@ namespace Ixberex
                 case CreditResponseDataCode.CODE_INVITEE_NO_WECHAT:
                 case CreditResponseDataCode.CODE_CLIENT_OUTDATED:
                 case CreditResponseDataCode.CODE_RANKING_LIST_NOT_EXISTS:
-                    UIMgr.S.OpenTopPanel(CreditUI.CreditCommonPopPanel,  null, $"{Uri.UnescapeDataString(msg)}");
+                    UIMgr.S.OpenTopPanel(CreditUI.CreditCommonPopPanel,  null, Uri.UnescapeDataString(msg));
                     break;
                 //设备ID的账号已经失效
                 case CreditResponseDataCode.CODE_DEVICE_ID_IS_CANCELED:
@@ -180,7 +180,7 @@ namespace Ixberex
                 {
                     DataClassHandler<CreditLocalData>.data.UpdateNetData(data.data);
                     EventSystem.S.Send(CreditEventID.OnCreditUserInfoFetched);
-                    if (!string.IsNullOrEmpty((data.data.id)))
+                    if (!string.IsNullOrEmpty(data.data.id))
                         DataAnalysisMgr.S.CustomEvent("user",data.data.id);
                 }
                 else
@@ -200,7 +200,7 @@ namespace Ixberex
                 return;
             // Binding uses the same handler as registration, so a successful bind refreshes local
             // user data and sends OnCreditUserInfoFetched.
-            m_HttpHandler.BindSocial(appId, DataClassHandler<CreditLocalData>.data.userId, code, "wechat", HandleUserData);
+            m_HttpHandler.BindSocial(appId, DataClassHandler<CreditLocalData>.data.userId, code, CreditDefine.SOCIAL_WECHAT, HandleUserData);
         }
                 
         /// <summary>
@@ -239,7 +239,7 @@ namespace Ixberex
                 // OnCreditUserInfoFetched read the new values.
                 DataClassHandler<CreditLocalData>.data.UpdateNetData(data.data);
                 EventSystem.S.Send(CreditEventID.OnCreditUserInfoFetched);
-                if (!string.IsNullOrEmpty((data.data.id)))
+                if (!string.IsNullOrEmpty(data.data.id))
                     DataAnalysisMgr.S.CustomEvent("user",data.data.id); 
             }
         }
@@ -315,7 +315,7 @@ namespace Ixberex
                     if(missionId.Contains("level") || missionId.Equals("first_bonus"))
                     {
                         Log.e("{0}提交失败的处理",missionId);
-                        EventSystem.S.Send(SydaTia.Game.EventID.OnLevelFinish);
+                        EventSystem.S.Send(EventID.OnLevelFinish);
                     }
                 }
             }, bonus, cost, multiple);  
@@ -614,7 +614,7 @@ namespace Ixberex
             // A failed code has already shown its message through HandleCommonError.
             if (data.code == 0)
             {
-                UIMgr.S.OpenTopPanel(CreditUI.CreditCommonPopPanel, null, $"{Uri.UnescapeDataString(data.msg)}");
+                UIMgr.S.OpenTopPanel(CreditUI.CreditCommonPopPanel, null, Uri.UnescapeDataString(data.msg));
             }
         }
 
@@ -629,7 +629,7 @@ namespace Ixberex
                 EventSystem.S.Send(CreditEventID.OnCreditInviteInfoFetched, data.data);
                 // The event is sent before the jackpot data is updated, so listeners that read
                 // CreditJackpotData during the event still see the old invite data.
-                DataClassHandler<SydaTia.Game.CreditJackpotData>.data.UpdateInviteData(data);
+                DataClassHandler<CreditJackpotData>.data.UpdateInviteData(data);
             }
         }
         #endregion

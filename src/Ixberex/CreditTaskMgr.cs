@@ -40,7 +40,7 @@ namespace Ixberex
             EventSystem.S.Register(CreditEventID.OnCreditRequestTimeout, OnCreditTimeout);
             EventSystem.S.Register(CreditEventID.OnCreditTaskTrigger, OnCreditTaskTrigger);
 
-            (DataClassHandler<CreditLocalData>.data as CreditLocalData).taskData.StartTasks();
+            DataClassHandler<CreditLocalData>.data.taskData.StartTasks();
 
             // Every ad shown through the common callback raises a CheckAdShow task trigger.
             CustomExtensions.SetAdCommonCallback(() =>
@@ -110,7 +110,7 @@ namespace Ixberex
             // The popup is shown only when the timeout event carries at least one argument.
             if (args != null && args.Length > 0)
             {
-                UIMgr.S.OpenTopPanel<CreditUI>(CreditUI.CreditCommonPopPanel, null, "网络请求超时，请重试");
+                UIMgr.S.OpenTopPanel<CreditUI>(CreditUI.CreditCommonPopPanel, null, CreditDefine.CODE_MISSION_REQUEST_TIMEOUT);
             }
         }
 
@@ -155,7 +155,7 @@ namespace Ixberex
                 string limitType = data.data[i].limit_type;
                 switch (limitType)
                 {
-                    case "global":        // 限次任务
+                    case CreditDefine.MISSION_TYPE_GLOBAL:        // 限次任务
                         // 签到任务
                         if (TDCreditSignTable.GetConfByServerId(data.data[i].id) != null && !m_DictSignValues.ContainsKey(data.data[i].id))
                         {
@@ -167,7 +167,7 @@ namespace Ixberex
                         if (TDCreditAchievementTable.GetAchievementConf(data.data[i].id) != null)
                         {
                             TDCreditAchievement conf = TDCreditAchievementTable.GetAchievementConf(data.data[i].id);
-                            (DataClassHandler<CreditLocalData>.data as CreditLocalData)
+                            DataClassHandler<CreditLocalData>.data
                                 .achievementData.GetAchieveRecorder(conf.id).UpdatePt((int)data.data[i].bonus);
                             break;
                         }
@@ -179,7 +179,7 @@ namespace Ixberex
                         }
 
                         break;
-                    case "daily":         // 每日任务
+                    case CreditDefine.MISSION_TYPE_DAILY:         // 每日任务
                         string missionID = data.data[i].id;
                         // Several local tasks can map to the same server id once the stage suffix
                         // is applied, so every row is checked.
@@ -191,7 +191,7 @@ namespace Ixberex
                                 TDCreditTask conf = TDCreditTaskTable.GetTaskConf(serverID);
                                 if (conf != null)
                                 {
-                                    (DataClassHandler<CreditLocalData>.data as CreditLocalData)
+                                    DataClassHandler<CreditLocalData>.data
                                         .taskData.GetDailyMap()[conf.id].UpdatePt((int)data.data[i].bonus);
                                 }
                             }
@@ -256,7 +256,7 @@ namespace Ixberex
             TDCreditTask conf = TDCreditTaskTable.GetTaskConf(originID);
             if (conf != null)
             {
-                (DataClassHandler<CreditLocalData>.data as CreditLocalData)
+                DataClassHandler<CreditLocalData>.data
                     .taskData.GetDailyMap()[conf.id].GetReward();
 
                 EventSystem.S.Send(CreditEventID.OnCreditTaskTrigger, CreditTaskType.CheckTaskCount);
@@ -282,7 +282,7 @@ namespace Ixberex
                 TDCreditAchievement achieveConf = TDCreditAchievementTable.GetAchievementConf(originID);
                 if (achieveConf != null)
                 {
-                    (DataClassHandler<CreditLocalData>.data as CreditLocalData)
+                    DataClassHandler<CreditLocalData>.data
                         .achievementData.GetAchieveRecorder(achieveConf.id).GetReward();
                     
                     UIMgr.S.OpenTopPanel<CreditUI>(CreditUI.GetPropertyPanel, null, PropertyType.Coin, data.record.bonus);
@@ -296,19 +296,19 @@ namespace Ixberex
         /// </summary>
         public void HandleMissionFailed(int code, string missionId)
         {
-            CreditResponseDataCode e = (CreditResponseDataCode)code;
-            if (e == CreditResponseDataCode.CODE_MISSION_BONUS_MAX)
+            CreditResponseDataCode errorCode = (CreditResponseDataCode)code;
+            if (errorCode == CreditResponseDataCode.CODE_MISSION_BONUS_MAX)
             {
                 // 任务超出限额
-                UIMgr.S.OpenTopPanel<CreditUI>(CreditUI.CreditCommonPopPanel, null, "超出限额");
+                UIMgr.S.OpenTopPanel<CreditUI>(CreditUI.CreditCommonPopPanel, null, CreditDefine.CODE_MISSION_BONUS_MAX);
                 return;
             }
 
-            if (e == CreditResponseDataCode.CODE_MISSION_DAILY_COUNT)
+            if (errorCode == CreditResponseDataCode.CODE_MISSION_DAILY_COUNT)
             {
                 HandleDailyMissionFailed(missionId); 
             }
-            else if (e == CreditResponseDataCode.CODE_MISSION_GLOBAL_COUNT)
+            else if (errorCode == CreditResponseDataCode.CODE_MISSION_GLOBAL_COUNT)
             {
                 HandleGlobalMissionFailed(missionId);
             }
@@ -326,36 +326,33 @@ namespace Ixberex
             }
             
             // Checked before "sign_" because "draw_sign" ids would also match that test.
-            if (missionId.Contains("draw_sign"))
+            if (missionId.Contains(CreditDefine.MISSION_WITHDRAW_SIGN))
             {
-                CreditLocalData data = DataClassHandler<CreditLocalData>.data as CreditLocalData;
+                CreditLocalData data = DataClassHandler<CreditLocalData>.data;
                 data.withdrawSignData.DoSign();
                 EventSystem.S.Send(CreditEventID.OnCreditDoWithdrawSign);
-                string errorTip = "今天已经签过到啦,请勿重复签到";
 
-                UIMgr.S.OpenTopPanel<CreditUI>(CreditUI.CreditCommonPopPanel, null, errorTip);
+                UIMgr.S.OpenTopPanel<CreditUI>(CreditUI.CreditCommonPopPanel, null, CreditDefine.CODE_MISSION_SIGNED);
                 return;
             }
 
-            if (missionId.Contains("sign_"))
+            if (missionId.Contains(CreditDefine.MISSION_SIGN))
             {
                 // 签到任务
-                CreditLocalData data = DataClassHandler<CreditLocalData>.data as CreditLocalData;
+                CreditLocalData data = DataClassHandler<CreditLocalData>.data;
                 data.signData.DoSign();
                 EventSystem.S.Send(CreditEventID.OnCreditDoSign);
-                string errorTip = "今天已经签过到啦,请勿重复签到";
 
-                UIMgr.S.OpenTopPanel<CreditUI>(CreditUI.CreditCommonPopPanel, null, errorTip);
+                UIMgr.S.OpenTopPanel<CreditUI>(CreditUI.CreditCommonPopPanel, null, CreditDefine.CODE_MISSION_SIGNED);
                 return;
             }
 
             TDCreditAchievement conf = TDCreditAchievementTable.GetAchievementConf(missionId);
             if (conf != null)
             {
-                (DataClassHandler<CreditLocalData>.data as CreditLocalData)
+                DataClassHandler<CreditLocalData>.data
                     .achievementData.GetAchieveRecorder(conf.id).GetReward();
-                string errorTip = "这个任务奖励已经领取过啦";
-                UIMgr.S.OpenTopPanel<CreditUI>(CreditUI.CreditCommonPopPanel, null, errorTip);
+                UIMgr.S.OpenTopPanel<CreditUI>(CreditUI.CreditCommonPopPanel, null, CreditDefine.CODE_MISSION_GLOBAL_COUNT);
             }
         }
 
@@ -372,32 +369,32 @@ namespace Ixberex
 
             // 超过每日上限的任务
             bool isShowTip = false;
-            if (missionId == "luck" || missionId == "daily_popcoin" || missionId == "egg")
+            if (missionId == CreditDefine.MISSION_DAILY_DROPCOIN || missionId == CreditDefine.MISSION_DAILY_POPCOIN || missionId == CreditDefine.MISSION_EGG)
             {
                 isShowTip = true;
             }
-            else if (missionId.Contains("egg") && !missionId.Contains("daily"))
+            else if (missionId.Contains(CreditDefine.MISSION_EGG) && !missionId.Contains("daily"))
             {
                 isShowTip = true;
             }
-            else if (missionId.Contains("luck"))
+            else if (missionId.Contains(CreditDefine.MISSION_DAILY_DROPCOIN))
             {
                 isShowTip = true;
             }
-            else if (missionId.Contains("act_"))
+            else if (missionId.Contains(CreditDefine.MISSION_JACKPOT))
             {
                 // 礼金task
-                if (!missionId.Equals("act_chancedaily"))
+                if (!missionId.Equals(CreditDefine.MISSION_JACKPOT_CHANCE))
                 {
                     isShowTip = true;
                 }
 
-                if (missionId.Equals("act_chancevideo"))
+                if (missionId.Equals(CreditDefine.MISSION_JACKPOT_VIDEO_CHANCE))
                 {
                     var rewardData = DataClassHandler<CreditJackpotData>.data;
-                    // Sets the ad task progress to 10 so the local record reflects the server
-                    // limit.
-                    rewardData.m_ADTask.current = 10;
+                    // Sets the ad task progress to the daily limit so the local record reflects the
+                    // server limit.
+                    rewardData.m_ADTask.current = CreditJPTaskData.AD_DAILY_LIMIT;
                     rewardData.SetDataDirty();
                 }
             }
@@ -406,7 +403,7 @@ namespace Ixberex
                 TDCreditTask conf = TDCreditTaskTable.GetTaskConf(CreditUtils.GetOriginMissionId(missionId));
                 if (conf != null)
                 {
-                    (DataClassHandler<CreditLocalData>.data as CreditLocalData)
+                    DataClassHandler<CreditLocalData>.data
                         .taskData.GetDailyMap()[conf.id].GetReward();
                     // 最大值限制的每日任务，显示toast
                     isShowTip = true;
@@ -415,8 +412,7 @@ namespace Ixberex
 
             if (isShowTip)
             {
-                string errorTip = "当前奖励超出每日领取次数上限";
-                UIMgr.S.OpenTopPanel<CreditUI>(CreditUI.CreditCommonPopPanel, null, errorTip);
+                UIMgr.S.OpenTopPanel<CreditUI>(CreditUI.CreditCommonPopPanel, null, CreditDefine.CODE_MISSION_DAILY_COUNT);
             }
         }
     }

@@ -40,7 +40,7 @@ namespace Ixberex
             m_NeedPt = data.needPt;
             // The price text is filled in but kept hidden.
             m_TxtPt.gameObject.SetActive(false);
-            m_TxtPt.text = $"售价:{data.needPt}{"金币"}";
+            m_TxtPt.text = $"售价:{data.needPt}金币";
             if (m_ImgNew != null)
             {
                 // The corner label is updated only when this row has an m_ImgNew image and the

@@ -111,8 +111,7 @@ namespace Ixberex
                 m_TxtWechat.gameObject.SetActive(true);
                 m_BtnBind.gameObject.SetActive(false);
                 m_Portrait.imageUrl = DataClassHandler<CreditLocalData>.data.headImgurl;
-                var _name = DataClassHandler<CreditLocalData>.data.nickname;
-                m_TxtWechat.text = _name;
+                m_TxtWechat.text = DataClassHandler<CreditLocalData>.data.nickname;
             }
         }
 
@@ -158,7 +157,7 @@ namespace Ixberex
             {
                 if (_index >= m_WithdrawItems.Length)
                     break;
-                if (!DataClassHandler<CreditLocalData>.data.withdrawData.lstItems[i].missionId.StartsWith("activity_"))
+                if (!DataClassHandler<CreditLocalData>.data.withdrawData.lstItems[i].missionId.StartsWith(CreditDefine.MISSION_ACTIVITY_WITHDRAW))
                 {
                     m_WithdrawItems[_index].gameObject.SetActive(true);
                     m_WithdrawItems[_index].EnableItem(!DataClassHandler<CreditLocalData>.data.withdrawData.lstItems[i].close);

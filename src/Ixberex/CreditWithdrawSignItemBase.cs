@@ -65,7 +65,7 @@ namespace Ixberex
             CustomExtensions.PlayAd("SubmitWithdrawSign",click =>
             {
                 CreditServerMgr.S.MissionSubmit(
-                    $"draw_sign{DataClassHandler<CreditLocalData>.data.withdrawSignData.signId + 1}", 0, 0, 1);
+                    $"{CreditDefine.MISSION_WITHDRAW_SIGN}{DataClassHandler<CreditLocalData>.data.withdrawSignData.signId + 1}", 0, 0, 1);
                 DataAnalysisMgr.S.SatoriEvt_CheckIn(m_Day.ToString());
                 DataAnalysisMgr.S.CustomEvent("DoWithdrawSign",
                     (DataClassHandler<CreditLocalData>.data.withdrawSignData.signId + 1).ToString());
@@ -87,7 +87,7 @@ namespace Ixberex
             {
                 // Today's row unlocks after 10 played minutes. Before that the text shows
                 // progress, for example "4/10分钟".
-                if (CreditTickMgr.S.passMin >= 10)
+                if (CreditTickMgr.S.passMin >= CreditDefine.WITHDRAW_SIGN_PLAYTIME_NEED)
                 {
                     m_BtnSign.interactable = true;
                     // Loops of -1 repeat forever, scaling between the current size and 1.02.
@@ -97,7 +97,7 @@ namespace Ixberex
                 else
                 {
                     m_BtnSign.interactable = false;
-                    m_TxtProgress.text = $"{CreditTickMgr.S.passMin}/{10}分钟";
+                    m_TxtProgress.text = $"{CreditTickMgr.S.passMin}/{CreditDefine.WITHDRAW_SIGN_PLAYTIME_NEED}分钟";
                 }
             }
             else

@@ -60,7 +60,7 @@ namespace Ixberex
             UIMgr.S.OpenTopPanel<CreditUI>(CreditUI.GetPropertyPanel, null, PropertyType.GameToken, reward);
 
             EventSystem.S.Send(CreditEventID.OnCreditAddGameToken, reward.ToString());
-            (DataClassHandler<CreditLocalData>.data as CreditLocalData).DoAdBonus();
+            DataClassHandler<CreditLocalData>.data.DoAdBonus();
         }
     }
 
