@@ -171,7 +171,7 @@ namespace Ixberex
                 var _key = args[0].ToString();
                 var _value = args[1].ToString();
 
-                var _data = TDCreditJackpotItemTable.GetAchievementConf(_key);
+                var _data = TDCreditJackpotItemTable.GetConfByPortId(_key);
                 if (_data == null)
                     return;
                 m_CoverImg.gameObject.SetActive(false);

@@ -114,18 +114,18 @@ namespace Ixberex
 		{
 			var metaNew = new TDTableMetaData[]
 			{
-                SydaTia.Game.TDCreditAchievementTable.metaData,
-                SydaTia.Game.TDCreditConstTable.metaData,
-                SydaTia.Game.TDCreditWheelTable.metaData,
-                SydaTia.Game.TDCreditWithdrawTable.metaData,
-                SydaTia.Game.TDCreditTaskTable.metaData,
-                SydaTia.Game.TDCreditSignTable.metaData,
-                SydaTia.Game.TDCreditJackpotItemTable.metaData,
-                SydaTia.Game.TDCreditDrawRuleTable.metaData,
-                SydaTia.Game.TDCreditJPTaskTable.metaData,
-                SydaTia.Game.TDCreditPrizeTable.metaData,
-                SydaTia.Game.TDCreditLanguageTable.GetLanguageMetaData(), //这个table比较特殊，直接统筹处理
-                SydaTia.Game.TDCreditNotificatorTable.metaData
+                TDCreditAchievementTable.metaData,
+                TDCreditConstTable.metaData,
+                TDCreditWheelTable.metaData,
+                TDCreditWithdrawTable.metaData,
+                TDCreditTaskTable.metaData,
+                TDCreditSignTable.metaData,
+                TDCreditJackpotItemTable.metaData,
+                TDCreditDrawRuleTable.metaData,
+                TDCreditJPTaskTable.metaData,
+                TDCreditPrizeTable.metaData,
+                TDCreditLanguageTable.GetLanguageMetaData(), //这个table比较特殊，直接统筹处理
+                TDCreditNotificatorTable.metaData
 			};
 
 			TDTableMetaData[] arr = new TDTableMetaData[origin.Length + metaNew.Length];
@@ -142,12 +142,12 @@ namespace Ixberex
         /// </summary>
         public void OnTableLoaded()
 		{
-			SydaTia.Game.TDCreditConstTable.InitConst();
-			SydaTia.Game.TDCreditAchievementTable.InitAchievementServerDict();
-			SydaTia.Game.TDCreditTaskTable.InitTaskServerDict();
-			SydaTia.Game.TDCreditSignTable.InitServerDict();
-			SydaTia.Game.TDCreditJPTaskTable.InitAchievementServerDict();
-			SydaTia.Game.TDCreditJackpotItemTable.InitServerDict();
+			TDCreditConstTable.InitConst();
+			TDCreditAchievementTable.InitAchievementServerDict();
+			TDCreditTaskTable.InitTaskServerDict();
+			TDCreditSignTable.InitServerDict();
+			TDCreditJPTaskTable.InitServerDict();
+			TDCreditJackpotItemTable.InitServerDict();
 		}
         #endregion
 

@@ -172,7 +172,7 @@ namespace Ixberex
                             break;
                         }
 
-                        TDCreditJPTask jpConf = TDCreditJPTaskTable.GetAchievementConf(data.data[i].id);
+                        TDCreditJPTask jpConf = TDCreditJPTaskTable.GetConfByServerId(data.data[i].id);
                         if (jpConf != null)
                         {
                             DataClassHandler<CreditJackpotData>.data.GetCreditJPTaskDatas()[jpConf.id].UpdateDes(data.data[i].name);
@@ -197,7 +197,7 @@ namespace Ixberex
                             }
                         }
 
-                        TDCreditJPTask jpTaskConf = TDCreditJPTaskTable.GetAchievementConf(data.data[i].id);
+                        TDCreditJPTask jpTaskConf = TDCreditJPTaskTable.GetConfByServerId(data.data[i].id);
                         if (jpTaskConf != null)
                         {
                             DataClassHandler<CreditJackpotData>.data.GetCreditJPTaskDatas()[jpTaskConf.id].UpdateDes(data.data[i].name);

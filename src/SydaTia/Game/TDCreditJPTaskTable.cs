@@ -105,7 +105,7 @@ namespace SydaTia.Game
         }
 
         // Maps server mission ids to rows; run after the table is loaded.
-        public static void InitAchievementServerDict()
+        public static void InitServerDict()
         {
             m_ServerDict.Clear();
             foreach (TDCreditJPTask data in m_DataList)
@@ -118,7 +118,7 @@ namespace SydaTia.Game
         }
 
         // Null when no row has this id.
-        public static TDCreditJPTask GetAchievementConf(string id)
+        public static TDCreditJPTask GetConfByServerId(string id)
         {
             TDCreditJPTask data;
             return m_ServerDict.TryGetValue(id, out data) ? data : null;

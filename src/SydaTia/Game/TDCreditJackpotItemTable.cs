@@ -154,7 +154,7 @@ namespace SydaTia.Game
         }
 
         // Null when no row has this id.
-        public static TDCreditJackpotItem GetAchievementConf(string id)
+        public static TDCreditJackpotItem GetConfByPortId(string id)
         {
             TDCreditJackpotItem data;
             return m_ServerDict.TryGetValue(id, out data) ? data : null;
