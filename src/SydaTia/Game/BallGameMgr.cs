@@ -86,7 +86,7 @@ namespace SydaTia.Game
 
         public int curLevel
         {
-            get => Ixberex.DataClassHandler<GameData>.data.GetCurLevel();
+            get => DataClassHandler<GameData>.data.GetCurLevel();
         }
 
         public int curFloor
@@ -185,7 +185,7 @@ namespace SydaTia.Game
             }
             else
             {
-                Ixberex.Log.e("illegal ball id is {0}", ball.serializedID);
+                Log.e("illegal ball id is {0}", ball.serializedID);
                 m_SpawnModule.RecycleBall(ball);
             }
         }
@@ -208,8 +208,8 @@ namespace SydaTia.Game
             // Clears only the registry; LoadLevelByInfo is relied on to rebuild the map, and the
             // opening balls are registered again by InitBallInScene.
             m_DicBallInScene.Clear();
-            Ixberex.DataClassHandler<GameData>.data.levelData.ResetLevelParams();
-            Ixberex.DataClassHandler<GameData>.data.levelData.ResetFloorParams();
+            DataClassHandler<GameData>.data.levelData.ResetLevelParams();
+            DataClassHandler<GameData>.data.levelData.ResetFloorParams();
             m_LevelLoadModule.LoadLevelByInfo(level);
 
             // m_CurFloor must be reset before InitFloorLock, which arms only the lock whose index
@@ -233,7 +233,7 @@ namespace SydaTia.Game
         {
             if (m_LevelLoadModule == null)
             {
-                Ixberex.Log.e("level module is null!");
+                Log.e("level module is null!");
                 suc = false;
                 return null;
             }
@@ -255,7 +255,7 @@ namespace SydaTia.Game
         {
             if (m_LevelLoadModule == null)
             {
-                Ixberex.Log.e("level module is null!");
+                Log.e("level module is null!");
                 suc = false;
                 return null;
             }
@@ -919,11 +919,11 @@ namespace SydaTia.Game
                             m_BallSpawnY = m_LevelLoadModule.GetFloorCamMoveY(m_CurFloor);
                             m_CanClick = true;
                         });
-                    Ixberex.DataClassHandler<GameData>.data.levelData.ResetFloorParams();
+                    DataClassHandler<GameData>.data.levelData.ResetFloorParams();
                 }
                 else
                 {
-                    Ixberex.DataClassHandler<GameData>.data.levelData.ResetFloorParams();
+                    DataClassHandler<GameData>.data.levelData.ResetFloorParams();
                     m_CanClick = true;
                 }
 
@@ -960,7 +960,7 @@ namespace SydaTia.Game
                         CreditRemoteConfMgr.S.withdrawHandler.hasWithdraw)
                     {
                         type = BallType.RedBagBall;
-                        Ixberex.DataClassHandler<GameData>.data.levelData.AddDailyPopCount();
+                        DataClassHandler<GameData>.data.levelData.AddDailyPopCount();
                     }
                     else
                     {

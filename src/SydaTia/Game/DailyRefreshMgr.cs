@@ -54,7 +54,7 @@ namespace SydaTia.Game
             }
             var localTime = DateTime.Now;
             // Appending "000" turns the seconds timestamp into milliseconds before parsing.
-            var serverTime = Ixberex.CustomExtensions.GetTimeFromTimestamp(CreditServerMgr.S.ServerTimestamp + "000");
+            var serverTime = CustomExtensions.GetTimeFromTimestamp(CreditServerMgr.S.ServerTimestamp + "000");
             // The server time is shifted by +8 hours before being compared with DateTime.Now;
             // Duration makes the gap positive whichever clock is ahead.
             var deltaTime = localTime - serverTime.AddHours(8);
@@ -74,7 +74,7 @@ namespace SydaTia.Game
         public bool LocaltimeNormal()
         {
             var localTime = DateTime.Now;
-            var serverTime = Ixberex.CustomExtensions.GetTimeFromTimestamp(CreditServerMgr.S.ServerTimestamp + "000");
+            var serverTime = CustomExtensions.GetTimeFromTimestamp(CreditServerMgr.S.ServerTimestamp + "000");
             var deltaTime = localTime - serverTime.AddHours(8);
             deltaTime = deltaTime.Duration();
             return deltaTime.TotalSeconds <= 5 * 60;
@@ -89,8 +89,8 @@ namespace SydaTia.Game
             {
                 m_LastDay = nowDay;
                 Save();
-                Ixberex.DataClassHandler<GameData>.data.ResetDailyParams();
-                Ixberex.DataClassHandler<GameData>.Save();
+                DataClassHandler<GameData>.data.ResetDailyParams();
+                DataClassHandler<GameData>.Save();
             }
         }
     }
