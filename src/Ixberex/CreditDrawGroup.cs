@@ -112,7 +112,7 @@ namespace Ixberex
                 case PropertyType.Coin:
                     // Coin rewards only submit the mission here. The cover, callback and popup
                     // wait for OnJackPotActDone, which is handled in AddCoinReward.
-                    CreditServerMgr.S.MissionSubmit(_confData.portId, 0, 0, 1);
+                    CreditServerMgr.S.MissionSubmit(_confData.portId);
                     break;
                 case PropertyType.CoinBagPiece:
                     m_SaveData.AddCoinBagPiece(_confData.amount);

@@ -84,7 +84,7 @@ namespace Ixberex
         {
             // The mission id is built from signId + 1. For today's row that equals m_Day.
             CreditServerMgr.S.MissionSubmit(
-                $"{CreditDefine.MISSION_SIGN}{DataClassHandler<CreditLocalData>.data.signData.signId + 1}", 0, 0, 1);
+                $"{CreditDefine.MISSION_SIGN}{DataClassHandler<CreditLocalData>.data.signData.signId + 1}");
             DataAnalysisMgr.S.SatoriEvt_CheckIn(m_Day.ToString());
         }
 

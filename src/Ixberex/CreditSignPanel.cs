@@ -62,7 +62,7 @@ namespace Ixberex
                 {
                     // The mission id uses the saved signId plus one, while the analytics event
                     // uses m_SignId plus one.
-                    CreditServerMgr.S.MissionSubmit(CreditDefine.MISSION_SIGN + (DataClassHandler<CreditLocalData>.data.signData.signId + 1), 0, 0, 1);
+                    CreditServerMgr.S.MissionSubmit(CreditDefine.MISSION_SIGN + (DataClassHandler<CreditLocalData>.data.signData.signId + 1));
                     DataAnalysisMgr.S.SatoriEvt_CheckIn((m_SignId + 1).ToString());
                     m_SignId = -1;
                 }

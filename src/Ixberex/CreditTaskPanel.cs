@@ -56,7 +56,7 @@ namespace Ixberex
         {
             // The total reward is claimed through a staged mission id; the state refreshes when
             // OnCreditTaskRewardVerified arrives.
-            CreditServerMgr.S.MissionSubmit(CreditUtils.GetStagedMissionId(CreditDefine.MISSION_DAILY_CLEAR_BONUS), 0, 0, 1);
+            CreditServerMgr.S.MissionSubmit(CreditUtils.GetStagedMissionId(CreditDefine.MISSION_DAILY_CLEAR_BONUS));
         }
 
         private void SetTotalRewardState(int key, params object[] args)

@@ -65,7 +65,7 @@ namespace Ixberex
             CustomExtensions.PlayAd("SubmitWithdrawSign",click =>
             {
                 CreditServerMgr.S.MissionSubmit(
-                    $"{CreditDefine.MISSION_WITHDRAW_SIGN}{DataClassHandler<CreditLocalData>.data.withdrawSignData.signId + 1}", 0, 0, 1);
+                    $"{CreditDefine.MISSION_WITHDRAW_SIGN}{DataClassHandler<CreditLocalData>.data.withdrawSignData.signId + 1}");
                 DataAnalysisMgr.S.SatoriEvt_CheckIn(m_Day.ToString());
                 DataAnalysisMgr.S.CustomEvent("DoWithdrawSign",
                     (DataClassHandler<CreditLocalData>.data.withdrawSignData.signId + 1).ToString());
