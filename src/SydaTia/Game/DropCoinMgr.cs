@@ -48,7 +48,7 @@ namespace SydaTia.Game
             {
                 OnDropMax(0);
             }
-            DataAnalysisMgr.S.CustomEvent("GetDropCoin", null);
+            DataAnalysisMgr.S.CustomEvent("GetDropCoin");
         }
 
         /// <summary>

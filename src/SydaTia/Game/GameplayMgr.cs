@@ -63,7 +63,7 @@ namespace SydaTia.Game
                 CreditLoginPanel.OnLoginCallBack += LoginCallBack;
                 UIMgr.S.ClosePanelAsUIID<UIID>(UIID.LogoPanel);
                 CreditRemoteConfMgr.S.EarlyInit(); // 需要等网络请求回来后才登录
-                UIMgr.S.OpenTopPanel<CreditUI>(CreditUI.CreditLoginPanel, null);
+                UIMgr.S.OpenTopPanel<CreditUI>(CreditUI.CreditLoginPanel);
             }
             else
             {

@@ -148,7 +148,7 @@ namespace SydaTia.Game
 			if (level <= Define.MAX_LEVEL_CONF_COUNT || level % 10 == 0)
 			{
 				if (level == 5) {		//特殊stage 五出现开关
-					DataAnalysisMgr.S.CustomEvent("level_five", null);
+					DataAnalysisMgr.S.CustomEvent("level_five");
 				}
 				DataAnalysisMgr.S.CustomEvent("level_pass", level.ToString());
 			}

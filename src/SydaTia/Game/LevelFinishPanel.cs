@@ -44,11 +44,11 @@ namespace SydaTia.Game
 				if (!PlayerPrefs.HasKey("first_open_level_1_2_finish_autumn"))
 				{
 					PlayerPrefs.SetInt("first_open_level_1_2_finish_autumn", 1);
-					DataAnalysisMgr.S.CustomEvent("mission_complete_ok", null);
+					DataAnalysisMgr.S.CustomEvent("mission_complete_ok");
 				}
 				if (DataClassHandler<GameData>.data.levelData.dailyLevelPassCount <= 50 && CreditRemoteConfMgr.S.withdrawHandler.hasWithdraw)
 				{
-					UIMgr.S.OpenTopPanel(CreditUI.CreditRedPackPanel, null);
+					UIMgr.S.OpenTopPanel(CreditUI.CreditRedPackPanel);
 					return;
 				}
 				if (AdsMgr.S.GetAdInterface("Inter0").isAdReady)
@@ -64,7 +64,7 @@ namespace SydaTia.Game
 		{
 			base.OnPanelOpen(args);
 			AudioMgr.S.PlaySoundShoot(AudioID.LEVEL_FINISH);
-			OpenDependPanel(EngineUI.MaskPanel, -1);
+			OpenDependPanel(EngineUI.MaskPanel);
 			RegisterEvent(CreditEventID.OnOfflineBack, OnOfflineBack);
 			RegisterEvent(SDKEventID.OnMixViewViewClicked, OnClick);
 			// Negating the anchored y turns a downward offset into a positive top margin. For
@@ -104,7 +104,7 @@ namespace SydaTia.Game
 			if (!PlayerPrefs.HasKey("first_open_level_1_finish_autumn"))
 			{
 				PlayerPrefs.SetInt("first_open_level_1_finish_autumn", 1);
-				DataAnalysisMgr.S.CustomEvent("mission_complete_show", null);
+				DataAnalysisMgr.S.CustomEvent("mission_complete_show");
 			}
 		}
 
@@ -129,7 +129,7 @@ namespace SydaTia.Game
 			// sound plays on every tick, even when no info is left to show.
 			Timer.S.Post2Scale(delegate(int index)
 			{
-				AudioMgr.S.PlaySound(AudioID.REACH, false, null, -1);
+				AudioMgr.S.PlaySound(AudioID.REACH);
 				int itemIndex = index - 1;
 				if (itemIndex < m_LstTarInfo.Count)
 				{

@@ -33,7 +33,7 @@ namespace SydaTia.Game
 				if (!PlayerPrefs.HasKey("first_open_level_1_2_autumn"))
 				{
 					PlayerPrefs.SetInt("first_open_level_1_2_autumn", 1);
-					DataAnalysisMgr.S.CustomEvent("mission_ok", null);
+					DataAnalysisMgr.S.CustomEvent("mission_ok");
 				}
 				HideMixAds();
 				CloseSelfPanel();
@@ -44,7 +44,7 @@ namespace SydaTia.Game
 		protected override void OnPanelOpen(params object[] args)
 		{
 			base.OnPanelOpen(args);
-			OpenDependPanel(EngineUI.MaskPanel, -1);
+			OpenDependPanel(EngineUI.MaskPanel);
 			RegisterEvent(CreditEventID.OnOfflineBack, OnOfflineBack);
 			RegisterEvent(SDKEventID.OnMixViewViewClicked, OnClick);
 			// Targets are replaced only when both the level and the list are passed. Otherwise the
@@ -65,7 +65,7 @@ namespace SydaTia.Game
 			if (!PlayerPrefs.HasKey("first_open_level_1_autumn"))
 			{
 				PlayerPrefs.SetInt("first_open_level_1_autumn", 1);
-				DataAnalysisMgr.S.CustomEvent("mission_show", null);
+				DataAnalysisMgr.S.CustomEvent("mission_show");
 			}
 		}
 

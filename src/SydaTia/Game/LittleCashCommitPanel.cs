@@ -92,7 +92,7 @@ namespace SydaTia.Game
 			}
 			// The connecting panel opens before the request is sent. This panel then closes
 			// without waiting for the result.
-			UIMgr.S.OpenTopPanel(CreditUI.CreditServerConnectPanel, null);
+			UIMgr.S.OpenTopPanel(CreditUI.CreditServerConnectPanel);
 			CreditServerMgr.S.WithdrawRequest_WXPay(m_MissionID, Application.productName, "小额提现_" + DataClassHandler<CreditLocalData>.data.userId);
 			CloseSelfPanel();
 		}
